@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class CarFlip : MonoBehaviour {
+	public bool collided;
+	
+	void OnTriggerExit(Collider acollider){
+		print ("trigger exit");
+	}
+	
+	void OnTriggerStay(Collider acollider){
+		print ("trigger stay");
+	}
+	
+	void OnCollisionEnter(Collision acollider){
+		print ("collision enter");
+		print(acollider.gameObject.name);
+		// Ground is looked up on the hit object's parent, so every object hit must have a parent.
+		if(acollider.gameObject.transform.parent.gameObject.GetComponent<Ground>() != null){
+			print ("collided with the ground. " + acollider.gameObject.name);
+		}
+	}
+}

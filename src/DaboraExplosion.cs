@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Pooled explosion returned to the pool once emission ends and any sound stops.
+/// </summary>
+public class DaboraExplosion : MonoBehaviour {
+	private AudioSource sfx_Source;
+	private bool waitForSound;
+	private bool soundSet;
+	
+	/// <summary>
+	/// Must run on every reuse to reset the flags.
+	/// </summary>
+	public void _Start(){
+		waitForSound=false;
+		soundSet = false;
+		StartCoroutine(ExplodeOnce());
+	}
+	
+	IEnumerator ExplodeOnce()
+	{
+		ParticleEmitter[] emitters;
+		emitters = ((ParticleEmitter[])transform.GetComponentsInChildren<ParticleEmitter>());
+ 
+		for (int i=0; i < emitters.Length; i++)
+		{
+			emitters[i].emit = true;
+		}
+ 
+		// Particles are emitted for 0.3 s.
+		yield return new WaitForSeconds(.3f);
+ 
+		for (int i=0; i < emitters.Length; i++)
+		{
+			emitters[i].emit = false;
+		}
+		
+		waitForSound=true;
+	}
+	
+	void Update(){
+		// Idle until emission ends or a sound has started.
+		if(!waitForSound && !soundSet)
+			return;
+	
+		if(sfx_Source!=null){
+			if(!sfx_Source.isPlaying)
+				ObjectPool.instance.PoolObject(gameObject);
+		}else{
+			ObjectPool.instance.PoolObject(gameObject);
+		}
+	}
+	
+	public void playSound(AudioClip clip){
+		if(gameObject.GetComponent<AudioSource>()!=null){
+			sfx_Source = gameObject.GetComponent<AudioSource>();
+		}else{
+			sfx_Source = gameObject.AddComponent<AudioSource>();
+		}
+		// The clip is replaced on every call.
+		sfx_Source.clip = clip;
+		
+		sfx_Source.loop = false;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx")*0.01f;
+		sfx_Source.Play();
+		
+		sfx_Source.playOnAwake = false;
+		soundSet = true;
+	}
+}

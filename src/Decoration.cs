@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to MainObjects.
+/// </summary>
+public class Decoration : MainObjects {
+}

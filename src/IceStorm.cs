@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Inherits all its behaviour from Nature unchanged.
+/// </summary>
+public class IceStorm : Nature {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; Missile finds its visible mesh child by this type.
+/// </summary>
+public class MissileMesh : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no members; attaching it adds no behaviour.
+/// </summary>
+public class PieMenu : MonoBehaviour {
+}
