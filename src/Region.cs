@@ -38,3 +38,8 @@ public class Region {
 	}
 
 }
+
+/// <summary>
+/// The game's regions in the order of regionNumber.
+/// </summary>
+public enum region {jungle, desert, ice, sky}

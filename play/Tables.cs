@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The scene table and the prefab table: for each scene (by build index and name) and each resource path,
+/// the objects that the scripts look up or that must exist for them to start, one line each:
+///   "path/of/object #Tag: Component Component {field=value, array[]=N}"
+/// A leading '!' makes the object inactive. An object that carries a collider gets its own spot in front
+/// of the cameras, so that a tap reaches it alone. Unset script fields are filled by the engine stand-in.
+/// </summary>
+public static class Tables
+{
+	static readonly string[] Language = {
+		"GUICamera: Camera {orthographic=true}",
+		"languageLoop: languageLoop",
+		"arabic: TouchButton BoxCollider",
+		"english: TouchButton BoxCollider",
+	};
+
+	static readonly List<KeyValuePair<string, string[]>> Scenes = new List<KeyValuePair<string, string[]>> {
+		new KeyValuePair<string, string[]>("language", Language),
+		new KeyValuePair<string, string[]>("menu", new string[0]),
+	};
+
+	/// <summary>Fields that the scenes leave empty, as the code expects (it falls back when they are null).</summary>
+	static readonly string[] LeftEmpty = { "TouchButton.CameraRay", "TouchButton.scaledObject" };
+
+	static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>();
+
+	public static void Register()
+	{
+		Engine.Scenes.Clear();
+		Engine.LeftEmpty = new HashSet<string>(LeftEmpty);
+		foreach (var s in Scenes) { string[] lines = s.Value; Engine.Scenes.Add(new KeyValuePair<string, Action>(s.Key, () => Make(lines, false))); }
+		Engine.PrefabList = () => Prefabs.Keys;
+		Engine.PrefabLoader = path => Prefabs.ContainsKey(path) ? Engine.BuildPrefab(() => Make(Prefabs[path], true), null) : null;
+	}
+
+	/// <summary>Makes the objects of one table entry; returns the first one made (a prefab's root).</summary>
+	static GameObject Make(string[] lines, bool prefab)
+	{
+		GameObject first = null;
+		var made = new Dictionary<string, GameObject>();
+		foreach (string raw in lines)
+		{
+			string line = raw.Trim();
+			bool inactive = line.StartsWith("!");
+			if (inactive) line = line.Substring(1);
+			string settings = "";
+			int brace = line.IndexOf('{');
+			if (brace >= 0) { settings = line.Substring(brace + 1).TrimEnd('}', ' '); line = line.Substring(0, brace); }
+			int colon = line.IndexOf(':');
+			string head = colon >= 0 ? line.Substring(0, colon).Trim() : line.Trim();
+			string[] comps = colon >= 0 ? line.Substring(colon + 1).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+			string tag = null;
+			int hash = head.IndexOf('#');
+			if (hash >= 0) { tag = head.Substring(hash + 1).Trim(); head = head.Substring(0, hash).Trim(); }
+			int slash = head.LastIndexOf('/');
+			string parentPath = slash >= 0 ? head.Substring(0, slash) : null, name = slash >= 0 ? head.Substring(slash + 1) : head;
+			GameObject g = new GameObject(name);
+			if (parentPath != null) g.transform.SetParentForTable(made[parentPath].transform);
+			made[head] = g;
+			if (first == null) first = g;
+			if (tag != null) g.tag = tag;
+			foreach (string c in comps)
+			{
+				Type t = Engine.FindType(c);
+				if (t == null) throw new Exception("table: no component type " + c);
+				if (g.GetComponent(t) == null) g.AddComponent(t);
+			}
+			if (g.GetComponent<Collider>() != null) { g.transform.position = Engine.NextSpot(); g.transform.localScale = Vector3.one * 0.5f; }
+			foreach (string set in settings.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) Set(g, set.Trim());
+			if (inactive) g.SetActive(false);
+		}
+		return first;
+	}
+
+	static void Set(GameObject g, string assignment)
+	{
+		int eq = assignment.IndexOf('=');
+		string field = assignment.Substring(0, eq).Trim(), value = assignment.Substring(eq + 1).Trim();
+		bool arrayLength = field.EndsWith("[]");
+		if (arrayLength) field = field.Substring(0, field.Length - 2);
+		foreach (Component c in g.GetComponents<Component>())
+		{
+			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f == null) continue;
+			if (arrayLength) { Engine.ArrayLengths[c.GetType().Name + "." + field] = int.Parse(value); return; }
+			f.SetValue(c, Parse(f.FieldType, value));
+			return;
+		}
+		if (field == "position") { g.transform.position = (Vector3)Parse(typeof(Vector3), value); return; }
+		throw new Exception("table: no field " + field + " on " + g.name);
+	}
+
+	static object Parse(Type t, string v)
+	{
+		if (t == typeof(string)) return v;
+		if (t == typeof(bool)) return bool.Parse(v);
+		if (t.IsEnum) return Enum.Parse(t, v);
+		if (t == typeof(Vector3)) { float[] p = v.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); return new Vector3(p[0], p[1], p[2]); }
+		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
+	}
+}

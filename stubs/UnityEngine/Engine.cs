@@ -1,0 +1,457 @@
+// Stand-in for the Unity player loop: the scene's objects, component life cycle (Awake, OnEnable, Start,
+// Update, FixedUpdate, LateUpdate, OnGUI), coroutines, Invoke, messages, Instantiate and Destroy, scene
+// loading through the host's scene table, the plain physics step, and the placeholders for unset
+// scene fields (see shared/DESIGN.md). The host in play/ drives it frame by frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		public const float FrameTime = 0.02f;
+		static List<GameObject> objects = new List<GameObject>();
+		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		static List<Coroutine> coroutines = new List<Coroutine>();
+		class Invocation { public MonoBehaviour mb; public string method; public float time, rate; }
+		static List<Invocation> invokes = new List<Invocation>();
+		static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
+		static Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static int building;
+		static float fixedAccumulator;
+		static object pendingLevel;
+		static int spot;
+		public static Action<string> Log = s => Console.WriteLine(s);
+		/// <summary>The host's scene table: (name, builder) by build index.</summary>
+		public static List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
+		/// <summary>The host's prefab table: a resource path gives a builder of the prefab's object tree.</summary>
+		public static Func<string, GameObject> PrefabLoader = p => null;
+		public static List<Assembly> ScriptAssemblies = new List<Assembly>();
+
+		public static void Reset()
+		{
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			pendingLevel = null; fixedAccumulator = 0; spot = 0;
+			Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset(); Resources.Reset(); PlayerPrefs.Forget();
+		}
+
+		internal static void Register(GameObject g) { if (!g.isPrefab) objects.Add(g); }
+		public static IEnumerable<GameObject> Objects() { return objects.Where(g => !g.destroyed).ToList(); }
+		internal static bool PathMatches(GameObject g, string path)
+		{
+			string[] parts = path.TrimStart('/').Split('/');
+			Transform t = g.transform;
+			for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.name != parts[i]) return false;
+			return !path.StartsWith("/") || t == null;
+		}
+		public static Type FindType(string name)
+		{
+			foreach (Assembly a in ScriptAssemblies.Concat(new[] { typeof(Engine).Assembly }))
+			{
+				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
+				if (t != null) return t;
+			}
+			return null;
+		}
+
+		// ---- building scenes and prefabs ----
+		public static void Build(Action make)
+		{
+			var before = new HashSet<GameObject>(objects);
+			building++;
+			try { make(); }
+			finally { building--; }
+			var made = objects.Where(g => !before.Contains(g)).ToList();
+			Fill(made, null);
+			if (building == 0) foreach (GameObject g in objects.Where(g => !before.Contains(g)).ToList()) if (g.activeInHierarchy) Wake(g);
+		}
+		/// <summary>Makes a prefab: an object tree outside the scene, its unset fields filled.</summary>
+		public static GameObject BuildPrefab(Func<GameObject> make, Dictionary<string, int> arrays)
+		{
+			GameObject root = null;
+			building++;
+			try { root = make(); }
+			finally { building--; }
+			var tree = root.transform.Subtree().ToList();
+			foreach (GameObject g in tree) { objects.Remove(g); g.isPrefab = true; }
+			Fill(tree, arrays);
+			foreach (GameObject g in root.transform.Subtree()) if (objects.Remove(g)) g.isPrefab = true;
+			return root;
+		}
+		public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+		/// <summary>"Type.field" that the scenes leave empty (None), as the code expects of them.</summary>
+		public static HashSet<string> LeftEmpty = new HashSet<string>();
+		public static Vector3 NextSpot()
+		{
+			int k = spot++;
+			return new Vector3(-7f + (k % 24) * 0.6f, 4f - (k / 24 % 14) * 0.6f, 10f + k / 336);
+		}
+		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(Font).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(PhysicMaterial).IsAssignableFrom(t); }
+		static bool IsFillable(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || IsAssetType(t); }
+
+		static void Fill(List<GameObject> made, Dictionary<string, int> arrays)
+		{
+			var queue = new Queue<MonoBehaviour>(made.SelectMany(g => g.components).OfType<MonoBehaviour>());
+			int guard = 0;
+			while (queue.Count > 0 && guard++ < 2000)
+			{
+				MonoBehaviour mb = queue.Dequeue();
+				foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly || LeftEmpty.Contains(f.DeclaringType.Name + "." + f.Name)) continue;
+					Type t = f.FieldType;
+					object v = f.GetValue(mb);
+					if (t == typeof(string)) { if (v == null) f.SetValue(mb, ""); continue; }
+					if (t.IsArray)
+					{
+						if (v != null) continue;
+						Type e = t.GetElementType();
+						int n = 0;
+						if (IsFillable(e) && !((arrays != null && arrays.TryGetValue(mb.GetType().Name + "." + f.Name, out n)) || ArrayLengths.TryGetValue(mb.GetType().Name + "." + f.Name, out n))) n = 0;
+						Array a = Array.CreateInstance(e, n);
+						for (int i = 0; i < n; i++) a.SetValue(Placeholder(mb, f.Name + i, e, queue), i);
+						f.SetValue(mb, a);
+						continue;
+					}
+					if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { if (v == null) f.SetValue(mb, Activator.CreateInstance(t)); continue; }
+					if (!IsFillable(t) || (v is Object && (Object)v != null)) continue;
+					f.SetValue(mb, Find(mb, f.Name, t) ?? Placeholder(mb, f.Name, t, queue));
+				}
+			}
+		}
+		static object Find(MonoBehaviour mb, string name, Type t)
+		{
+			if (IsAssetType(t)) return null;
+			GameObject g = mb.gameObject.transform.Subtree().Skip(1).FirstOrDefault(x => x.name == name)
+				?? objects.FirstOrDefault(x => !x.destroyed && x.name == name && x.isPrefab == mb.gameObject.isPrefab && (!x.isPrefab || x.transform.root == mb.transform.root));
+			if (g == null) return null;
+			if (t == typeof(GameObject)) return g;
+			return g.GetComponent(t) ?? (t.IsAbstract ? null : g.AddComponent(t));
+		}
+		static object Placeholder(MonoBehaviour mb, string name, Type t, Queue<MonoBehaviour> queue)
+		{
+			if (IsAssetType(t)) return Resources.Blank(t, name);
+			GameObject g = new GameObject(name, !mb.gameObject.isPrefab);
+			g.isPrefab = mb.gameObject.isPrefab;
+			g.transform.SetParentRaw(mb.transform);
+			g.transform.localScale = Vector3.one;
+			g.transform.position = NextSpot();
+			g.transform.rotation = Quaternion.identity;
+			Vector3 ps = mb.transform.lossyScale;
+			g.transform.localScale = new Vector3(0.5f / ps.x, 0.5f / ps.y, 0.5f / ps.z);
+			building++;
+			try
+			{
+				if (t != typeof(GameObject) && t != typeof(Transform) && t != typeof(BoxCollider))
+				{
+					Type ct = t == typeof(Collider) ? typeof(BoxCollider) : t == typeof(Renderer) ? typeof(MeshRenderer) : t;
+					if (!ct.IsAbstract) g.AddComponent(ct);
+				}
+				if (g.GetComponent<Collider>() == null) g.AddComponent<BoxCollider>();
+			}
+			finally { building--; }
+			foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>()) queue.Enqueue(m);
+			if (t == typeof(GameObject)) return g;
+			return g.GetComponent(t);
+		}
+
+		// ---- components and activation ----
+		internal static Component AddComponent(GameObject g, Type t)
+		{
+			foreach (RequireComponent rc in t.GetCustomAttributes<RequireComponent>(true))
+				if (g.GetComponent(rc.type) == null) AddComponent(g, rc.type == typeof(Collider) ? typeof(BoxCollider) : rc.type);
+			Component c = (Component)Activator.CreateInstance(t, true);
+			c.Attach(g);
+			g.components.Add(c);
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null)
+			{
+				behaviours.Add(mb);
+				if (building == 0 && !g.isPrefab && g.activeInHierarchy) WakeBehaviour(mb);
+			}
+			return c;
+		}
+		static void Wake(GameObject g) { foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList()) WakeBehaviour(mb); }
+		static void WakeBehaviour(MonoBehaviour mb)
+		{
+			if (mb.destroyed || mb.go.destroyed || !mb.go.activeInHierarchy) return;
+			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+			if (mb.enabled && !mb.enabledCalled && mb.go.activeInHierarchy) { mb.enabledCalled = true; Call(mb, "OnEnable"); }
+		}
+		static void Sleep(MonoBehaviour mb)
+		{
+			if (mb.enabledCalled) { mb.enabledCalled = false; Call(mb, "OnDisable"); }
+		}
+		internal static void SetActive(GameObject g, bool value, bool recursive)
+		{
+			var subtree = g.transform.Subtree().ToList();
+			var was = subtree.ToDictionary(x => x, x => x.activeInHierarchy);
+			g.selfActive = value;
+			if (recursive) foreach (GameObject x in subtree) x.selfActive = value;
+			if (g.isPrefab || building > 0) return;
+			foreach (GameObject x in subtree)
+			{
+				bool now = x.activeInHierarchy;
+				if (now == was[x]) continue;
+				if (now) Wake(x);
+				else
+				{
+					foreach (MonoBehaviour mb in x.components.OfType<MonoBehaviour>()) { Sleep(mb); StopCoroutines(mb, null); }
+				}
+			}
+		}
+		internal static void EnabledChanged(Behaviour b)
+		{
+			MonoBehaviour mb = b as MonoBehaviour;
+			if (mb == null || mb.go == null || mb.go.isPrefab || building > 0 || !mb.go.activeInHierarchy) return;
+			if (mb.enabled) WakeBehaviour(mb); else Sleep(mb);
+		}
+
+		// ---- messages ----
+		public static MethodInfo FindMethod(Type t, string name)
+		{
+			string key = t.FullName + ":" + name;
+			MethodInfo m;
+			if (methodCache.TryGetValue(key, out m)) return m;
+			for (Type x = t; x != null && m == null; x = x.BaseType)
+				m = x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(mi => mi.Name == name && mi.GetParameters().Length <= 1).OrderBy(mi => mi.GetParameters().Length).FirstOrDefault();
+			methodCache[key] = m;
+			return m;
+		}
+		static bool Call(MonoBehaviour mb, string name, object arg = null)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name);
+			if (m == null) return false;
+			object r;
+			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length == 1 && arg != null && !ps[0].ParameterType.IsInstanceOfType(arg)) arg = null;
+			try { r = m.Invoke(mb, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
+			catch (TargetInvocationException e)
+			{
+				// As in Unity, an exception in one script is logged and the frame goes on.
+				Exception inner = e.InnerException;
+				string at = (inner.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
+				Log("[exception] " + inner.GetType().Name + ": " + inner.Message + " " + at);
+				return true;
+			}
+			if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, name);
+			return true;
+		}
+		internal static void SendMessageTo(GameObject g, string method, object value) { Send(g, method, value); }
+		public static IEnumerable<string> PrefabPaths() { return PrefabList(); }
+		public static Func<IEnumerable<string>> PrefabList = () => new string[0];
+		internal static bool Send(GameObject g, string method, object value)
+		{
+			bool any = false;
+			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
+				if (!mb.destroyed) any |= Call(mb, method, value);
+			return any;
+		}
+
+		// ---- coroutines and invokes ----
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		{
+			Coroutine c = new Coroutine { owner = mb, method = method };
+			c.stack.Push(routine);
+			Advance(c);
+			if (!c.done) coroutines.Add(c);
+			return c;
+		}
+		static void Advance(Coroutine c)
+		{
+			while (c.stack.Count > 0)
+			{
+				IEnumerator top = c.stack.Peek();
+				if (!top.MoveNext()) { c.stack.Pop(); continue; }
+				object y = top.Current;
+				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
+				if (y is WaitForSeconds) c.wait = Time.time + ((WaitForSeconds)y).seconds;
+				else c.wait = y;
+				return;
+			}
+			c.done = true;
+		}
+		static bool Ready(Coroutine c)
+		{
+			if (c.wait is float) return Time.time >= (float)c.wait - 1e-5f;
+			if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
+			if (c.wait is WWW) return ((WWW)c.wait).isDone;
+			if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).isDone;
+			return true;
+		}
+		internal static void StopCoroutines(MonoBehaviour mb, object which)
+		{
+			foreach (Coroutine c in coroutines)
+				if (c.owner == mb && (which == null || (which is string ? c.method == (string)which : c.stack.Contains(which)))) c.done = true;
+		}
+		internal static void AddInvoke(MonoBehaviour mb, string method, float t, float rate) { invokes.Add(new Invocation { mb = mb, method = method, time = Time.time + t, rate = rate }); }
+		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method)); }
+		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.mb == mb && (method == null || i.method == method)); }
+
+		// ---- Instantiate and Destroy ----
+		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
+		{
+			GameObject srcRoot = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
+			if (srcRoot == null)
+			{
+				Object copy = (Object)original.GetType().GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
+				copy.destroyed = false;
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			var map = new Dictionary<object, object>();
+			GameObject root = CopyTree(srcRoot, map);
+			root.name = srcRoot.name + "(Clone)";
+			root.keep = false;
+			foreach (var pair in map.ToList())
+				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+			if (srcRoot.transform.parent != null && !srcRoot.isPrefab) root.transform.SetParentRaw(srcRoot.transform.parent);
+			if (pos.HasValue) root.transform.position = pos.Value;
+			if (rot.HasValue) root.transform.rotation = rot.Value;
+			if (building == 0) foreach (GameObject g in root.transform.Subtree()) if (g.activeInHierarchy) Wake(g);
+			return original is GameObject ? (Object)root : (Object)map[original];
+		}
+		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
+		{
+			GameObject g = new GameObject(src.name, true);
+			map[src] = g;
+			g.tag = src.tag; g.layer = src.layer; g.selfActive = src.selfActive;
+			g.components.Clear();
+			foreach (Component c in src.components.Where(c => !c.destroyed))
+			{
+				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				n.Attach(g);
+				g.components.Add(n);
+				if (n is MonoBehaviour) behaviours.Add((MonoBehaviour)n);
+				map[c] = n;
+			}
+			foreach (Transform child in src.transform.children)
+				CopyTree(child.gameObject, map).transform.SetParentRaw(g.transform);
+			return g;
+		}
+		static object Remap(object v, Dictionary<object, object> map)
+		{
+			object r;
+			if (v != null && map.TryGetValue(v, out r)) return r;
+			if (v is Array && v.GetType().GetElementType() != null && !v.GetType().GetElementType().IsPrimitive)
+			{
+				Array a = (Array)((Array)v).Clone();
+				for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map), i);
+				return a;
+			}
+			if (v is Array) return ((Array)v).Clone();
+			if (v is IList && v.GetType().IsGenericType)
+			{
+				IList l = (IList)Activator.CreateInstance(v.GetType());
+				foreach (object o in (IList)v) l.Add(Remap(o, map));
+				return l;
+			}
+			return v;
+		}
+		static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
+		{
+			bool engineType = src.GetType().Assembly == typeof(Engine).Assembly;
+			for (Type t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.Name == "go" || f.Name == "children" || f.Name == "parentTr" || f.Name == "awoken" || f.Name == "started" || f.Name == "enabledCalled") continue;
+					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && t != typeof(Behaviour)) continue;
+					f.SetValue(dst, Remap(f.GetValue(src), map));
+				}
+		}
+		internal static void Destroy(Object o, float t)
+		{
+			if (ReferenceEquals(o, null)) return;
+			destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + t, o));
+		}
+		internal static void DestroyNow(Object o)
+		{
+			if (ReferenceEquals(o, null) || o.destroyed) return;
+			GameObject g = o as GameObject;
+			if (g != null)
+			{
+				foreach (GameObject x in g.transform.Subtree().Reverse().ToList())
+				{
+					foreach (Component c in x.components.ToList()) DestroyComponent(c);
+					x.destroyed = true;
+					objects.Remove(x);
+				}
+				g.transform.SetParentRaw(null);
+				return;
+			}
+			if (o is Component) { DestroyComponent((Component)o); ((Component)o).go.components.Remove((Component)o); return; }
+			o.destroyed = true;
+		}
+		static void DestroyComponent(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null)
+			{
+				if (mb.go.activeInHierarchy) Sleep(mb);
+				if (mb.awoken) Call(mb, "OnDestroy");
+				StopCoroutines(mb, null);
+				CancelInvoke(mb, null);
+				behaviours.Remove(mb);
+			}
+			c.destroyed = true;
+		}
+
+		// ---- scenes ----
+		internal static void RequestLevel(object level) { pendingLevel = level; }
+		public static void LoadScene(object level)
+		{
+			int index = level is int ? (int)level : Scenes.FindIndex(s => s.Key == (string)level);
+			if (index < 0 || index >= Scenes.Count) { Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings."); return; }
+			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
+			Application.loadedLevel = index;
+			Application.loadedLevelName = Scenes[index].Key;
+			Time.timeSinceLevelLoad = 0;
+			spot = 0;
+			Log("[scene] loaded " + index + " " + Scenes[index].Key);
+			Build(Scenes[index].Value);
+			foreach (GameObject g in objects.Where(g => g.keep).ToList()) Send(g, "OnLevelWasLoaded", index);
+		}
+
+		// ---- one frame ----
+		static IEnumerable<MonoBehaviour> Live() { return behaviours.Where(b => !b.destroyed && b.enabled && !b.go.destroyed && !b.go.isPrefab && b.go.activeInHierarchy).ToList(); }
+		public static void Step()
+		{
+			Time.Advance(FrameTime);
+			foreach (MonoBehaviour mb in Live()) if (!mb.started && mb.enabled && mb.go.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+			fixedAccumulator += Time.deltaTime;
+			while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
+			{
+				fixedAccumulator -= Time.fixedDeltaTime;
+				foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "FixedUpdate");
+				Physics.Step(Time.fixedDeltaTime);
+			}
+			Physics.MouseEvents();
+			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) Call(mb, "Update");
+			foreach (Invocation i in invokes.ToList())
+			{
+				if (!invokes.Contains(i) || Time.time < i.time - 1e-5f || i.mb.destroyed) continue;
+				if (i.rate < 0) invokes.Remove(i); else i.time += Math.Max(i.rate, 1e-4f);
+				Call(i.mb, i.method);
+			}
+			foreach (Coroutine c in coroutines.ToList()) if (!c.done && Ready(c)) Advance(c);
+			Player.Tick(Time.deltaTime);
+			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) Call(mb, "LateUpdate");
+			GUI.BeginFrame();
+			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) { GUI.BeginScript(); GUILayout.Reset(); Call(mb, "OnGUI"); }
+			GUI.EndFrame();
+			GUI.lastMouse = Input.mousePosition;
+			foreach (Camera cam in Camera.allCameras) if (cam.enabled) Send(cam.gameObject, "OnPostRender", null);
+			foreach (var d in destroyQueue.Where(d => d.Key <= Time.time + 1e-5f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.Value); }
+			Input.EndFrame();
+			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; LoadScene(l); }
+		}
+	}
+}

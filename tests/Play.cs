@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A host on a fresh save folder and a copy of the packaged data, as a new player starts it.</summary>
+public class Play : IDisposable
+{
+	public readonly Host Host;
+	public readonly string Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	public Play(string scene = null)
+	{
+		string data = Path.Combine(Dir, "data");
+		Directory.CreateDirectory(Path.Combine(data, "assets"));
+		foreach (string f in Directory.GetFiles(Path.Combine(Host.RepoRoot(), "data", "assets"))) File.Copy(f, Path.Combine(data, "assets", Path.GetFileName(f)));
+		Host = new Host(Path.Combine(Dir, "save"), data);
+		Host.Start(scene);
+	}
+
+	public string Run(params string[] commands) { return string.Join("\n", commands.SelectMany(c => Host.Run(c))); }
+
+	public void Dispose() { try { Directory.Delete(Dir, true); } catch (IOException) { } }
+}
