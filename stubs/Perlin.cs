@@ -1,0 +1,55 @@
+// Stands in for the Perlin noise helper of Unity's procedural examples: 3D gradient noise in about
+// -1..1, the same for the same input (a fixed permutation, Ken Perlin's improved noise).
+using System;
+
+public class Perlin
+{
+	int[] p = new int[512];
+
+	public Perlin()
+	{
+		uint s = 12345;
+		for (int i = 0; i < 256; i++)
+			p[i] = i;
+		for (int i = 255; i > 0; i--) {
+			s = s * 1664525 + 1013904223;
+			int j = (int)((s >> 8) % (uint)(i + 1));
+			int t = p[i]; p[i] = p[j]; p[j] = t;
+		}
+		for (int i = 0; i < 256; i++)
+			p[i + 256] = p[i];
+	}
+
+	public float Noise(float x, float y, float z)
+	{
+		int X = (int)Math.Floor(x), Y = (int)Math.Floor(y), Z = (int)Math.Floor(z);
+		x -= X; y -= Y; z -= Z;
+		X &= 255; Y &= 255; Z &= 255;
+		float u = Fade(x), v = Fade(y), w = Fade(z);
+		int A = p[X] + Y, AA = p[A] + Z, AB = p[A + 1] + Z;
+		int B = p[X + 1] + Y, BA = p[B] + Z, BB = p[B + 1] + Z;
+		return Lerp(w,
+			Lerp(v, Lerp(u, Grad(p[AA], x, y, z), Grad(p[BA], x - 1, y, z)),
+				Lerp(u, Grad(p[AB], x, y - 1, z), Grad(p[BB], x - 1, y - 1, z))),
+			Lerp(v, Lerp(u, Grad(p[AA + 1], x, y, z - 1), Grad(p[BA + 1], x - 1, y, z - 1)),
+				Lerp(u, Grad(p[AB + 1], x, y - 1, z - 1), Grad(p[BB + 1], x - 1, y - 1, z - 1))));
+	}
+
+	static float Fade(float t)
+	{
+		return t * t * t * (t * (t * 6 - 15) + 10);
+	}
+
+	static float Lerp(float t, float a, float b)
+	{
+		return a + t * (b - a);
+	}
+
+	// One of the 12 cube-edge gradients, picked by the low 4 bits of the hash.
+	static float Grad(int hash, float x, float y, float z)
+	{
+		int h = hash & 15;
+		float u = h < 8 ? x : y, v = h < 4 ? y : (h == 12 || h == 14 ? x : z);
+		return ((h & 1) == 0 ? u : -u) + ((h & 2) == 0 ? v : -v);
+	}
+}
