@@ -373,6 +373,99 @@ public partial class EditorLoop : gameManager
 		}
 		GUI.DragWindow();
 	}
+
+	/** clears the five region toggles; the caller sets its own one back from the result */
+	bool setRegionType()
+	{
+		rg1 = rg2 = rg3 = rg4 = rg5 = false;
+		return true;
+	}
+
+	/** narrows the palettes to the level's region and puts in that region's start and end lines */
+	public void refreshAssetsRegion()
+	{
+		// The checked region toggle calls this on every pass, so it only acts when the region
+		// changed or when a load asks for it.
+		if (recentRegionNumber == regionNumber && !refreshAgainAssetsRegion)
+			return;
+		refreshAgainAssetsRegion = false;
+		groundObj.Clear(); groundObjTex.Clear();
+		airObj.Clear(); airObjTex.Clear();
+		decorationObj.Clear(); decorationObjTex.Clear();
+		enemiesObj.Clear(); enemiesObjTex.Clear();
+		collectablesObj.Clear(); collectablesObjTex.Clear();
+		obstaclesObj.Clear(); obstaclesObjTex.Clear();
+		stuntsObj.Clear(); stuntsObjTex.Clear();
+		natureObj.Clear(); natureObjTex.Clear();
+		// The pieces placed between the lines stay; fillInInitArrays adds the new lines.
+		var pieces = groundArray.GetRange(1, groundArray.Count - 2);
+		Destroy(groundArray[0]);
+		Destroy(groundArray[groundArray.Count - 1]);
+		groundArray.Clear();
+		fillInInitArrays(regionNumber);
+		groundArray.InsertRange(1, pieces);
+		refreshGroundsPosition();
+	}
+
+	/** makes the test car and starts the game's own loop on the level in place */
+	void startTesting()
+	{
+		// OnGUI calls this on every pass while testing; only the first one starts the test.
+		if (isPlayerCreated)
+			return;
+		isPlayerCreated = true;
+		// The car starts where GameLoop.setCar puts it, with the level's and the car panel's values.
+		GameObject car = (GameObject)Instantiate(TheCars[regionNumber], new Vector3(groundArray[0].transform.position.x + 20, groundArray[0].transform.position.y + 5, 0), Quaternion.identity);
+		car.tag = "Car"; // GameLoop finds the test car by this tag
+		CarBody carScript = car.GetComponent<CarBody>();
+		carScript.setMachineGunAmo(defaultMachineGunAmmo);
+		carScript.setMissileGunAmo(defaultMissileAmmo);
+		carScript.setTeslaGunAmo(defaultTeslaAmmo);
+		carScript.setHealth(defaultHealth);
+		carScript.SetBoostLevel((int)boostLvl);
+		carScript.setCurrentBoost(defaultBoost);
+		carScript.SetMachineGunLevel((int)machinegunLvl);
+		carScript.SetMissileLevel((int)missileLvl);
+		carScript.SetTeslaGunLevel((int)teslaLvl);
+		carScript.setRepairRate(repairLvl);
+		carScript.SetShieldLevel((int)shieldLvl);
+		GetComponent<GameLoop>().enabled = true;
+		GetComponent<GameLoop>()._Start();
+	}
+
+	/** ends the test run and comes back to editing */
+	void stopTesting()
+	{
+		GameLoop gameLoop = GetComponent<GameLoop>();
+		gameLoop.removeAllBullets();
+		gameLoop.mainmusic_Source.Stop();
+		gameLoop.enabled = false;
+		Destroy(Globals.instance.car);
+		isPlayerCreated = false;
+		// The test's sky and HUD go, and the camera is back where editing started.
+		Destroy(GameObject.Find("bg"));
+		GameObject.FindGameObjectWithTag("HUDCamera").camera.enabled = false;
+		Camera.main.transform.position = cameraInitPos;
+		Time.timeScale = 1;
+		// Enemies killed in the run come back.
+		foreach (GameObject enemy in enemyArray)
+			enemy.GetComponent<Enemy>().reactivateEnemy();
+		// The Test button switched every layer's colliders on; only the open tab's stay on.
+		GroundCollidersActivation(isGroundActive());
+		AirGroundCollidersActivation(isAirGroundActive());
+		EnemiesCollidersActivation(isEnemiesActive());
+		CollectablesCollidersActivation(isCollectablesActive());
+		DecorationCollidersActivation(isDecorationActive());
+		StuntsCollidersActivation(isStuntsActive());
+		ObstaclesCollidersActivation(isObstaclesActive());
+		NatureCollidersActivation(isNatureActive());
+	}
+
+	/** puts the test car back at its start, standing still */
+	void resetCar()
+	{
+		Globals.instance.carScript.resetCar(groundArray[0].transform.position.x + 20, groundArray[0].transform.position.y + 5, 0);
+	}
 }
 
 /*************************** End Part Of Tesing Menu ****************************************************/

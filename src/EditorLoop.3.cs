@@ -784,4 +784,25 @@ public partial class EditorLoop : gameManager {
 		// of the window moves it.
 		GUI.DragWindow();
 	}
+
+	/// <summary>
+	/// Shows the enemy's search radius as its "visual-radius" disc, sized to the radius.
+	/// </summary>
+	void claculateEnemyVisualRadius(GameObject enemy){
+		Transform visualRadius = enemy.transform.FindChild("visual-radius");
+		if(visualRadius != null){
+			float diameter = enemy.GetComponent<Enemy>().searchRadius * 2;
+			visualRadius.localScale = new Vector3(diameter, diameter, visualRadius.localScale.z);
+			visualRadius.GetComponent<MeshRenderer>().enabled = true;
+		}
+	}
+
+	/// <summary>
+	/// Turns the enemy a quarter turn about the vertical, edge-on and back again.
+	/// </summary>
+	void togglePerpendicular(GameObject enemy){
+		Enemy enemyScript = enemy.GetComponent<Enemy>();
+		enemyScript.setPerpendicular(!enemyScript.isPerpendicular());
+		enemy.transform.Rotate(new Vector3(0, enemyScript.isPerpendicular() ? 90 : -90, 0), Space.World);
+	}
 }

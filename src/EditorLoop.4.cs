@@ -794,4 +794,20 @@ public partial class EditorLoop : gameManager
 
     }
 
+    /// <summary>
+    /// The mouse on the z = 0 plane, as calculateGridPosition works it out.
+    /// </summary>
+    Vector3 getMousePosition()
+    {
+        var mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Mathf.Abs(Camera.main.transform.position.z));
+        return Camera.main.ScreenToWorldPoint(mousePos);
+    }
+
+    /// <summary>
+    /// The fraction keeps the sign of the input, because the cast cuts toward zero: -1.6 gives -0.6.
+    /// </summary>
+    float getDecimal(float number)
+    {
+        return number - (int)number;
+    }
 }

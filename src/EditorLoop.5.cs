@@ -767,4 +767,219 @@ public partial class EditorLoop : gameManager {
 	}
 	
 	
+	/// <summary>
+	/// What kind of level object obj is, by the list it was placed in; "none" for anything else.
+	/// </summary>
+	private string getObjectType(GameObject obj){
+		if(groundArray.Contains(obj)) return "ground";
+		if(airArray.Contains(obj)) return "air";
+		if(enemyArray.Contains(obj)) return "enemy";
+		if(decorationArray.Contains(obj)) return "decoration";
+		if(collectablesArray.Contains(obj)) return "collectibles";
+		if(obstaclesArray.Contains(obj)) return "obstacles";
+		if(stuntsArray.Contains(obj)) return "stunts";
+		if(natureArray.Contains(obj)) return "nature";
+		return "none";
+	}
+	
+	private void insertObjectIntoArray(GameObject obj, System.Collections.Generic.List<GameObject> objs){
+		objs.Add(obj);
+	}
+	
+	private int getObjIndex(GameObject obj, System.Collections.Generic.List<GameObject> objs){
+		return objs.IndexOf(obj);
+	}
+	
+	//====================ground chain
+	
+	private GameObject getClosestGround(Vector3 pos){
+		return getClosestGroundWithException(pos, null);
+	}
+	
+	/// <summary>
+	/// The ground piece, start and end lines included, whose middle (halfway between its snaps) is
+	/// nearest to pos in the x-y plane, leaving out the exception.
+	/// </summary>
+	private GameObject getClosestGroundWithException(Vector3 pos, GameObject exception){
+		GameObject closest = null;
+		float minDistance = Mathf.Infinity;
+		foreach(GameObject obj in groundArray){
+			if(obj == exception)
+				continue;
+			Vector3 middle = (obj.transform.FindChild("leftSnap").position + obj.transform.FindChild("rightSnap").position) / 2;
+			float distance = Vector2.Distance(new Vector2(pos.x, pos.y), new Vector2(middle.x, middle.y));
+			if(distance < minDistance){
+				minDistance = distance;
+				closest = obj;
+			}
+		}
+		return closest;
+	}
+	
+	/// <summary>
+	/// Where a piece dropped at pos goes in groundArray: after gm (index + 1) when pos is right of
+	/// gm's middle, else in gm's place, so before it. Never before the start line or after the end line.
+	/// </summary>
+	private int getClosestIndexRightOrLeftForGround(GameObject gm, Vector3 pos, int index){
+		Vector3 middle = (gm.transform.FindChild("leftSnap").position + gm.transform.FindChild("rightSnap").position) / 2;
+		if(pos.x > middle.x)
+			index++;
+		return Mathf.Clamp(index, 1, groundArray.Count - 1);
+	}
+	
+	/// <summary>
+	/// The insertion index the separator shows; a piece being moved is left out of the search.
+	/// </summary>
+	private int seperatorHelperIndex(){
+		GameObject gm;
+		if (creating ()) {
+			gm = getClosestGround (getMousePosition ());
+		} else {
+			gm = getClosestGroundWithException(getMousePosition(),curSelObjs [0].gameObject);
+		}
+		return getClosestIndexRightOrLeftForGround (gm, getMousePosition (), getObjIndex (gm, groundArray));
+	}
+	
+	private void insertObjectIntoGroundArray(GameObject obj, int index){
+		groundArray.Insert(index, obj);
+		refreshGroundsPosition();
+	}
+	
+	/// <summary>
+	/// Moves a piece of the chain to the insertion index taken with it still in the list; the
+	/// caller refreshes the positions. Anything not in the chain is left alone.
+	/// </summary>
+	private void updateGroundPosition(GameObject obj, int index){
+		int oldIndex = getObjIndex(obj, groundArray);
+		if(oldIndex < 0)
+			return;
+		groundArray.RemoveAt(oldIndex);
+		// Taking the piece out moves every later slot back by one.
+		if(oldIndex < index)
+			index--;
+		groundArray.Insert(index, obj);
+	}
+	
+	/// <summary>
+	/// Mirrors a ground or air piece exactly as loadLevel does for a piece saved flipped, and
+	/// toggles its flipped flag. Positions along the chain are left to the caller.
+	/// </summary>
+	private void flipGround(GameObject obj){
+		Transform mesh = obj.transform.FindChild("mesh");
+		Transform rightSnap = obj.transform.FindChild("rightSnap");
+		Transform leftSnap = obj.transform.FindChild("leftSnap");
+		float xDistanceBetweenSnaps = rightSnap.position.x - leftSnap.position.x;
+		float yDistanceBetweenSnaps = rightSnap.position.y - leftSnap.position.y;
+		mesh.Rotate(new Vector3(0 , 180 , 0), Space.World);
+		rightSnap.RotateAround(obj.transform.position, Vector3.up, 180);
+		rightSnap.Rotate(new Vector3(0 , 180 , 0), Space.World);
+		mesh.Translate(new Vector3(xDistanceBetweenSnaps,-yDistanceBetweenSnaps,0));
+		rightSnap.Translate(new Vector3(xDistanceBetweenSnaps,-yDistanceBetweenSnaps,0));
+		leftSnap.Translate(new Vector3(xDistanceBetweenSnaps,-yDistanceBetweenSnaps,0));
+		Vector3 v3_rightSnap = rightSnap.position;
+		rightSnap.position = leftSnap.position;
+		leftSnap.position = v3_rightSnap;
+		obj.GetComponent<Ground>().flipped = !(obj.GetComponent<Ground>().flipped);
+	}
+	
+	/** flips the selected ground and air pieces; the chains follow their new snaps */
+	private void flipGrounds(){
+		foreach (GameObject obj in curSelObjs){
+			if(obj.GetComponent<Ground>() != null){
+				flipGround(obj);
+				refreshAirGroundsPosition(obj);
+			}
+		}
+		refreshGroundsPosition();
+	}
+	
+	/** deletes the selected objects from the level */
+	private void deleteObjs(){
+		foreach (GameObject obj in curSelObjs){
+			// An air piece leaves its chain first, so no neighbour keeps a link to it.
+			if(obj.GetComponent<Ground>() != null)
+				unlinkAir(obj);
+			groundArray.Remove(obj);
+			airArray.Remove(obj);
+			enemyArray.Remove(obj);
+			decorationArray.Remove(obj);
+			collectablesArray.Remove(obj);
+			obstaclesArray.Remove(obj);
+			stuntsArray.Remove(obj);
+			natureArray.Remove(obj);
+			Destroy(obj);
+		}
+		curSelObjs.Clear();
+		curSelObj = null;
+		refreshGroundsPosition();
+	}
+	
+	//====================air grounds
+	
+	/// <summary>
+	/// Down the chain of linked air pieces from obj, each child is put with its left snap on its
+	/// parent's right snap, as refreshGroundsPosition does for the ground. A null obj does nothing.
+	/// </summary>
+	private void refreshAirGroundsPosition(GameObject obj){
+		// A chain is never longer than the air list.
+		for(int i = 0; obj != null && i < airArray.Count; i++){
+			GameObject child = obj.GetComponent<Ground>().getLinkedAirGroundChild();
+			if(child == null)
+				return;
+			child.transform.position = obj.transform.FindChild("rightSnap").position - child.transform.FindChild("leftSnap").localPosition;
+			obj = child;
+		}
+	}
+	
+	/** true when no other air piece meets obj on either side */
+	private bool isAirMovedToVoid(GameObject obj){
+		return getIntersectAirFromRight(obj) == null && getIntersectAirFromLeft(obj) == null;
+	}
+	
+	/// <summary>
+	/// The air piece whose left end (its position) is at obj's right snap, within the 0.5 that
+	/// links a new piece in detectRelease.
+	/// </summary>
+	private GameObject getIntersectAirFromRight(GameObject obj){
+		Vector3 rightSnap = obj.transform.FindChild("rightSnap").position;
+		foreach (GameObject air in airArray)
+			if(air != obj && Vector3.Distance(air.transform.position, rightSnap) <= 0.5f)
+				return air;
+		return null;
+	}
+	
+	/** the air piece whose right snap is at obj's left end (its position) */
+	private GameObject getIntersectAirFromLeft(GameObject obj){
+		foreach (GameObject air in airArray)
+			if(air != obj && Vector3.Distance(air.transform.FindChild("rightSnap").position, obj.transform.position) <= 0.5f)
+				return air;
+		return null;
+	}
+	
+	/** detaches obj from the piece before it */
+	private void unlinkAirFromItsParent(GameObject obj){
+		Ground ground = obj.GetComponent<Ground>();
+		if(ground.getLinkedAirGroundParent() != null)
+			ground.getLinkedAirGroundParent().GetComponent<Ground>().setLinkedAirGroundChild(null);
+		ground.setLinkedAirGroundParent(null);
+	}
+	
+	/** detaches obj from both neighbours; they are not linked to each other */
+	private void unlinkAir(GameObject obj){
+		unlinkAirFromItsParent(obj);
+		Ground ground = obj.GetComponent<Ground>();
+		if(ground.getLinkedAirGroundChild() != null)
+			ground.getLinkedAirGroundChild().GetComponent<Ground>().setLinkedAirGroundParent(null);
+		ground.setLinkedAirGroundChild(null);
+	}
+	
+	/// <summary>
+	/// Draws a cyan box round each collider of the selected objects. Must run while the camera
+	/// renders (OnPostRender), since CalculateBounds emits GL lines at once.
+	/// </summary>
+	public void BoxSelectionHelper(){
+		foreach (GameObject obj in curSelObjs)
+			foreach (Collider col in obj.GetComponentsInChildren<Collider>())
+				bounds.Init(obj, col);
+	}
 }

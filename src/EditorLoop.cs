@@ -886,4 +886,300 @@ public partial class EditorLoop : gameManager
             isDisplayMsg = !isDisplayMsg;
         }
     }
+
+    //********************************* Save, auto-save and the levels list ********************************************************************//
+    /// <summary>
+    /// Writes the level, field for field in the order gameManager.loadLevel reads it, beside the
+    /// packaged levels that loadLevel reads from. An existing file is only replaced when overwrite
+    /// is set, through TryToDelete. showMessage is false for the silent auto-save.
+    /// </summary>
+    void saveLevel(string name, bool overwrite, bool showMessage)
+    {
+        dataStream myStream = new dataStream();
+        myStream.setFileName(name, false);
+        if (myStream.checkIfFileExists())
+        {
+            if (!overwrite)
+            {
+                displayError("\"" + name + "\" already exists. Tick Override/replace file to replace it.");
+                return;
+            }
+            if (!TryToDelete(myStream.getFileName()))
+            {
+                displayError("\"" + name + "\" could not be replaced.");
+                return;
+            }
+        }
+        myStream.createFile();
+
+        myStream.writeToFile(latestSaveVersion);
+        myStream.writeToFile((int)gameType);
+        myStream.writeToFile(levelName);
+        myStream.writeToFile(regionNumber);
+        myStream.writeToFile(DNA1Star);
+        myStream.writeToFile(DNA2Star);
+        myStream.writeToFile(DNA3Star);
+        myStream.writeToFile(defaultMachineGunAmmo);
+        myStream.writeToFile(defaultMissileAmmo);
+        myStream.writeToFile(defaultTeslaAmmo);
+        myStream.writeToFile(defaultHealth);
+        myStream.writeToFile(defaultBoost);
+
+        // The start and end lines are left out: every level makes its own.
+        myStream.writeToFile(groundArray.Count - 2);
+        for (int i = 1; i < groundArray.Count - 1; i++)
+        {
+            GameObject obj = groundArray[i];
+            string prefab = getPrefabName(obj);
+            myStream.writeToFile(prefab);
+            writeVector(myStream, obj.transform.position);
+            myStream.writeToFile(obj.GetComponent<Ground>().flipped);
+            // Empty grounds and bridges keep the length set by hand in their right snap.
+            if (prefab == "ground-Empty" || prefab == "ground-Bridge")
+                writeVector(myStream, obj.transform.FindChild("rightSnap").position);
+            if (prefab == "ground-Bridge")
+                myStream.writeToFile(obj.transform.FindChild("rightSnap").GetComponent<dragBridge>().BridgeElementsArray.Count);
+            if (obj.GetComponent<BuildingBlock>() != null)
+                myStream.writeToFile(obj.GetComponent<BuildingBlock>().floors);
+        }
+
+        myStream.writeToFile(airArray.Count);
+        foreach (GameObject obj in airArray)
+        {
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+            myStream.writeToFile(obj.GetComponent<Ground>().flipped);
+            if (obj.GetComponent<BuildingBlock>() != null)
+                myStream.writeToFile(obj.GetComponent<BuildingBlock>().floors);
+        }
+
+        myStream.writeToFile(enemyArray.Count);
+        foreach (GameObject obj in enemyArray)
+        {
+            Enemy enemy = obj.GetComponent<Enemy>();
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+            writeRotation(myStream, obj.transform.rotation);
+            myStream.writeToFile(enemy.health);
+            myStream.writeToFile(enemy.searchRadius);
+            myStream.writeToFile(enemy.damage);
+            // The type number tells loadLevel which script's fields follow.
+            if (enemy is BladeEnemy)
+            {
+                myStream.writeToFile(1);
+                myStream.writeToFile(((BladeEnemy)enemy).restTime);
+            }
+            else if (enemy is CactusEnemy)
+            {
+                CactusEnemy cactus = (CactusEnemy)enemy;
+                myStream.writeToFile(2);
+                myStream.writeToFile(cactus.bulletSpeed);
+                myStream.writeToFile(cactus.shootingRatio);
+                myStream.writeToFile(cactus.numberOfBullets);
+                myStream.writeToFile(cactus.bulletSpread);
+            }
+            else if (enemy is DandelionEnemy)
+            {
+                DandelionEnemy dandelion = (DandelionEnemy)enemy;
+                myStream.writeToFile(3);
+                myStream.writeToFile(dandelion.bulletSpeed);
+                myStream.writeToFile(dandelion.shootingRatio);
+                myStream.writeToFile(dandelion.numberOfBullets);
+                myStream.writeToFile(dandelion.bulletSpread);
+            }
+            else if (enemy is GrassEnemy)
+                myStream.writeToFile(4);
+            else if (enemy is ObstacleEnemy)
+                myStream.writeToFile(5);
+            else if (enemy is ZombieBirdEnemy)
+            {
+                myStream.writeToFile(6);
+                myStream.writeToFile(((ZombieBirdEnemy)enemy).bulletSpeed);
+            }
+            else if (enemy is DrillerEnemy)
+            {
+                myStream.writeToFile(7);
+                myStream.writeToFile(((DrillerEnemy)enemy).restTime);
+            }
+            else if (enemy is Cactus02Enemy)
+            {
+                Cactus02Enemy cactus02 = (Cactus02Enemy)enemy;
+                myStream.writeToFile(8);
+                myStream.writeToFile(cactus02.bulletSpeed);
+                myStream.writeToFile(cactus02.shootingRatio);
+                myStream.writeToFile(cactus02.numberOfBullets);
+                myStream.writeToFile(cactus02.bulletSpread);
+            }
+            else if (enemy is DaboraEnemy)
+            {
+                myStream.writeToFile(9);
+                myStream.writeToFile(((DaboraEnemy)enemy).restTime);
+            }
+            else
+                myStream.writeToFile(0);
+        }
+
+        myStream.writeToFile(decorationArray.Count);
+        foreach (GameObject obj in decorationArray)
+        {
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+            writeRotation(myStream, obj.transform.rotation);
+            writeVector(myStream, obj.transform.localScale);
+        }
+
+        myStream.writeToFile(collectablesArray.Count);
+        foreach (GameObject obj in collectablesArray)
+        {
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+            myStream.writeToFile(obj.GetComponent<Collectible>().toAdd);
+        }
+
+        myStream.writeToFile(obstaclesArray.Count);
+        foreach (GameObject obj in obstaclesArray)
+        {
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+        }
+
+        myStream.writeToFile(stuntsArray.Count);
+        foreach (GameObject obj in stuntsArray)
+        {
+            myStream.writeToFile(getPrefabName(obj));
+            writeVector(myStream, obj.transform.position);
+            writeRotation(myStream, obj.transform.rotation);
+        }
+
+        // Nature elements go by the type code loadLevel makes them from: 1 wind, 2 sand storm,
+        // 3 ice storm, 4 snowball, 5 stalactite, 6 slow ice or rubble. The sand storm has no
+        // script of its own, so it is told by its name.
+        myStream.writeToFile(natureArray.Count);
+        foreach (GameObject obj in natureArray)
+        {
+            int type = 0;
+            if (obj.GetComponent<WindForce>() != null) type = 1;
+            if (obj.GetComponent<IceStorm>() != null) type = 3;
+            if (getPrefabName(obj) == "SandStorm") type = 2;
+            if (obj.GetComponent<Snowball>() != null) type = 4;
+            if (obj.GetComponent<Stalactite>() != null) type = 5;
+            if (obj.GetComponent<SlowIce>() != null) type = 6;
+            myStream.writeToFile(type);
+            if (type == 1)
+                myStream.writeToFile((int)obj.GetComponent<WindForce>().force);
+            if (type == 4)
+            {
+                Snowball snowball = obj.GetComponent<Snowball>();
+                writeVector(myStream, obj.transform.FindChild("IceBall").localPosition);
+                myStream.writeToFile(snowball.damage);
+                myStream.writeToFile((int)snowball.pushForce.x);
+                myStream.writeToFile((int)snowball.pushForce.y);
+                myStream.writeToFile((int)snowball.distanceToShake);
+            }
+            if (type == 5)
+            {
+                writeVector(myStream, obj.transform.localScale);
+                myStream.writeToFile(obj.GetComponent<Stalactite>().damage);
+            }
+            writeVector(myStream, obj.transform.position);
+            writeRotation(myStream, obj.transform.rotation);
+        }
+
+        myStream.closeAfterEdit();
+
+        if (showMessage)
+        {
+            levelFileName = name;
+            displayError("Level saved as \"" + name + "\".");
+        }
+    }
+
+    void writeVector(dataStream myStream, Vector3 v)
+    {
+        myStream.writeToFile(v.x);
+        myStream.writeToFile(v.y);
+        myStream.writeToFile(v.z);
+    }
+
+    void writeRotation(dataStream myStream, Quaternion q)
+    {
+        myStream.writeToFile(q.x);
+        myStream.writeToFile(q.y);
+        myStream.writeToFile(q.z);
+        myStream.writeToFile(q.w);
+    }
+
+    /// <summary>
+    /// A placed object is named after its prefab plus "_" and a counter (a duplicate adds
+    /// "(Clone)" after that), so the prefab name is everything before the last "_".
+    /// </summary>
+    string getPrefabName(GameObject obj)
+    {
+        int end = obj.name.LastIndexOf('_');
+        return end < 0 ? obj.name : obj.name.Substring(0, end);
+    }
+
+    /// <summary>
+    /// Writes the backup "autoback-0" each time the timer passes the given seconds; the timer is
+    /// started on the first call. Not while testing, since the test run changes the objects.
+    /// </summary>
+    void autoSave(int seconds, TimerClass saveTimer)
+    {
+        if (!saveTimer.isStarted())
+            saveTimer.StartTimer();
+        if (!isTesting && saveTimer.getTotalInSeconds() >= seconds)
+        {
+            saveLevel("autoback-0", true, false);
+            saveTimer.resetTimer();
+        }
+    }
+
+    /// <summary>
+    /// The saved levels (.wix) in the packaged assets folder that loadLevel reads, by name.
+    /// </summary>
+    FileInfo[] getLevelsList()
+    {
+        dataStream myStream = new dataStream();
+        FileInfo[] levels = new DirectoryInfo(myStream.getApplicationPath(false)).GetFiles("*.wix");
+        Array.Sort(levels, (a, b) => string.CompareOrdinal(a.Name, b.Name));
+        return levels;
+    }
+
+    /// <summary>
+    /// Clears the three game type toggles; the caller sets its own one back from the result.
+    /// </summary>
+    bool setLevelType()
+    {
+        btn1 = btn2 = btn3 = false;
+        return true;
+    }
+
+    //********************************* Colliders of the layers ********************************************************************//
+    // Only the open tab's objects keep their colliders, so a click can only pick that kind.
+    void collidersActivation(List<GameObject> objs, bool active)
+    {
+        foreach (GameObject obj in objs)
+            foreach (Collider col in obj.GetComponentsInChildren<Collider>(true))
+                col.enabled = active;
+    }
+    void GroundCollidersActivation(bool active) { collidersActivation(groundArray, active); }
+    void AirGroundCollidersActivation(bool active) { collidersActivation(airArray, active); }
+    void EnemiesCollidersActivation(bool active) { collidersActivation(enemyArray, active); }
+    void CollectablesCollidersActivation(bool active) { collidersActivation(collectablesArray, active); }
+    void DecorationCollidersActivation(bool active) { collidersActivation(decorationArray, active); }
+    void StuntsCollidersActivation(bool active) { collidersActivation(stuntsArray, active); }
+    void ObstaclesCollidersActivation(bool active) { collidersActivation(obstaclesArray, active); }
+    void NatureCollidersActivation(bool active) { collidersActivation(natureArray, active); }
+
+    /// <summary>
+    /// The enemies' AI triggers follow the enemy tab like the rest of their colliders; this puts
+    /// back any that the enemies' own scripts switched off in a test run.
+    /// </summary>
+    void enableTriggerColliders()
+    {
+        foreach (GameObject obj in enemyArray)
+            foreach (Collider col in obj.GetComponentsInChildren<Collider>(true))
+                if (col.isTrigger)
+                    col.enabled = isEnemiesActive();
+    }
 }
