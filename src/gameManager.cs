@@ -7,7 +7,7 @@ public class gameManager : MonoBehaviour {
 	public int regionNumber = 0;
 
 
-	public enum gameTypes {timeBase, adventure, stunt}
+	public enum gameTypes {timeBase, adventure, stunt, race = timeBase}
 	public gameTypes gameType = gameTypes.adventure;
 
 	//the author must save the levelName, the levelFile Name, and the type

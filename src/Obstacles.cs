@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a level obstacle: the editor catalogues it as one and the car's wheel meshes ignore it.
+/// </summary>
+public class Obstacles : MainObjects {
+}
