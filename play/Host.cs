@@ -118,7 +118,7 @@ public class Host
 		Input.held.Remove(KeyCode.Mouse0); Input.up.Add(KeyCode.Mouse0);
 		Frames(1);
 		Input.Touches.Clear();
-		Frames(1);
+		Frames(3);
 	}
 	void Swipe(Vector3 from, Vector3 to)
 	{

@@ -2627,7 +2627,8 @@ public class GameLoop : gameManager
 		
 		public void addDNATime (float t)
 		{
-				levelTime.addTime (t);
+				if (levelTime != null)
+						levelTime.addTime (t);
 		}
 		
 }

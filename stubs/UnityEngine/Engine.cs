@@ -13,6 +13,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public const float FrameTime = 0.02f;
+		/// <summary>The scale of an object laid at a spot, so that spots do not overlap.</summary>
+		public const float SpotScale = 0.3f;
 		static List<GameObject> objects = new List<GameObject>();
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
@@ -64,10 +66,8 @@ namespace UnityEngine
 		{
 			var before = new HashSet<GameObject>(objects);
 			building++;
-			try { make(); }
+			try { make(); Fill(objects.Where(g => !before.Contains(g)).ToList(), null); }
 			finally { building--; }
-			var made = objects.Where(g => !before.Contains(g)).ToList();
-			Fill(made, null);
 			if (building == 0) foreach (GameObject g in objects.Where(g => !before.Contains(g)).ToList()) if (g.activeInHierarchy) Wake(g);
 		}
 		/// <summary>Makes a prefab: an object tree outside the scene, its unset fields filled.</summary>
@@ -75,12 +75,14 @@ namespace UnityEngine
 		{
 			GameObject root = null;
 			building++;
-			try { root = make(); }
+			try
+			{
+				root = make();
+				var tree = root.transform.Subtree().ToList();
+				foreach (GameObject g in tree) { objects.Remove(g); g.isPrefab = true; }
+				Fill(tree, arrays);
+			}
 			finally { building--; }
-			var tree = root.transform.Subtree().ToList();
-			foreach (GameObject g in tree) { objects.Remove(g); g.isPrefab = true; }
-			Fill(tree, arrays);
-			foreach (GameObject g in root.transform.Subtree()) if (objects.Remove(g)) g.isPrefab = true;
 			return root;
 		}
 		public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
@@ -89,7 +91,7 @@ namespace UnityEngine
 		public static Vector3 NextSpot()
 		{
 			int k = spot++;
-			return new Vector3(-7f + (k % 24) * 0.6f, 4f - (k / 24 % 14) * 0.6f, 10f + k / 336);
+			return new Vector3(-7.7f + (k % 45) * 0.35f, 4.6f - (k / 45 % 25) * 0.35f, 10f + k / 1125);
 		}
 		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(Font).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(PhysicMaterial).IsAssignableFrom(t); }
 		static bool IsFillable(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || IsAssetType(t); }
@@ -98,38 +100,63 @@ namespace UnityEngine
 		{
 			var queue = new Queue<MonoBehaviour>(made.SelectMany(g => g.components).OfType<MonoBehaviour>());
 			int guard = 0;
-			while (queue.Count > 0 && guard++ < 2000)
+			while (queue.Count > 0 && guard++ < 5000)
 			{
 				MonoBehaviour mb = queue.Dequeue();
-				foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly || LeftEmpty.Contains(f.DeclaringType.Name + "." + f.Name)) continue;
-					Type t = f.FieldType;
-					object v = f.GetValue(mb);
-					if (t == typeof(string)) { if (v == null) f.SetValue(mb, ""); continue; }
-					if (t.IsArray)
-					{
-						if (v != null) continue;
-						Type e = t.GetElementType();
-						int n = 0;
-						if (IsFillable(e) && !((arrays != null && arrays.TryGetValue(mb.GetType().Name + "." + f.Name, out n)) || ArrayLengths.TryGetValue(mb.GetType().Name + "." + f.Name, out n))) n = 0;
-						Array a = Array.CreateInstance(e, n);
-						for (int i = 0; i < n; i++) a.SetValue(Placeholder(mb, f.Name + i, e, queue), i);
-						f.SetValue(mb, a);
-						continue;
-					}
-					if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { if (v == null) f.SetValue(mb, Activator.CreateInstance(t)); continue; }
-					if (!IsFillable(t) || (v is Object && (Object)v != null)) continue;
-					f.SetValue(mb, Find(mb, f.Name, t) ?? Placeholder(mb, f.Name, t, queue));
-				}
+				FillFields(mb, mb, queue, arrays);
 			}
 		}
+		static bool IsSerializableClass(Type t) { return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.GetCustomAttribute<SerializableAttribute>() != null && t.Assembly != typeof(object).Assembly; }
+		/// <summary>The public (and [SerializeField]) fields of a script, or of a serializable class it holds, as a scene gives them.</summary>
+		static void FillFields(object target, MonoBehaviour mb, Queue<MonoBehaviour> queue, Dictionary<string, int> arrays)
+		{
+			foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				string key = f.DeclaringType.Name + "." + f.Name;
+				if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly || LeftEmpty.Contains(key)) continue;
+				Type t = f.FieldType;
+				object v = f.GetValue(target);
+				if (t == typeof(string)) { if (v == null) f.SetValue(target, ""); continue; }
+				if (t.IsArray)
+				{
+					Type e = t.GetElementType();
+					Array old = v as Array;
+					// An array the scene did not fill: none, or slots that the script made and left empty.
+					if (old != null && (e.IsValueType || old.Cast<object>().Any(x => x != null && !(x is Object && (Object)x == null)))) continue;
+					int n;
+					if (!((arrays != null && arrays.TryGetValue(key, out n)) || ArrayLengths.TryGetValue(key, out n))) n = old == null ? 0 : old.Length;
+					Array a = Array.CreateInstance(e, n);
+					for (int i = 0; i < n; i++)
+					{
+						if (IsFillable(e)) a.SetValue(Placeholder(mb, f.Name + i, e, queue), i);
+						else if (e == typeof(string)) a.SetValue("", i);
+						else if (IsSerializableClass(e)) { object o = Activator.CreateInstance(e); FillFields(o, mb, queue, arrays); a.SetValue(o, i); }
+					}
+					f.SetValue(target, a);
+					continue;
+				}
+				if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					// A list of values the scene holds: the table gives its length, {list[]=N}, as for an array.
+					IList l = (IList)(v ?? Activator.CreateInstance(t));
+					int n;
+					Type e = t.GetGenericArguments()[0];
+					if (l.Count == 0 && e.IsValueType && ArrayLengths.TryGetValue(key, out n)) for (int i = 0; i < n; i++) l.Add(Activator.CreateInstance(e));
+					f.SetValue(target, l);
+					continue;
+				}
+				if (v == null && IsSerializableClass(t)) { object o = Activator.CreateInstance(t); FillFields(o, mb, queue, arrays); f.SetValue(target, o); continue; }
+				if (!IsFillable(t) || (v is Object && (Object)v != null)) continue;
+				f.SetValue(target, Find(mb, f.Name, t) ?? Placeholder(mb, f.Name, t, queue));
+			}
+		}
+		static int Depth(GameObject g) { int d = 0; for (Transform t = g.transform.parent; t != null; t = t.parent) d++; return d; }
 		static object Find(MonoBehaviour mb, string name, Type t)
 		{
 			if (IsAssetType(t)) return null;
 			GameObject g = mb.gameObject.transform.Subtree().Skip(1).FirstOrDefault(x => x.name == name)
-				?? objects.FirstOrDefault(x => !x.destroyed && x.name == name && x.isPrefab == mb.gameObject.isPrefab && (!x.isPrefab || x.transform.root == mb.transform.root));
+				?? (mb.gameObject.isPrefab ? mb.transform.root.Subtree() : objects.Where(x => !x.destroyed && !x.isPrefab)).Where(x => x.name == name && !x.placeholder).OrderBy(Depth).FirstOrDefault();
 			if (g == null) return null;
 			if (t == typeof(GameObject)) return g;
 			return g.GetComponent(t) ?? (t.IsAbstract ? null : g.AddComponent(t));
@@ -139,12 +166,13 @@ namespace UnityEngine
 			if (IsAssetType(t)) return Resources.Blank(t, name);
 			GameObject g = new GameObject(name, !mb.gameObject.isPrefab);
 			g.isPrefab = mb.gameObject.isPrefab;
+			g.placeholder = true;
 			g.transform.SetParentRaw(mb.transform);
 			g.transform.localScale = Vector3.one;
 			g.transform.position = NextSpot();
 			g.transform.rotation = Quaternion.identity;
 			Vector3 ps = mb.transform.lossyScale;
-			g.transform.localScale = new Vector3(0.5f / ps.x, 0.5f / ps.y, 0.5f / ps.z);
+			g.transform.localScale = new Vector3(SpotScale / ps.x, SpotScale / ps.y, SpotScale / ps.z);
 			building++;
 			try
 			{
@@ -235,10 +263,7 @@ namespace UnityEngine
 			try { r = m.Invoke(mb, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
 			catch (TargetInvocationException e)
 			{
-				// As in Unity, an exception in one script is logged and the frame goes on.
-				Exception inner = e.InnerException;
-				string at = (inner.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
-				Log("[exception] " + inner.GetType().Name + ": " + inner.Message + " " + at);
+				LogException(e.InnerException);
 				return true;
 			}
 			if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, name);
@@ -247,6 +272,12 @@ namespace UnityEngine
 		internal static void SendMessageTo(GameObject g, string method, object value) { Send(g, method, value); }
 		public static IEnumerable<string> PrefabPaths() { return PrefabList(); }
 		public static Func<IEnumerable<string>> PrefabList = () => new string[0];
+		/// <summary>As in Unity, an exception in one script is logged and the frame goes on.</summary>
+		static void LogException(Exception e)
+		{
+			string at = (e.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
+			Log("[exception] " + e.GetType().Name + ": " + e.Message + " " + at);
+		}
 		internal static bool Send(GameObject g, string method, object value)
 		{
 			bool any = false;
@@ -269,7 +300,10 @@ namespace UnityEngine
 			while (c.stack.Count > 0)
 			{
 				IEnumerator top = c.stack.Peek();
-				if (!top.MoveNext()) { c.stack.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { LogException(e); c.done = true; return; }
+				if (!more) { c.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
 				if (y is WaitForSeconds) c.wait = Time.time + ((WaitForSeconds)y).seconds;
@@ -326,7 +360,8 @@ namespace UnityEngine
 			g.components.Clear();
 			foreach (Component c in src.components.Where(c => !c.destroyed))
 			{
-				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				// The copy's own Transform takes the original's local position, rotation and scale.
+				Component n = c is Transform ? g.transform : (Component)Activator.CreateInstance(c.GetType(), true);
 				n.Attach(g);
 				g.components.Add(n);
 				if (n is MonoBehaviour) behaviours.Add((MonoBehaviour)n);
@@ -433,6 +468,8 @@ namespace UnityEngine
 				Physics.Step(Time.fixedDeltaTime);
 			}
 			Physics.MouseEvents();
+			// The GUI takes the mouse's release before the scripts' Update, so a control held since the press lets go.
+			if (Input.GetMouseButtonUp(0)) GUIUtility.hotControl = 0;
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) Call(mb, "Update");
 			foreach (Invocation i in invokes.ToList())
 			{

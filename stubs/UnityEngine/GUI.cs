@@ -76,8 +76,12 @@ namespace UnityEngine
 		static int dragWindowId = -1, currentWindow = -1;
 		static bool typedUsed;
 		static Dictionary<int, Rect> windowRects = new Dictionary<int, Rect>();
+		// Windows from the bottom up: a new window opens on top, a pressed one comes to the top, and only
+		// the top one under the press takes the mouse.
+		static List<int> windowOrder = new List<int>();
+		static int pressWindow = -1;
 
-		internal static void Reset() { Shown.Clear(); Typed = null; offsets.Clear(); Offset = Vector2.zero; GUIUtility.hotControl = GUIUtility.keyboardControl = 0; dragWindowId = -1; windowRects.Clear(); }
+		internal static void Reset() { Shown.Clear(); Typed = null; offsets.Clear(); Offset = Vector2.zero; GUIUtility.hotControl = GUIUtility.keyboardControl = 0; dragWindowId = -1; windowRects.Clear(); windowOrder.Clear(); pressWindow = -1; }
 		internal static void BeginFrame()
 		{
 			Shown.Clear();
@@ -88,6 +92,12 @@ namespace UnityEngine
 			Event e = Event.current = new Event { mousePosition = mouse };
 			e.type = down ? EventType.MouseDown : up ? EventType.MouseUp : held ? EventType.MouseDrag : EventType.Repaint;
 			if (down && !windowRects.Values.Any(r => r.Contains(mouse))) GUIUtility.keyboardControl = 0;
+			if (down)
+			{
+				pressWindow = -1;
+				foreach (int id in windowOrder) if (windowRects.ContainsKey(id) && windowRects[id].Contains(mouse)) pressWindow = id;
+				if (windowOrder.Remove(pressWindow)) windowOrder.Add(pressWindow);
+			}
 			windowRects.Clear();
 		}
 		internal static void BeginScript() { offsets.Clear(); Offset = Vector2.zero; }
@@ -189,14 +199,17 @@ namespace UnityEngine
 			if (!string.IsNullOrEmpty(title)) Shown.Add("== " + title + " ==");
 			Rect abs = Abs(r);
 			windowRects[id] = abs;
+			if (!windowOrder.Contains(id)) windowOrder.Add(id);
+			bool wasDown = down, wasHeld = held, wasUp = up;
+			if (id != pressWindow) down = held = up = false;
 			if (down && abs.Contains(mouse) && GUIUtility.hotControl == 0) GUIUtility.hotControl = -1000 - id;
 			offsets.Push(Offset);
 			Offset = new Vector2(abs.x, abs.y);
 			int outer = currentWindow; currentWindow = id;
 			Rect result = r;
 			try { func(id); }
-			finally { Offset = offsets.Pop(); currentWindow = outer; }
-			if (dragWindowId == id && held)
+			finally { Offset = offsets.Pop(); currentWindow = outer; down = wasDown; held = wasHeld; up = wasUp; }
+			if (dragWindowId == id && held && !down)
 			{
 				Vector3 d = Input.mousePosition - lastMouse;
 				result = new Rect(r.x + d.x, r.y - d.y, r.width, r.height);

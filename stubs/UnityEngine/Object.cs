@@ -51,14 +51,17 @@ namespace UnityEngine
 					if (t.IsInstanceOfType(g)) r.Add(g);
 					foreach (Component c in g.components) if (t.IsInstanceOfType(c)) r.Add(c);
 				}
-			return r.ToArray();
+			// As in Unity, the array is of the type asked for, so that `(T[])FindObjectsOfType(typeof(T))` holds.
+			Object[] a = (Object[])Array.CreateInstance(t, r.Count);
+			r.CopyTo(a);
+			return a;
 		}
 	}
 
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool selfActive = true, keep, isPrefab;
+		internal bool selfActive = true, keep, isPrefab, placeholder;
 		Transform tr;
 		public string tag = "Untagged";
 		public int layer;

@@ -302,7 +302,8 @@ namespace UnityEngine
 			foreach (var pair in new[] { new[] { a, b }, new[] { b, a } })
 			{
 				Collider self = pair[0], other = pair[1];
-				if (self.destroyed || other.destroyed || self.gameObject == null) continue;
+				// A collider that a script turned off earlier in this step reports nothing more, as in Unity.
+				if (self.destroyed || other.destroyed || self.gameObject == null || !self.enabled || !other.enabled) continue;
 				object arg = other;
 				if (!trigger)
 				{
