@@ -40,7 +40,7 @@ public class Host
 	{
 		int index;
 		Engine.LoadScene(scene == null ? (object)0 : int.TryParse(scene, out index) ? (object)index : scene);
-		Frames(1);
+		Frames(3);
 	}
 
 	public void Frames(int n) { for (int i = 0; i < n; i++) Engine.Step(); }

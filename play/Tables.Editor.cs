@@ -1,22 +1,27 @@
 using System;
+using System.Linq;
 
-/// <summary>The level editor scene: EditorLoop (with the game's GameLoop for test-play) and the camera it edits through.</summary>
+/// <summary>
+/// The level editor scene: EditorLoop with the game's GameLoop beside it for test-play, the camera it edits
+/// through, and for test-play the game scene's HUD, pool and HUD cameras (Tables.Game.cs).
+/// </summary>
 public static partial class Tables
 {
 	static partial void EditorScenes()
 	{
-		Scene("editor",
+		string[] cars = { "Prefabs/Region_1_Car", "Prefabs/Region_2_Car", "Prefabs/Region_3_Car", "Prefabs/Region_4_Car", "Prefabs/Region_4_Car" };
+		string[] skies = { "Parallax/Jungle", "Parallax/Desert", "Parallax/Ice", "Parallax/Sky", "Parallax/Sky" };
+		string[] game = Scenes.First(s => s.Key == "game").Value;
+		Scene("editor", new[] {
 			"Globals: Globals",
 			// Before the camera's pan, so that a drag that moves an object freezes the camera first.
-			"MainLoop #EditorLoop: EditorLoop GameLoop {gap[]=50}",
-			"camManager: CameraManager {position=40 10 -100}",
-			"camManager/camera #MainCamera: Camera {orthographic=true, orthographicSize=30}",
+			"MainLoop #EditorLoop: EditorLoop GameLoop {gap[]=50, TheCars=" + string.Join(" ", cars) + ", TheSky=" + string.Join(" ", skies) + "}",
+			"Main Camera #MainCamera: Camera CameraManager CameraFollow {orthographic=true, orthographicSize=30, position=40 10 -100, z_distance=-34, camera=Main Camera}",
+			"MainLoop {camManager=Main Camera}",
 			"TheGrid",
-			"Seperator: MeshRenderer {position=999 999 999}");
+			"Seperator: MeshRenderer {position=999 999 999}" }
+			.Concat(game.Where(l => new[] { "Main Camera/", "GUICamera", "CameraHUD_Testing", "TargetLock_Weapon", "ObjectPool", "HUD" }.Any(l.StartsWith))).ToArray());
 		Empty("EditorLoop.curSelObj", "EditorLoop.creationtmp", "EditorLoop.statScreen");
-		// Set while the game runs, None in the scenes.
-		Empty("Globals.loop", "Globals.car", "Globals.gameCamera", "Globals.joystickObj", "Globals.HUD", "Globals.touchManager", "Globals.carScript",
-			"Globals.cameraScript", "Globals.fpsScript", "Globals.TargetLock", "Globals.TargetLock_Animation");
 		LevelPrefabs();
 	}
 }

@@ -128,10 +128,10 @@ public static partial class Tables
 		l.Add(c + "/AALeftTilt: Animation MeshRenderer");
 		l.Add(c + "/Boost_Particle"); l.Add(c + "/Boost_Particle/flame: ParticleEmitter");
 		l.Add(c + "/BasicExplosion"); l.Add(c + "/BasicExplosion/fire: ParticleEmitter");
-		l.Add(c + "/Turret: Turret"); l.Add(c + "/Turret/turretObject: MeshRenderer");
+		l.Add(c + "/Turret: Turret {position=0 1.4 0}"); l.Add(c + "/Turret/turretObject: MeshRenderer");
 		l.Add(c + "/Turret/EndPoint"); l.Add(c + "/Turret/EndPoint/ParticleSpark"); l.Add(c + "/Turret/EndPoint/ParticleSpark/spark: ParticleEmitter");
-		l.Add(c + "/Missile Base: MissileBase"); l.Add(c + "/Missile Base/baseObject: MeshRenderer");
-		l.Add(c + "/FrontBolt: TeslaBolt ParticleEmitter"); l.Add(c + "/FrontBolt/leftTesla: MeshRenderer");
+		l.Add(c + "/Missile Base: MissileBase {position=-0.5 1.4 0}"); l.Add(c + "/Missile Base/baseObject: MeshRenderer");
+		l.Add(c + "/FrontBolt: TeslaBolt ParticleEmitter {position=1.8 0.6 0}"); l.Add(c + "/FrontBolt/leftTesla: MeshRenderer");
 		l.Add(c + " {teslaWeaponFront=" + c + "/FrontBolt, turretWeapon=" + c + "/Turret, missileWeapon=" + c + "/Missile Base}");
 		return l.ToArray();
 	}

@@ -22,13 +22,14 @@ public static partial class Tables
 			lines.Add("mainMenuScreen/" + n);
 		foreach (string ar in new[] { "", "Ar" })
 		{
-			string s = "settingsScreen" + ar, y = ar == "" ? "-4.3" : "-4.7";
+			// The sliders' tracks start at the screen's origin (x 0 to 4), where the knobs' local x is measured from.
+			string s = "settingsScreen" + ar;
 			lines.AddRange(new[] {
 				"!" + s + ": settingsLoop",
-				s + "/musicTrack: MeshRenderer {position=0 " + y + " 10, scale=4 0.1 1}",
-				s + "/sfxTrack: MeshRenderer {position=-5 " + y + " 10, scale=4 0.1 1}",
-				s + "/music: slider BoxCollider {track=" + s + "/musicTrack, position=0 " + y + " 9, scale=0.3 0.3 0.3}",
-				s + "/sfx: slider BoxCollider {track=" + s + "/sfxTrack, position=-5 " + y + " 9, scale=0.3 0.3 0.3}",
+				s + "/musicTrack: MeshRenderer {position=0 -4.3 10, scale=4 0.1 1}",
+				s + "/sfxTrack: MeshRenderer {position=0 -4.7 10, scale=4 0.1 1}",
+				s + "/music: slider BoxCollider {track=" + s + "/musicTrack, position=0 -4.3 9, scale=0.3 0.3 0.3}",
+				s + "/sfx: slider BoxCollider {track=" + s + "/sfxTrack, position=0 -4.7 9, scale=0.3 0.3 0.3}",
 			});
 			string r = "regionScreen" + ar;
 			lines.Add("!" + r + ": regionsLoop");

@@ -90,7 +90,8 @@ public static partial class Tables
 				if (g.GetComponent(t) == null) g.AddComponent(t);
 			}
 			foreach (string set in settings.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) Set(g, set.Trim(), made);
-			if (g.GetComponent<Collider>() != null && g.transform.localPosition == Vector3.zero) { g.transform.position = Engine.NextSpot(); g.transform.localScale = Vector3.one * Engine.SpotScale; }
+			// A prefab's root is placed where it is instantiated: it takes no spot.
+			if (g.GetComponent<Collider>() != null && g.transform.localPosition == Vector3.zero && !(prefab && g == first)) { g.transform.position = Engine.NextSpot(); g.transform.localScale = Vector3.one * Engine.SpotScale; }
 			if (inactive) g.SetActive(false);
 		}
 		return first;

@@ -410,8 +410,9 @@ public partial class EditorLoop : gameManager
 	/** makes the test car and starts the game's own loop on the level in place */
 	void startTesting()
 	{
-		// OnGUI calls this on every pass while testing; only the first one starts the test.
-		if (isPlayerCreated)
+		// OnGUI calls this on every pass while testing, and after Stop in the same pass; only the
+		// first pass of a test starts it.
+		if (isPlayerCreated || !isTesting)
 			return;
 		isPlayerCreated = true;
 		// The car starts where GameLoop.setCar puts it, with the level's and the car panel's values.

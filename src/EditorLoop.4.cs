@@ -455,9 +455,8 @@ public partial class EditorLoop : gameManager
 
         GUILayout.Space(5);
 
-        // removeFromSelection or emptySelection during this foreach changes curSelObjs while it is
-        // being enumerated. If that is a List, the next step of the loop throws.
-        foreach(GameObject obj in curSelObjs)
+        // A copy is walked, since removeFromSelection and emptySelection change curSelObjs.
+        foreach(GameObject obj in curSelObjs.ToArray())
         {
             GUILayout.BeginHorizontal();
 

@@ -266,6 +266,7 @@ namespace UnityEngine
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
+	[RequireComponent(typeof(MeshRenderer))]
 	public class TextMesh : Component
 	{
 		public string text = "";

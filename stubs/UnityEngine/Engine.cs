@@ -148,18 +148,22 @@ namespace UnityEngine
 				}
 				if (v == null && IsSerializableClass(t)) { object o = Activator.CreateInstance(t); FillFields(o, mb, queue, arrays); f.SetValue(target, o); continue; }
 				if (!IsFillable(t) || (v is Object && (Object)v != null)) continue;
-				f.SetValue(target, Find(mb, f.Name, t) ?? Placeholder(mb, f.Name, t, queue));
+				f.SetValue(target, Find(mb, f.Name, t, f.DeclaringType) ?? Placeholder(mb, f.Name, t, queue));
 			}
 		}
 		static int Depth(GameObject g) { int d = 0; for (Transform t = g.transform.parent; t != null; t = t.parent) d++; return d; }
-		static object Find(MonoBehaviour mb, string name, Type t)
+		/// <summary>The object of the field's name under the script's own object, else in the scene but not
+		/// inside another object whose script declares the same field (that one is the other's own).</summary>
+		static object Find(MonoBehaviour mb, string name, Type t, Type declaring)
 		{
 			if (IsAssetType(t)) return null;
-			GameObject g = mb.gameObject.transform.Subtree().Skip(1).FirstOrDefault(x => x.name == name)
-				?? (mb.gameObject.isPrefab ? mb.transform.root.Subtree() : objects.Where(x => !x.destroyed && !x.isPrefab)).Where(x => x.name == name && !x.placeholder).OrderBy(Depth).FirstOrDefault();
+			// Only an object that carries the field's type can stand in it, as in the editor.
+			Func<GameObject, bool> fits = x => x.name == name && (t == typeof(GameObject) || x.GetComponent(t) != null)
+				&& !(x.transform.parent != null && x.transform.parent.GetComponentsInParentOf(declaring).Any(c => c != mb));
+			GameObject g = mb.gameObject.transform.Subtree().Skip(1).FirstOrDefault(fits)
+				?? (mb.gameObject.isPrefab ? mb.transform.root.Subtree() : objects.Where(x => !x.destroyed && !x.isPrefab)).Where(x => fits(x) && !x.placeholder).OrderBy(Depth).FirstOrDefault();
 			if (g == null) return null;
-			if (t == typeof(GameObject)) return g;
-			return g.GetComponent(t) ?? (t.IsAbstract ? null : g.AddComponent(t));
+			return t == typeof(GameObject) ? (object)g : g.GetComponent(t);
 		}
 		static object Placeholder(MonoBehaviour mb, string name, Type t, Queue<MonoBehaviour> queue)
 		{

@@ -262,7 +262,8 @@ namespace UnityEngine
 		public static void FlexibleSpace() { }
 		public static void Label(string text, params GUILayoutOption[] o) { GUI.Label(Next(o), text); }
 		public static void Label(Texture t, params GUILayoutOption[] o) { Next(o); }
-		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Button(Next(o), text); }
+		// Across a row a button is as wide as its text, so that the row fits its window.
+		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Button(Next(o, horizontal.Count > 0 && horizontal.Peek() ? text.Length * 8 + 16 : 160), text); }
 		public static bool Button(Texture t, params GUILayoutOption[] o) { return GUI.Button(Next(o), t); }
 		public static bool Toggle(bool v, string text, params GUILayoutOption[] o) { return GUI.Toggle(Next(o), v, text); }
 		public static string TextField(string text, params GUILayoutOption[] o) { return GUI.TextField(Next(o), text); }

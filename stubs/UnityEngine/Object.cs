@@ -288,6 +288,7 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
+		internal IEnumerable<Component> GetComponentsInParentOf(Type t) { for (Transform x = this; x != null; x = x.parentTr) foreach (Component c in x.gameObject.GetComponents(t)) yield return c; }
 
 		public Quaternion rotation
 		{

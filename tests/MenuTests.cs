@@ -1,0 +1,84 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void FirstRunFlowReachesLevelOneAndBackWalksBack()
+	{
+		using (Play p = new Play())
+		{
+			string log = p.Run("tap english", "tap play", "wait 3", "tap finishText", "wait 3", "tap skip", "wait 2");
+			Assert.Contains("[scene] loaded 3 SB_00", log);
+			log = p.Run("wait 26", "tap nextButton", "wait 22", "tap nextButton", "wait 22", "tap nextButton", "wait 3");
+			Assert.Contains("[scene] loaded 1 menu", log);
+			Assert.True(Play.Active("regionScreen/region0/button"));
+			Assert.False(Play.Active("regionScreen/region1/button"));
+			Assert.Contains("text regionScreen/medalionRequired1/text: 20 REQUIRED", p.Host.Show());
+			p.Run("tap regionScreen/region0/button", "key Escape");
+			Assert.True(Play.Active("regionScreen"));
+			p.Run("tap regionScreen/backButton");
+			Assert.True(Play.Active("mainMenuScreen"));
+			p.Run("tap play", "tap regionScreen/region0/button", "tap Levelsthumbs-1");
+			Assert.Equal(1, Application.loadedLevel);
+			log += p.Run("tap Levelsthumbs-0");
+			Assert.Equal(2, Application.loadedLevel);
+			Assert.Equal("rg01-l01.wix", PlayerPrefs.GetString("level"));
+			Assert.Equal(0, PlayerPrefs.GetInt("lvl"));
+			Assert.Equal(0, PlayerPrefs.GetInt("rgn"));
+			Assert.DoesNotContain("[exception]", log.Substring(0, log.IndexOf("[scene] loaded 2")));
+		}
+	}
+
+	[Fact]
+	public void MainMenuShowsProgressAndOpensSettingsByButtonAndMenuKey()
+	{
+		using (Play p = new Play("menu", Play.Funds(1234)))
+		{
+			Assert.Contains("text mainMenuScreen/apta: 1234", p.Host.Show());
+			p.Run("tap setttings");
+			Assert.True(Play.Active("settingsScreen") && !Play.Active("mainMenuScreen"));
+			p.Run("tap settingsScreen/backButton", "key Menu");
+			Assert.True(Play.Active("settingsScreen"));
+			p.Run("tap settingsScreen/credits");
+			Assert.True(Play.Active("credits"));
+			p.Run("tap credits/backButton");
+			Assert.True(Play.Active("settingsScreen"));
+		}
+	}
+
+	[Fact]
+	public void SettingsSlidersSetVolumesAndLanguageSwitchesScreens()
+	{
+		using (Play p = new Play("menu"))
+		{
+			p.Run("tap setttings", "swipe 800 744 880 744");
+			Assert.Equal(75, PlayerPrefs.GetInt("music"));
+			Assert.Equal(0.75f, GameObject.Find("menuLoop").GetComponent<menuLoop>().mainmusic_Source.volume, 3);
+			p.Run("swipe 800 776 650 776");
+			Assert.Equal(0, PlayerPrefs.GetInt("sfx"));
+			p.Run("tap settingsScreen/language");
+			Assert.Equal(1, PlayerPrefs.GetInt("language"));
+			Assert.True(Play.Active("settingsScreenAr") && !Play.Active("settingsScreen"));
+			p.Run("key Escape");
+			Assert.Contains("text mainMenuScreen/aptaAr: \u0660", p.Host.Show());
+		}
+	}
+
+	[Theory]
+	[InlineData("yes", 0u)]
+	[InlineData("no", 5000u)]
+	public void ResetAsksAndOnlyYesStartsANewGame(string answer, uint funds)
+	{
+		using (Play p = new Play("menu", Play.Funds(5000)))
+		{
+			p.Run("tap setttings", "swipe 800 744 880 744", "tap settingsScreen/reset");
+			Assert.True(Play.Active("confirmationScreen"));
+			p.Run("tap " + answer);
+			Assert.False(Play.Active("confirmationScreen"));
+			Assert.Equal(funds, new UserProgress().getAptaFundsFromFile());
+			Assert.Equal(answer == "yes" ? 50 : 75, PlayerPrefs.GetInt("music"));
+		}
+	}
+}
