@@ -81,4 +81,55 @@ public class MenuTests
 			Assert.Equal(answer == "yes" ? 50 : 75, PlayerPrefs.GetInt("music"));
 		}
 	}
+
+	[Fact]
+	public void UpgradeIsPaidSavedAndLockedCarsStayLocked()
+	{
+		using (Play p = new Play("menu", Play.Funds(25000)))
+		{
+			p.Run("tap upgrades", "tap upgradesScreen/slot2");
+			UserProgress up = new UserProgress();
+			up.loadCarUpgradesFromFile();
+			Assert.Equal(15000u, up.getAptaFundsFromFile());
+			Assert.Equal(1, up.getCarUpgrdeValue(0, UserProgress.weaponType.machineGun));
+			Assert.Contains("text upgradesScreen/apta: 15000", p.Host.Show());
+			p.Run("tap upgradesScreen/slot2");
+			Assert.True(Play.Active("confirmationScreen"));
+			Assert.Equal(15000u, new UserProgress().getAptaFundsFromFile());
+			p.Run("tap no", "tap upgradesScreen/next");
+			Assert.True(Play.Active("upgradesScreen/car1") && Play.Active("upgradesScreen/LockKey"));
+			Assert.False(GameObject.Find("upgradesScreen/slot0").GetComponent<TouchButton>().enabled);
+		}
+	}
+
+	[Fact]
+	public void FlagIsBoughtOnlyWithEnoughFundsThenSetOrCleared()
+	{
+		using (Play p = new Play("menu", Play.Funds(400000)))
+		{
+			p.Run("tap upgrades", "tap upgradesScreen/customize", "tap customize/flag1", "tap customize/buyFlagButton");
+			Assert.Equal(100000u, new UserProgress().getAptaFundsFromFile());
+			Assert.True(new storeSystem().isFlagBought(1));
+			string log = p.Run("tap customize/flag2", "tap customize/buyFlagButton");
+			Assert.Contains("no funds", log);
+			Assert.False(new storeSystem().isFlagBought(2));
+			p.Run("tap customize/flag1", "tap customize/setFlagButton");
+			Assert.Equal(1, new storeSystem().getCurrentCarFlag());
+			p.Run("tap customize/noneButton", "tap customize/setFlagButton");
+			Assert.Equal(-1, new storeSystem().getCurrentCarFlag());
+		}
+	}
+
+	[Fact]
+	public void OfferWallPointsAreCreditedOnce()
+	{
+		TapjoyPlugin.points = 500;
+		using (Play p = new Play("menu"))
+		{
+			Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
+			Assert.Equal(0, TapjoyPlugin.points);
+			p.Run("tap aptaFunds");
+			Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
+		}
+	}
 }
