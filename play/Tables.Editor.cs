@@ -16,7 +16,7 @@ public static partial class Tables
 			"Globals: Globals",
 			// Before the camera's pan, so that a drag that moves an object freezes the camera first.
 			"MainLoop #EditorLoop: EditorLoop GameLoop {gap[]=50, TheCars=" + string.Join(" ", cars) + ", TheSky=" + string.Join(" ", skies) + "}",
-			"Main Camera #MainCamera: Camera CameraManager CameraFollow {orthographic=true, orthographicSize=30, position=40 10 -100, z_distance=-34, camera=Main Camera}",
+			"Main Camera #MainCamera: Camera CameraManager CameraFollow RenderBounding {orthographic=true, orthographicSize=30, position=40 10 -100, z_distance=-34, camera=Main Camera}",
 			"MainLoop {camManager=Main Camera}",
 			"TheGrid",
 			"Seperator: MeshRenderer {position=999 999 999}" }

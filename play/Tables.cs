@@ -137,6 +137,7 @@ public static partial class Tables
 		if (t == typeof(string)) return v;
 		if (t == typeof(bool)) return bool.Parse(v);
 		if (t.IsEnum) return Enum.Parse(t, v);
+		if (t == typeof(Rect)) { float[] p = v.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); return new Rect(p[0], p[1], p[2], p[3]); }
 		if (t == typeof(Vector3)) { float[] p = v.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); return new Vector3(p[0], p[1], p[2]); }
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}

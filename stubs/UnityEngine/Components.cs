@@ -209,7 +209,7 @@ namespace UnityEngine
 		public Shader shader;
 		public int renderQueue;
 		public Material(Shader s) { shader = s; }
-		public Material(string shaderSource) { }
+		public Material(string shaderSource) { shader = new Shader { name = shaderSource }; }
 		public bool SetPass(int pass) { return true; }
 		public Material(Material m) { name = m.name; shader = m.shader; props = new Dictionary<string, object>(m.props); }
 		internal Material() { }

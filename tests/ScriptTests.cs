@@ -1,0 +1,170 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The scripts of the small scenes of Tables.Scripts.cs, each doing its job from typed input.</summary>
+public class ScriptTests
+{
+	static T One<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+
+	/// <summary>A touch that the commands cannot hold still mid-way (they lift the finger at the end).</summary>
+	static void Finger(Play p, TouchPhase phase, float x, float y)
+	{
+		Input.Touches.Clear();
+		Input.Touches.Add(new UnityEngine.Touch { position = new Vector2(x, y), phase = phase, tapCount = 1 });
+		Input.mousePosition = new Vector3(x, y, 0);
+		p.Host.Frames(1);
+	}
+
+	[Fact]
+	public void FacebookLogsInOnlyWithAnAccountAndLogsOut()
+	{
+		using (Play p = new Play("FacebookInGameManager"))
+		{
+			try
+			{
+				Assert.Contains("Facebook login failed: No Facebook account", p.Run("tap signin_Button"));
+				FacebookAndroid.canLogIn = true;
+				string log = p.Run("tap signin_Button");
+				Assert.Contains("Successfully logged in to Facebook", log);
+				Assert.Contains("reauthorizationSucceededEvent", log);
+				Assert.Null(GameObject.Find("signin_Button"));
+				p.Run("tap logout_Button");
+				Assert.False(FacebookAndroid.isSessionValid());
+				Assert.Null(GameObject.Find("logout_Button"));
+			}
+			finally { FacebookAndroid.canLogIn = FacebookAndroid.sessionValid = false; }
+		}
+	}
+
+	[Fact]
+	public void GameCenterFindsNoUserSignedIn()
+	{
+		using (Play p = new Play("gametest"))
+			Assert.Contains("Authentication failed", p.Host.Lines);
+	}
+
+	[Fact]
+	public void JoysticksFollowTheFingerAndSpringBack()
+	{
+		using (Play p = new Play("joysticks"))
+		{
+			BPJoystick stick = One<BPJoystick>();
+			Finger(p, TouchPhase.Began, 150, 150);
+			Finger(p, TouchPhase.Moved, 180, 150);
+			Assert.Equal(new Vector2(1, 0), stick.position);
+			Assert.Equal(110, stick.guiTexture.pixelInset.x);
+			Finger(p, TouchPhase.Ended, 180, 150);
+			Assert.Equal(Vector2.zero, stick.position);
+
+			Finger(p, TouchPhase.Began, 1130, 150);
+			Assert.True(One<BoostButton>().isPressed());
+			Finger(p, TouchPhase.Ended, 1130, 150);
+			Assert.False(One<BoostButton>().isPressed());
+
+			joystickPlane plane = One<joystickPlane>();
+			Vector3 at = p.Host.ScreenPointOf(plane.gameObject);
+			Finger(p, TouchPhase.Began, at.x, at.y);
+			Finger(p, TouchPhase.Moved, at.x + 100, at.y);
+			Assert.Equal(new Vector2(1, 0), plane.getPositions());
+			Finger(p, TouchPhase.Ended, at.x + 100, at.y);
+			Assert.Equal(Vector2.zero, plane.getPositions());
+
+			Assert.Contains(" 350 ", p.Run("swipe 640 400 740 400", "show"));
+		}
+	}
+
+	[Fact]
+	public void TunnelCarDrivesDownAndShootsAndTheRampMovesAhead()
+	{
+		using (Play p = new Play("TunnelCar"))
+		{
+			TunnelCar car = One<TunnelCar>();
+			p.Run("key Space", "key DownArrow");
+			Assert.True(car.shake_decay > 0 && car.Hands.animation.GetClipCount() == 2);
+			Assert.True(car.speedMultiplier < 1);
+			Assert.True(car.transform.position.y < 0);
+			Assert.Equal(-8000, GameObject.Find("ramp").transform.position.y);
+		}
+	}
+
+	[Fact]
+	public void VolumeKnobsFollowTheMouseAndTheFinger()
+	{
+		using (Play p = new Play("volumeControl"))
+		{
+			p.Run("drag 640 240 660 240", "swipe 640 400 660 400");
+			Assert.Contains("text knob/displayText: 75%", p.Host.Show());
+			Assert.Equal(0.25f, GameObject.Find("iphone/knob").transform.position.x, 3);
+		}
+	}
+
+	[Fact]
+	public void DragObjectFollowsTheMouseAndScreensnapSnapsToTheCorner()
+	{
+		using (Play p = new Play("dragObject"))
+		{
+			Assert.Equal(new Vector3(6, 4, 0), One<screensnap>().transform.localPosition);
+			p.Run("drag 640 400 720 320");
+			Assert.Equal(new Vector3(1, 1, 10), One<dragObject>().transform.position);
+		}
+	}
+
+	[Fact]
+	public void EditorPieceDragsOnTheGridWhileTheCameraHoldsStill()
+	{
+		using (Play p = new Play("sliderDragScript"))
+		{
+			Transform piece = GameObject.Find("rightSnap").transform, cam = GameObject.Find("GUICamera").transform;
+			p.Run("drag 640 400 840 400");
+			Assert.Equal(new Vector3(20, 0, 0.5f), piece.position);
+			p.Run("swipe 907 400 907 200");
+			Assert.Equal(new Vector3(20, 20, 0.5f), piece.position);
+			Assert.Equal(new Vector3(0, 0, -100), cam.position);
+			p.Run("swipe 100 700 200 700");
+			Assert.Equal(-66.7f, cam.position.x, 1);
+		}
+	}
+
+	[Fact]
+	public void AnimationsChangeWhatTheyAnimateOverFrames()
+	{
+		using (Play p = new Play("animations"))
+		{
+			string[] offsets = { "offsetAnim", "parallax", "sprite", "bullet", "explosion" };
+			Material[] mats = offsets.Select(n => GameObject.Find(n).renderer.material).ToArray();
+			Vector2[] before = mats.Select(m => m.mainTextureOffset).ToArray();
+			Vector3 dna = GameObject.Find("dna").transform.position, bonus = GameObject.Find("tiltBonus").transform.position;
+			p.Run("wait 0.5");
+			for (int i = 0; i < offsets.Length; i++) Assert.NotEqual(before[i], mats[i].mainTextureOffset);
+			Assert.InRange(One<textAnimationGUI>().guiText.text.Length, 1, 7);
+			Assert.True(GameObject.Find("dna").transform.position.y > dna.y && GameObject.Find("tiltBonus").transform.position.y > bonus.y);
+			Assert.InRange(GameObject.Find("flashing").renderer.material.color.a, 0.5f, 0.515f);
+			foreach (string n in new[] { "spinning", "simpleRotation", "circles/CircleOne", "circles/CircleTwo" }) Assert.NotEqual(0, GameObject.Find(n).transform.eulerAngles.z);
+			p.Run("wait 2.5");
+			Assert.Equal("hi there", One<textAnimationGUI>().guiText.text);
+			Assert.Contains("text typing: HELLO", p.Host.Show());
+			Assert.Equal("١٠٠", GameObject.Find("number").GetComponent<TextMesh>().text);
+			Assert.DoesNotContain(GameObject.Find("ObjectPool").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
+			Assert.Equal(3, GameObject.Find("ObjectPool").transform.childCount);
+			GameObject tilt = GameObject.Find("tilt");
+			tilt.animation.CrossFade("AAAInCar");	// as CarBody hides the tilt helper
+			p.Run("wait 0.1");
+			Assert.False(tilt.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void ArabicScriptsShowJoinedRightToLeftText()
+	{
+		using (Play p = new Play("arabic"))
+		{
+			string shown = p.Host.Show();
+			Assert.Contains("text hindu: ١٢ ﻯﻮﺘﺴﻤﻟﺍ", shown);
+			Assert.Contains("text hindu1: ﺪﻤﺤﻣ ﻰﻠﻋ ﻝﺎﻤﺟ", shown);
+			Assert.Contains("text western: 12 ﻯﻮﺘﺴﻤﻟﺍ", shown);
+			Assert.Equal("ﺎﺒﺣﺮﻣ", GameObject.Find("gui").guiText.text);
+			Assert.EndsWith("correctly as:\nﺎﺒﺣﺮﻣ", GameObject.Find("example").guiText.text);
+		}
+	}
+}
