@@ -132,4 +132,19 @@ public class MenuTests
 			Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
 		}
 	}
+
+	[Fact]
+	public void MedalsOpenTheNextLevelAndRegions()
+	{
+		using (Play p = new Play("menu", () => { PlayerPrefs.SetInt("firstRun", 1); new UserProgress().setMedalion(0, 0, 2); for (int l = 0; l < 6; l++) new UserProgress().setMedalion(1, l, 3); }))
+		{
+			p.Run("tap play");
+			Assert.True(Play.Active("regionScreen/region1/button") && !Play.Active("regionScreen/region2/button"));
+			p.Run("tap regionScreen/region0/button", "tap Levelsthumbs-2");
+			Assert.Equal(1, Application.loadedLevel);
+			p.Run("tap Levelsthumbs-1");
+			Assert.Equal(2, Application.loadedLevel);
+			Assert.Equal("rg01-l02.wix", PlayerPrefs.GetString("level"));
+		}
+	}
 }
