@@ -166,6 +166,8 @@ public class Host
 		{
 			TextMesh t = g.GetComponent<TextMesh>();
 			if (t != null && !string.IsNullOrEmpty(t.text) && (g.renderer == null || g.renderer.enabled)) o.Add("text " + PathOf(g) + ": " + t.text.Replace("\n", " / "));
+			GUIText gt = g.GetComponent<GUIText>();
+			if (gt != null && gt.enabled && !string.IsNullOrEmpty(gt.text)) o.Add("text " + PathOf(g) + ": " + gt.text.Replace("\n", " / "));
 		}
 		if (GUI.Shown.Count > 0) o.Add("gui: " + string.Join(" ", GUI.Shown));
 		o.Add("prefs: " + string.Join(", ", PlayerPrefsView().Select(kv => kv.Key + "=" + kv.Value)));
