@@ -15,11 +15,13 @@ public static partial class Tables
 		var lines = new List<string> {
 			"Main Camera #MainCamera: Camera CameraFollow {z_distance=-34}",
 			"Main Camera/BonusText: TextMesh MeshRenderer SetArabic3dText ArabicString",
-			"Main Camera/BonusText_ar: TextMesh MeshRenderer SetArabic3dText ArabicInt ArabicString {Int=٣ ٢ ١ انطلق!}",
+			// The Arabic countdown, and the Arabic bonus words by their number (boost, repair, missile, tesla, machine gun, 2X flip, awesome, amazing, well done, automated fire).
+			"Main Camera/BonusText_ar: TextMesh MeshRenderer SetArabic3dText ArabicInt ArabicString {Int=٣ ٢ ١ انطلق!, String=تعزيز! تصليح! صاروخ! تسلا! رشاش! شقلبتان! رائع! مذهل! أحسنت! رماية!}",
 			// Rays from the GUI camera start beyond the level's depth, so that a tap reaches the HUD and not the ground.
 			"GUICamera: Camera {orthographic=true, nearClipPlane=5}",
 			"CameraHUD_Testing #HUDCamera: Camera {orthographic=true, orthographicSize=800}",
 			"TargetLock_Weapon: SpriteAnimation MeshRenderer {" + Sprite + "}",
+			"black_img: MeshRenderer",
 			"StartScreen #StartScreen: MeshRenderer",
 			"StartScreen/TutorialHelp_Next: TouchButton BoxCollider MeshRenderer",
 			// The level's start and end lines, as the editor's (Prefabs/StartLevel-..., EndLevel-...): the loaded ground pieces go between them.
@@ -32,18 +34,17 @@ public static partial class Tables
 			"endLine/leftSnap",
 			"endLine/rightSnap {localPosition=20 0 0}",
 			"endLine/endCollider: BoxCollider {localPosition=10 5 0, size=4 10 6, isTrigger=true}",
-			// The chopper that brings the car: it lets go once its probe (24 ahead, 35 down) finds ground.
-			"Chopper: Chopper Rigidbody {position=10 42 0}",
-			"Chopper/Base: BoxCollider Rigidbody {localPosition=0 -4 0, size=2 0.5 2}",
-			"Chopper/left: MeshRenderer", "Chopper/left/rope: Rigidbody",
-			"Chopper/right: MeshRenderer", "Chopper/right/rope: Rigidbody",
-			"Chopper {rb_Left=Chopper/left/rope, rb_Right=Chopper/right/rope}",
 			"ObjectPool: ObjectPool {prefabs=" + string.Join(" ", PoolNames.Select(n => "Pool/" + n)) + ", amountToBuffer=" + PoolAmounts + "}",
 			"HUD #HUD",
 		};
+		// The chopper that brings the car: it lets go once its probe (24 ahead, 35 down) finds ground.
+		lines.AddRange(Chopper("{position=10 42 0}"));
 		// The HUD: the pedals and buttons, the bars, the medals, the weapon panel and the help.
-		foreach (string b in new[] { "Pause_HUD", "Restart_HUD", "Accelerate_HUD", "Descelerate_HUD", "RotateLeft_HUD", "RotateRight_HUD" })
-			lines.Add("HUD/" + b + ": TouchButton BoxCollider MeshRenderer");
+		lines.Add("HUD/Pause_HUD: TouchButton BoxCollider MeshRenderer");
+		lines.Add("HUD/Restart_HUD: TouchButton BoxCollider MeshRenderer");
+		// The pedals at the bottom corners, apart: the game sets their scale to 1.
+		foreach (string b in new[] { "Descelerate_HUD -6", "RotateLeft_HUD -4", "RotateRight_HUD 4", "Accelerate_HUD 6" })
+			lines.Add("HUD/" + b.Split(' ')[0] + ": TouchButton BoxCollider MeshRenderer {position=" + b.Split(' ')[1] + " -7 10}");
 		foreach (string r in new[] { "RepairMask_HUD", "DNA_Ar", "DNA_EN", "Damage_Ar", "Damage_EN", "BrokenGlass_HUD", "Tilt_On", "Tilt_Off", "HUD_belowTime", "WeaponSelected_Help", "CurrentWeaponHelp_Ar" })
 			lines.Add("HUD/" + r + ": MeshRenderer");
 		lines.Add("HUD/DNA_bar: SpriteOffset MeshRenderer");
@@ -79,7 +80,10 @@ public static partial class Tables
 
 	static void GamePrefabs()
 	{
-		for (int r = 1; r <= 4; r++) Prefab("Prefabs/Region_" + r + "_Car", Car("Region_" + r + "_Car"));
+		for (int r = 1; r <= 3; r++) Prefab("Prefabs/Region_" + r + "_Car", Car("Region_" + r + "_Car"));
+		// The sky's car flies on thrusters, where its boost flames are.
+		Prefab("Prefabs/Region_4_Car", Car("Region_4_Car").Concat(new[] { "Region_4_Car {skyCar=true}", "Region_4_Car/Thrusters", "Region_4_Car/Thrusters/Boost_Particle", "Region_4_Car/Thrusters/Boost_Particle/flame: ParticleEmitter" }).ToArray());
+		Prefab("Prefabs/Chopper", Chopper(""));
 		string[] skies = { "Jungle", "Desert", "Ice", "Sky" };
 		foreach (string s in skies)
 			Prefab("Parallax/" + s, s + " #Parallax", s + "/sky: CarOffsetParallaxScroll MeshRenderer", s + "/clouds: CarOffsetParallaxScroll MeshRenderer",
@@ -92,8 +96,8 @@ public static partial class Tables
 				m + "/inGame_close_HUD: TouchButton BoxCollider MeshRenderer", m + "/inGameMenu_quit_HUD-: TouchButton BoxCollider MeshRenderer",
 				m + "/inGameMenu_acheivment_HUD-: TouchButton BoxCollider MeshRenderer", m + "/inGameMenu_restart_HUD-: TouchButton BoxCollider MeshRenderer",
 				m + "/musicTrack: MeshRenderer {position=20 -100 0, scale=200 4 1}", m + "/sfxTrack: MeshRenderer {position=20 -200 0, scale=200 4 1}",
-				m + "/inGameMenu_musicSlider: TouchButton slider BoxCollider MeshRenderer {track=" + m + "/musicTrack, position=20 -100 -1, scale=8 8 1}",
-				m + "/inGameMenu_sfxSlider: TouchButton slider BoxCollider MeshRenderer {track=" + m + "/sfxTrack, position=20 -200 -1, scale=8 8 1}");
+				m + "/inGameMenu_musicSlider: TouchButton slider BoxCollider MeshRenderer {track=" + m + "/musicTrack, position=20 -100 2, scale=8 8 1}",
+				m + "/inGameMenu_sfxSlider: TouchButton slider BoxCollider MeshRenderer {track=" + m + "/sfxTrack, position=20 -200 2, scale=8 8 1}");
 		Prefab("Prefabs/StatScreen-Ar", StatScreen("StatScreen-Ar"));
 		Prefab("Pool/StatScreen", StatScreen("StatScreen"));
 		Prefab("Pool/DNA_Icon", "DNA_Icon: DNAIcon TrailRenderer", "DNA_Icon/icon: MeshRenderer");
@@ -107,6 +111,13 @@ public static partial class Tables
 		Prefab("Pool/Missile", "Missile #Bullet: Missile Rigidbody SphereCollider {isTrigger=true, isKinematic=true}",
 			"Missile/mesh: MissileMesh MeshRenderer", "Missile/explosion: SpriteAnimation MeshRenderer {" + Sprite + "}",
 			"Missile/Trail", "Missile/Trail/smoke: ParticleEmitter");
+	}
+
+	static string[] Chopper(string at)
+	{
+		return new[] { "Chopper: Chopper Rigidbody " + at, "Chopper/Base: BoxCollider Rigidbody {localPosition=0 -4 0, size=2 0.5 2}",
+			"Chopper/left: MeshRenderer", "Chopper/left/rope: Rigidbody", "Chopper/right: MeshRenderer", "Chopper/right/rope: Rigidbody",
+			"Chopper {rb_Left=Chopper/left/rope, rb_Right=Chopper/right/rope}" };
 	}
 
 	/// <summary>A region's car: the body with its colliders, wheels, the three weapons and what CarBody finds by name.</summary>

@@ -1730,6 +1730,7 @@ public class GameLoop : gameManager
 				if (tutorialLevel && !tutorialEnd) {
 						fadeFlow = new GoTweenFlow ();
 						fadeFlow.autoRemoveOnComplete = true;
+						BlackFadeIn = new GoTween (black_img.transform, 1f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, 1f), GoMaterialColorType.Color, false), null);
 						fadeFlow.insert (0, BlackFadeIn);
 						fadeFlow.play ();
 						
@@ -1835,7 +1836,7 @@ public class GameLoop : gameManager
 					time3Star,
 					time2Star,
 					time1Star,
-					forwardToNextLevel, timeText != null ? timeTextMesh.text : string.Empty, levelTime != null ? levelTime.getTotalInSeconds () : 0);
+					forwardToNextLevel, timeTextMesh != null ? timeTextMesh.text : string.Empty, levelTime != null ? levelTime.getTotalInSeconds () : 0);
 				}
 		}
 

@@ -302,8 +302,8 @@ namespace UnityEngine
 			foreach (var pair in new[] { new[] { a, b }, new[] { b, a } })
 			{
 				Collider self = pair[0], other = pair[1];
-				// A collider that a script turned off earlier in this step reports nothing more, as in Unity.
-				if (self.destroyed || other.destroyed || self.gameObject == null || !self.enabled || !other.enabled) continue;
+				// A collider that a script turned off (or whose object it deactivated) earlier in this step reports nothing more, as in Unity.
+				if (self.destroyed || other.destroyed || self.gameObject == null || !self.enabled || !other.enabled || !self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) continue;
 				object arg = other;
 				if (!trigger)
 				{
