@@ -59,7 +59,7 @@ public static partial class Tables
 		Prefab("Prefabs/IceStorm", "IceStorm: IceStorm BoxCollider {" + Root + " size=30 20 6, isTrigger=true, damage=1, ObjectRegionNumber=region3}");
 		Prefab("Prefabs/SnowBall", "SnowBall #FallingObjects: Snowball {damage=20, distanceToShake=30, ObjectRegionNumber=region3}",
 			"SnowBall/IceBall: MeshRenderer Rigidbody SphereCollider {localPosition=0 10 0, localScale=1 1 1, radius=2, isKinematic=true}");
-		Prefab("Prefabs/StalactiteBig", "StalactiteBig #FallingObjects: Stalactite Rigidbody BoxCollider SphereCollider {" + Root + " size=2 6 2, radius=1, isKinematic=true, damage=30, ObjectRegionNumber=region3}",
+		Prefab("Prefabs/StalactiteBig", "StalactiteBig #FallingObjects: Stalactite Rigidbody BoxCollider SphereCollider {" + Root + " size=2 6 2, isTrigger=true, radius=1, isKinematic=true, damage=30, ObjectRegionNumber=region3}",
 			"StalactiteBig/mesh: MeshRenderer");
 		Prefab("Prefabs/SlowIce", "SlowIce: SlowIce {ObjectRegionNumber=region3}", "SlowIce/ice: BoxCollider {localPosition=10 0 0, localScale=1 1 1, size=20 2 6, isTrigger=true}");
 		Prefab("Prefabs/SlowRubble", "SlowRubble: SlowIce {ObjectRegionNumber=region4}", "SlowRubble/rubble: BoxCollider {localPosition=10 0 0, localScale=1 1 1, size=20 2 6, isTrigger=true}");

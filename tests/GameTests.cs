@@ -211,6 +211,8 @@ public class GameTests
 			log += p.Run("wait 0.1");
 			Assert.False(stalactite.rigidbody.isKinematic);
 			Assert.True(stalactite.position.y < 30);
+			log += p.Run("wait 1");
+			Assert.True(Car.getHealth() <= 81 - 30);
 			Carry(200, 21);
 			log += p.Run("wait 0.3");
 			Assert.True(Car.rigidbody.velocity.y > 5);

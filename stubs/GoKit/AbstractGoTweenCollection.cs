@@ -1,5 +1,6 @@
 // Replaces GoKit's AbstractGoTweenCollection (Prime31 GoKit): the timeline that a GoTweenFlow or
-// GoTweenChain runs; each tween runs from its start time, in order of start.
+// GoTweenChain runs; each tween runs from its start time, in order of start; it stops when the
+// targets of all its tweens were destroyed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,6 +19,12 @@ public abstract class AbstractGoTweenCollection : AbstractGoTween {
 		while (i > 0 && items[i - 1].start > start) i--;
 		items.Insert(i, new Item { start = start, tween = tween, length = length });
 		duration = Mathf.Max(duration, start + length);
+	}
+
+	// Like its tweens, a flow or chain whose targets were all destroyed stops, with no handler.
+	internal override void update(float dt) {
+		if (items.Exists(i => i.tween != null) && items.TrueForAll(i => i.tween == null || i.tween.targetGone)) running = false;
+		else base.update(dt);
 	}
 
 	internal override void goTo(float t) {

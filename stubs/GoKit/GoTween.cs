@@ -20,8 +20,10 @@ public class GoTween : AbstractGoTween {
 		loopType = config.loopType;
 	}
 
+	internal bool targetGone { get { return (target as Object) == null; } }
+
 	internal override void update(float dt) {
-		if ((target as Object) == null) running = false;
+		if (targetGone) running = false;
 		else base.update(dt);
 	}
 
