@@ -130,6 +130,9 @@ public class GameTests
 			log += p.Run("wait 0.2");
 			Assert.Equal(0, Car.getTeslaGunAmo());
 			Assert.Equal(105, grass.health);
+			// The bolt between the car and the enemy (both at y 21) zigzags by the Perlin noise.
+			Particle[] bolt = UnityEngine.Object.FindObjectOfType<TeslaBolt>().particleEmitter.particles;
+			Assert.True(bolt.Length > 2 && bolt.Skip(1).All(b => Mathf.Abs(b.position.y - 21) > 1e-4f));
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}
