@@ -436,7 +436,7 @@ namespace UnityEngine
 		public int particleCount { get { return particles.Length; } }
 		public void Emit() { Emit(1); }
 		/// <summary>Records count particles at the emitter, for the script to place.</summary>
-		public void Emit(int count) { particles = particles.Concat(Enumerable.Repeat(new Particle { position = transform.position, energy = maxEnergy, color = Color.white }, count)).ToArray(); }
+		public void Emit(int count) { particles = (particles ?? new Particle[0]).Concat(Enumerable.Repeat(new Particle { position = transform.position, energy = maxEnergy, color = Color.white }, count)).ToArray(); }
 		public void ClearParticles() { particles = new Particle[0]; }
 	}
 	public class ParticleAnimator : Component { public bool autodestruct; }
