@@ -65,6 +65,7 @@ namespace UnityEngine
 		public static void Build(Action make)
 		{
 			var before = new HashSet<GameObject>(objects);
+			ArrayLengths.Clear();
 			building++;
 			try { make(); Fill(objects.Where(g => !before.Contains(g)).ToList(), null); }
 			finally { building--; }
