@@ -50,7 +50,7 @@ public static partial class Tables
 		foreach (var s in Scenes) { string[] lines = s.Value; Engine.Scenes.Add(new KeyValuePair<string, Action>(s.Key, () => Make(lines, false))); }
 		Engine.LeftEmpty = new HashSet<string>(LeftEmpty);
 		Engine.PrefabList = () => Prefabs.Keys;
-		Engine.PrefabLoader = path => Prefabs.ContainsKey(path) ? Engine.BuildPrefab(() => Make(Prefabs[path], true), null) : null;
+		Engine.PrefabLoader = path => Prefabs.ContainsKey(path) ? Engine.BuildPrefab(() => Make(Prefabs[path], true)) : null;
 	}
 
 	/// <summary>Makes the objects of one table entry; returns the first one made (a prefab's root).</summary>

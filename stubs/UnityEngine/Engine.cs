@@ -67,12 +67,12 @@ namespace UnityEngine
 			var before = new HashSet<GameObject>(objects);
 			ArrayLengths.Clear();
 			building++;
-			try { make(); Fill(objects.Where(g => !before.Contains(g)).ToList(), null); }
+			try { make(); Fill(objects.Where(g => !before.Contains(g)).ToList()); }
 			finally { building--; }
 			if (building == 0) foreach (GameObject g in objects.Where(g => !before.Contains(g)).ToList()) if (g.activeInHierarchy) Wake(g);
 		}
 		/// <summary>Makes a prefab: an object tree outside the scene, its unset fields filled.</summary>
-		public static GameObject BuildPrefab(Func<GameObject> make, Dictionary<string, int> arrays)
+		public static GameObject BuildPrefab(Func<GameObject> make)
 		{
 			GameObject root = null;
 			building++;
@@ -81,7 +81,7 @@ namespace UnityEngine
 				root = make();
 				var tree = root.transform.Subtree().ToList();
 				foreach (GameObject g in tree) { objects.Remove(g); g.isPrefab = true; }
-				Fill(tree, arrays);
+				Fill(tree);
 			}
 			finally { building--; }
 			return root;
@@ -97,19 +97,19 @@ namespace UnityEngine
 		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(Font).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(PhysicMaterial).IsAssignableFrom(t); }
 		static bool IsFillable(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || IsAssetType(t); }
 
-		static void Fill(List<GameObject> made, Dictionary<string, int> arrays)
+		static void Fill(List<GameObject> made)
 		{
 			var queue = new Queue<MonoBehaviour>(made.SelectMany(g => g.components).OfType<MonoBehaviour>());
 			int guard = 0;
 			while (queue.Count > 0 && guard++ < 5000)
 			{
 				MonoBehaviour mb = queue.Dequeue();
-				FillFields(mb, mb, queue, arrays);
+				FillFields(mb, mb, queue);
 			}
 		}
 		static bool IsSerializableClass(Type t) { return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.GetCustomAttribute<SerializableAttribute>() != null && t.Assembly != typeof(object).Assembly; }
 		/// <summary>The public (and [SerializeField]) fields of a script, or of a serializable class it holds, as a scene gives them.</summary>
-		static void FillFields(object target, MonoBehaviour mb, Queue<MonoBehaviour> queue, Dictionary<string, int> arrays)
+		static void FillFields(object target, MonoBehaviour mb, Queue<MonoBehaviour> queue)
 		{
 			foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
@@ -126,13 +126,13 @@ namespace UnityEngine
 					// An array the scene did not fill: none, or slots that the script made and left empty.
 					if (old != null && (e.IsValueType || old.Cast<object>().Any(x => x != null && !(x is Object && (Object)x == null)))) continue;
 					int n;
-					if (!((arrays != null && arrays.TryGetValue(key, out n)) || ArrayLengths.TryGetValue(key, out n))) n = old == null ? 0 : old.Length;
+					if (!ArrayLengths.TryGetValue(key, out n)) n = old == null ? 0 : old.Length;
 					Array a = Array.CreateInstance(e, n);
 					for (int i = 0; i < n; i++)
 					{
 						if (IsFillable(e)) a.SetValue(Placeholder(mb, f.Name + i, e, queue), i);
 						else if (e == typeof(string)) a.SetValue("", i);
-						else if (IsSerializableClass(e)) { object o = Activator.CreateInstance(e); FillFields(o, mb, queue, arrays); a.SetValue(o, i); }
+						else if (IsSerializableClass(e)) { object o = Activator.CreateInstance(e); FillFields(o, mb, queue); a.SetValue(o, i); }
 					}
 					f.SetValue(target, a);
 					continue;
@@ -147,7 +147,7 @@ namespace UnityEngine
 					f.SetValue(target, l);
 					continue;
 				}
-				if (v == null && IsSerializableClass(t)) { object o = Activator.CreateInstance(t); FillFields(o, mb, queue, arrays); f.SetValue(target, o); continue; }
+				if (v == null && IsSerializableClass(t)) { object o = Activator.CreateInstance(t); FillFields(o, mb, queue); f.SetValue(target, o); continue; }
 				if (!IsFillable(t) || (v is Object && (Object)v != null)) continue;
 				f.SetValue(target, Find(mb, f.Name, t, f.DeclaringType) ?? Placeholder(mb, f.Name, t, queue));
 			}
@@ -274,8 +274,6 @@ namespace UnityEngine
 			if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, name);
 			return true;
 		}
-		internal static void SendMessageTo(GameObject g, string method, object value) { Send(g, method, value); }
-		public static IEnumerable<string> PrefabPaths() { return PrefabList(); }
 		public static Func<IEnumerable<string>> PrefabList = () => new string[0];
 		/// <summary>As in Unity, an exception in one script is logged and the frame goes on.</summary>
 		static void LogException(Exception e)

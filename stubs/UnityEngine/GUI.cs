@@ -103,7 +103,7 @@ namespace UnityEngine
 		internal static void BeginScript() { offsets.Clear(); Offset = Vector2.zero; }
 		internal static void EndFrame()
 		{
-			if (up) { GUIUtility.hotControl = 0; dragWindowId = -1; }
+			if (up) dragWindowId = -1;
 			if (typedUsed) { Typed = null; typedUsed = false; }
 		}
 

@@ -185,7 +185,7 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type t)
 		{
-			return Engine.PrefabPaths().Where(p => p.StartsWith(path.TrimEnd('/') + "/")).Select(p => Load(p, t)).Where(o => o != null).ToArray();
+			return Engine.PrefabList().Where(p => p.StartsWith(path.TrimEnd('/') + "/")).Select(p => Load(p, t)).Where(o => o != null).ToArray();
 		}
 		public static void UnloadUnusedAssets() { }
 	}
@@ -312,9 +312,9 @@ namespace UnityEngine
 					arg = new Collision { collider = other, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = pt, normal = (self.bounds.center - pt).normalized, thisCollider = self, otherCollider = other } } };
 				}
 				string m = (trigger ? "OnTrigger" : "OnCollision") + phase;
-				Engine.SendMessageTo(self.gameObject, m, arg);
+				Engine.Send(self.gameObject, m, arg);
 				Rigidbody r = self.attachedRigidbody;
-				if (r != null && r.gameObject != self.gameObject) Engine.SendMessageTo(r.gameObject, m, arg);
+				if (r != null && r.gameObject != self.gameObject) Engine.Send(r.gameObject, m, arg);
 			}
 		}
 		/// <summary>OnMouseDown, OnMouseDrag and OnMouseUp for the collider under the mouse, seen from the main camera.</summary>
@@ -325,12 +325,12 @@ namespace UnityEngine
 			{
 				RaycastHit h;
 				mouseTarget = Raycast(cam.ScreenPointToRay(Input.mousePosition), out h) ? h.collider.gameObject : null;
-				if (mouseTarget != null) Engine.SendMessageTo(mouseTarget, "OnMouseDown", null);
+				if (mouseTarget != null) Engine.Send(mouseTarget, "OnMouseDown", null);
 			}
-			else if (Input.GetMouseButton(0) && mouseTarget != null && !mouseTarget.destroyed) Engine.SendMessageTo(mouseTarget, "OnMouseDrag", null);
+			else if (Input.GetMouseButton(0) && mouseTarget != null && !mouseTarget.destroyed) Engine.Send(mouseTarget, "OnMouseDrag", null);
 			if (Input.GetMouseButtonUp(0) && mouseTarget != null)
 			{
-				if (!mouseTarget.destroyed) Engine.SendMessageTo(mouseTarget, "OnMouseUp", null);
+				if (!mouseTarget.destroyed) Engine.Send(mouseTarget, "OnMouseUp", null);
 				mouseTarget = null;
 			}
 		}
