@@ -64,8 +64,9 @@ public class Host
 				case "drag": Mouse(Pt(a[1], a[2]), Pt(a[3], a[4])); break;
 				case "key": Key(a[1]); break;
 				case "type": GUI.Typed = rest; Frames(1); break;
+				case "move": Move(Target(a[1]), F(a[2]), F(a[3]), a.Length > 4 ? F(a[4]) : 0, a.Length > 5 ? F(a[5]) : 0); break;
 				case "show": Show(); break;
-				default: Say("unknown command: " + a[0] + " (wait, tap, hold, swipe, click, drag, key, type, show)"); break;
+				default: Say("unknown command: " + a[0] + " (wait, tap, hold, swipe, click, drag, key, type, move, show)"); break;
 			}
 		}
 		catch (HostError e) { Say(e.Message); }
@@ -144,6 +145,13 @@ public class Host
 		for (int i = 1; i <= steps; i++) { Input.mousePosition = Vector3.Lerp(from, to, i / (float)steps); Frames(1); }
 		Input.held.Remove(KeyCode.Mouse0); Input.up.Add(KeyCode.Mouse0);
 		Frames(1);
+		Frames(1);
+	}
+	/// <summary>Stands in for the engine's physics, which the stand-in lacks: puts the object at (x, y), z kept, and sets its velocity.</summary>
+	void Move(GameObject g, float x, float y, float vx, float vy)
+	{
+		g.transform.position = new Vector3(x, y, g.transform.position.z);
+		if (g.rigidbody != null) g.rigidbody.velocity = new Vector3(vx, vy, 0);
 		Frames(1);
 	}
 	void Key(string name)

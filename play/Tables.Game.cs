@@ -105,7 +105,8 @@ public static partial class Tables
 		Prefab("Pool/Explosion", "Explosion: ExplosionAnimation MeshRenderer {" + Sprite + ", customLoop=true, customLoopB=16}");
 		foreach (string e in new[] { "BirdBulletExplosion", "CactusExplosion", "MushroomExplosion", "StalactiteExplosion" })
 			Prefab("Pool/" + e, e + ": " + e, e + "/sparks: ParticleEmitter");
-		Prefab("Pool/Bird_bullet", "Bird_bullet #Bullet: BirdBullet Rigidbody SphereCollider MeshRenderer {isTrigger=true}");
+		// The bomb's child is what ZombieBirdEnemy keeps from hitting the car's own colliders.
+		Prefab("Pool/Bird_bullet", "Bird_bullet #Bullet: BirdBullet Rigidbody SphereCollider MeshRenderer {isTrigger=true}", "Bird_bullet/bomb: SphereCollider {" + Root + "radius=0.5}");
 		Prefab("Pool/Cactus_bullet", "Cactus_bullet #Bullet: CactusBullet Rigidbody SphereCollider MeshRenderer {isTrigger=true}");
 		Prefab("Pool/Dandelion_bullet", "Dandelion_bullet #Bullet: DandelionBullet Rigidbody SphereCollider MeshRenderer {isTrigger=true}");
 		Prefab("Pool/Missile", "Missile #Bullet: Missile Rigidbody SphereCollider {isTrigger=true, isKinematic=true}",

@@ -24,14 +24,14 @@ public static partial class Tables
 		Piece("ground-Dune", "Ground {ObjectRegionNumber=region2}", 20, 3);
 		Piece("air-Ledge", "Ground {AirTypeGround=true, ObjectRegionNumber=all_regions}", 10, 0);
 
-		Foe("Dandelion", "DandelionEnemy {health=5, damage=5, searchRadius=40, killScore=10}", "Dandelion/shootingHead: MeshRenderer");
+		Foe("Dandelion", "DandelionEnemy {health=5, damage=5, searchRadius=40, killScore=10, ObjectRegionNumber=region2}", "Dandelion/shootingHead: MeshRenderer");
 		Foe("Grass", "GrassEnemy {health=3, damage=3, searchRadius=10, killScore=5}");
 		Foe("Mushroom", "ObstacleEnemy {health=5, damage=10, searchRadius=10, killScore=5, idle=MushroomIdle}", "Mushroom/mesh: MeshRenderer");
-		Foe("ZombieBird", "ZombieBirdEnemy {health=4, damage=5, searchRadius=50, killScore=15, bulletSpeed=2, PositionZValue=0}");
-		Foe("Cactus", "CactusEnemy {health=6, damage=5, searchRadius=40, killScore=10, ObjectRegionNumber=region2}", Spawns("Cactus", 6));
-		Foe("Cactus02", "Cactus02Enemy {health=8, damage=6, searchRadius=45, killScore=12, numberOfBullets=3, ObjectRegionNumber=region2}", Spawns("Cactus02", 3));
+		Foe("ZombieBird", "ZombieBirdEnemy {health=4, damage=5, searchRadius=50, killScore=15, bulletSpeed=2, PositionZValue=0, ObjectRegionNumber=region3}");
+		Foe("Cactus", "CactusEnemy {health=6, damage=5, searchRadius=40, killScore=10}", Spawns("Cactus", 6));
+		Foe("Cactus02", "Cactus02Enemy {health=8, damage=6, searchRadius=45, killScore=12, numberOfBullets=3, ObjectRegionNumber=region3}", Spawns("Cactus02", 3));
 		Foe("Driller", "DrillerEnemy SphereCollider {health=20, damage=10, searchRadius=20, killScore=10, ObjectRegionNumber=region2}", "Driller/DrillerHead01: MeshRenderer", "Driller/DrillerHead02: MeshRenderer");
-		Foe("Blade", "BladeEnemy SphereCollider {health=6, damage=10, searchRadius=20, killScore=10, ObjectRegionNumber=region3}", "Blade/DrillerHead: MeshRenderer");
+		Foe("Blade", "BladeEnemy SphereCollider {health=6, damage=10, searchRadius=20, killScore=10}", "Blade/DrillerHead: MeshRenderer");
 		Foe("Dabora", "DaboraEnemy {health=10, damage=20, searchRadius=30, killScore=20, ObjectRegionNumber=region4}",
 			"Dabora/DaboraNeck: DaboraNeck BoxCollider {localPosition=0 6 0, localScale=1 1 1, size=1 4 1, dabora=Dabora}",
 			"Dabora/DaboraHead: DaboraMouth BoxCollider {localPosition=0 9 0, localScale=1 1 1, size=3 2 2, dabora=Dabora}");

@@ -91,7 +91,7 @@ public static partial class Tables
 			}
 			foreach (string set in settings.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) Set(g, set.Trim(), made);
 			// A prefab's root is placed where it is instantiated: it takes no spot.
-			if (g.GetComponent<Collider>() != null && g.transform.localPosition == Vector3.zero && !(prefab && g == first)) { g.transform.position = Engine.NextSpot(); g.transform.localScale = Vector3.one * Engine.SpotScale; }
+			if (g.GetComponent<Collider>() != null && g.transform.localPosition == Vector3.zero && !(prefab && g == first)) { g.transform.position = Engine.NextSpot(g); g.transform.localScale = Vector3.one * Engine.SpotScale; }
 			if (inactive) g.SetActive(false);
 		}
 		return first;

@@ -37,7 +37,7 @@ public class EditorTests
 		{
 			string log = p.Run("show", EnemiesTab, "show", "click 80 477", "click 1125 290", "click 15 20", "show");
 			Assert.Contains("== Ground Elements == [[ground-Flat]] [[ground-Hill]] [[ground-Slope]] [[air-Ledge]] ==", log);
-			Assert.Contains("== Enemies Elements == [[Dandelion]] [[Grass]] [[Mushroom]] [[ZombieBird]] ==", log);
+			Assert.Contains("== Enemies Elements == [[Grass]] [[Mushroom]] [[Cactus]] [[Blade]] ==", log);
 			// Region 2 (the desert): its own dune and the pieces of all regions, and its start line.
 			Assert.Contains("== Ground Elements == [[ground-Flat]] [[ground-Dune]] [[air-Ledge]] ==", log);
 			Assert.DoesNotContain("[exception]", log);
@@ -192,7 +192,7 @@ public class EditorTests
 		using (Play p = new Play("editor"))
 		{
 			string log = p.Run(Flat, EnemiesTab, "drag 55 92 700 380", CollectablesTab, "drag 355 92 850 380", "click 80 421", "click 80 391", "click 200 469", "show");
-			Assert.Contains("Enemy Number: [1] -> total health: [5] -> total DNA: [10] Total tree: [1] -> DNA: [5] Total DNA in Scene: [15]", log);
+			Assert.Contains("Enemy Number: [1] -> total health: [3] -> total DNA: [5] Total tree: [1] -> DNA: [5] Total DNA in Scene: [10]", log);
 			Assert.False(Editor.enemyArray[0].activeSelf);
 			Assert.True(Editor.collectablesArray[0].activeSelf);
 			log += p.Run("click 200 381", "click 200 381");
@@ -208,10 +208,10 @@ public class EditorTests
 		using (Play p = new Play("editor"))
 		{
 			string log = p.Run(EnemiesTab, "drag 55 92 507 475", "drag 105 92 640 475", "wait 0.3", "click 507 448", "wait 0.3", "click 640 448", "wait 0.3");
-			Assert.Equal("Dandelion_0 Grass_1", Names(Editor.curSelObjs));
+			Assert.Equal("Grass_0 Mushroom_1", Names(Editor.curSelObjs));
 			log += p.Run("click 1256 184");
-			Assert.Equal("Grass_1", Names(Editor.curSelObjs));
-			log += p.Run("wait 0.3", "click 1210 158");
+			Assert.Equal("Mushroom_1", Names(Editor.curSelObjs));
+			log += p.Run("wait 0.3", "click 1232 158");
 			Assert.Empty(Editor.curSelObjs);
 			log += p.Run("click 80 520");
 			Assert.InRange(Editor.groundArray.Count, 33, 52);
@@ -229,7 +229,7 @@ public class EditorTests
 			Assert.Contains("== Load Level == [GameLevels.wix] [rg01-l01.wix] [Retrieve Last Backup]", log);
 			Assert.Contains("Jungle Start f: rg01-l01.wix", log);
 			Assert.Equal("startLine ground-Flat_0 ground-Hill_1 ground-Flat_2 ground-Slope_3 endLine", Names(Editor.groundArray));
-			Assert.Equal("Dandelion_4 Mushroom_5 ZombieBird_6", Names(Editor.enemyArray));
+			Assert.Equal("Mushroom_4 Cactus_5 Blade_6", Names(Editor.enemyArray));
 			Assert.Equal(2, Editor.getTotalTree());
 			Assert.DoesNotContain("[exception]", log);
 		}

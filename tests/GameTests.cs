@@ -55,25 +55,40 @@ public class GameTests
 	}
 	static Probe Watch(Func<object> read) { Probe p = new GameObject("probe").AddComponent<Probe>(); p.Read = read; return p; }
 
+	static string Bonus() { GameObject b = GameObject.Find("BonusText"); return b == null ? "" : b.GetComponent<TextMesh>().text; }
+
+	/// <summary>The packaged first level. On a later play the tap sends the chopper down until its probe finds the ground
+	/// and it lets the car go; on a first play the pedal help counts down, and the chopper's fall (physics that the
+	/// stand-in lacks) is carried by a move.</summary>
 	[Fact]
-	public void StartScreenShowsTargetsThenTapCountsDownAndTheChopperDropsTheUpgradedCar()
+	public void OnTheShippedLevelTheChopperDropsTheCarAndTheCountdownRunsOnAFirstAndALaterPlay()
 	{
-		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, None, None, None, () => {
+		using (Play p = new Play("game"))
+		{
+			Probe countdown = Watch(Bonus);
+			string log = p.Run(Start, "tap Accelerate_HUD", "wait 4");
+			Assert.Equal(new object[] { "", "3", "2", "1", "GO!", "" }, countdown.Seen);
+			Assert.True(Car.snap);
+			log += p.Run("move Chopper 10 36", "wait 3.5");
+			Assert.False(Car.snap);
+			Assert.Equal(0, Car.hingeJoint.breakForce);
+			Assert.Null(GameObject.Find("Chopper"));
+			Assert.DoesNotContain("[exception]", log);
+		}
+		using (Play p = new Play("game", () => {
+			PlayerPrefs.SetInt("gameGuide01", 1);
 			UserProgress up = new UserProgress();
 			up.setCarUpgrade(0, UserProgress.weaponType.machineGun, 4); up.setCarUpgrade(0, UserProgress.weaponType.tesal, 2); up.setCarUpgrade(0, UserProgress.weaponType.repair, 3);
 			up.saveCarUpgradesToFile();
 		}))
 		{
-			string show = p.Host.Show();
-			Assert.Contains("text StartScreen/medals1_txt: 10 DNA", show);
-			Assert.Contains("text StartScreen/medals3_txt: 30 DNA", show);
+			Assert.Contains("text StartScreen/medals1_txt: 10 DNA", p.Host.Show());
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(Car.snap);
-			Probe countdown = Watch(() => GameObject.Find("BonusText") == null ? "" : GameObject.Find("BonusText").GetComponent<TextMesh>().text);
+			Probe countdown = Watch(Bonus);
 			string log = p.Run(Start, "wait 4");
 			Assert.Equal(new object[] { "", "3", "2", "1", "GO!", "" }, countdown.Seen);
 			Assert.False(Car.snap);
-			Assert.Equal(0, Car.hingeJoint.breakForce);
 			Assert.True(Car.transform.position.y < 34);
 			Assert.Null(GameObject.Find("Chopper"));
 			Assert.Equal(4, Car.getMachineGunLevel());
@@ -159,6 +174,24 @@ public class GameTests
 			Assert.Equal(10, Car.getDNA());
 			Assert.Equal(8, Pooled("DNA_Icon"));
 			Assert.Equal(4, Pooled("CactusExplosion"));
+			Assert.DoesNotContain("[exception]", log);
+		}
+	}
+
+	[Fact]
+	public void AJungleBladeShotToDeathPaysItsDNA()
+	{
+		// The jungle runs its blades and cacti; a blade of 2 is 20 once it starts.
+		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, new[] { Foe("Blade", 60, 21, 2, 30, 1, w => w.Write(3f)) }, new[] { Pickup("MachineGunAmo", 50, 21, 60) }, None))
+		{
+			BladeEnemy blade = GameObject.Find("Blade_0").GetComponent<BladeEnemy>();
+			string log = p.Run(Start, "wait 4");
+			Carry(50, 21);
+			log += p.Run("wait 0.5");
+			Assert.True(blade.health < 20);
+			log += p.Run("wait 2");
+			Assert.False(blade.gameObject.activeSelf);
+			Assert.Equal(10, Car.getDNA());
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}

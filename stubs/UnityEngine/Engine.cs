@@ -25,7 +25,8 @@ namespace UnityEngine
 		static int building;
 		static float fixedAccumulator;
 		static object pendingLevel;
-		static int spot;
+		/// <summary>The object laid at each spot; the spot of a destroyed one is free again.</summary>
+		static Dictionary<int, GameObject> spots = new Dictionary<int, GameObject>();
 		public static Action<string> Log = s => Console.WriteLine(s);
 		/// <summary>The host's scene table: (name, builder) by build index.</summary>
 		public static List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
@@ -37,7 +38,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-			pendingLevel = null; fixedAccumulator = 0; spot = 0;
+			pendingLevel = null; fixedAccumulator = 0; spots.Clear();
 			Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset(); Resources.Reset(); PlayerPrefs.Forget();
 		}
 
@@ -89,9 +90,12 @@ namespace UnityEngine
 		public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
 		/// <summary>"Type.field" that the scenes leave empty (None), as the code expects of them.</summary>
 		public static HashSet<string> LeftEmpty = new HashSet<string>();
-		public static Vector3 NextSpot()
+		public static Vector3 NextSpot(GameObject owner)
 		{
-			int k = spot++;
+			int k = 0;
+			GameObject held;
+			while (spots.TryGetValue(k, out held) && !held.destroyed) k++;
+			spots[k] = owner;
 			return new Vector3(-7.7f + (k % 45) * 0.35f, 4.6f - (k / 45 % 25) * 0.35f, 10f + k / 1125);
 		}
 		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(Font).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(PhysicMaterial).IsAssignableFrom(t); }
@@ -174,7 +178,7 @@ namespace UnityEngine
 			g.placeholder = true;
 			g.transform.SetParentRaw(mb.transform);
 			g.transform.localScale = Vector3.one;
-			g.transform.position = NextSpot();
+			g.transform.position = NextSpot(g);
 			g.transform.rotation = Quaternion.identity;
 			Vector3 ps = mb.transform.lossyScale;
 			g.transform.localScale = new Vector3(SpotScale / ps.x, SpotScale / ps.y, SpotScale / ps.z);
@@ -451,7 +455,6 @@ namespace UnityEngine
 			Application.loadedLevel = index;
 			Application.loadedLevelName = Scenes[index].Key;
 			Time.timeSinceLevelLoad = 0;
-			spot = 0;
 			Log("[scene] loaded " + index + " " + Scenes[index].Key);
 			Build(Scenes[index].Value);
 			foreach (GameObject g in objects.Where(g => g.keep).ToList()) Send(g, "OnLevelWasLoaded", index);
