@@ -9,8 +9,8 @@ public static partial class Tables
 {
 	static partial void EditorScenes()
 	{
-		string[] cars = { "Prefabs/Region_1_Car", "Prefabs/Region_2_Car", "Prefabs/Region_3_Car", "Prefabs/Region_4_Car", "Prefabs/Region_4_Car" };
-		string[] skies = { "Parallax/Jungle", "Parallax/Desert", "Parallax/Ice", "Parallax/Sky", "Parallax/Sky" };
+		string[] cars = { "Prefabs/Region_1_Car", "Prefabs/Region_2_Car", "Prefabs/Region_3_Car", "Prefabs/Region_4_Car", "Prefabs/Region_5_Car" };
+		string[] skies = { "Parallax/Jungle", "Parallax/Desert", "Parallax/Ice", "Parallax/Sky", "Parallax/Jungle" };
 		string[] game = Scenes.First(s => s.Key == "game").Value;
 		Scene("editor", new[] {
 			"Globals: Globals",

@@ -68,7 +68,7 @@ public static partial class Tables
 			lines.Add("StartScreen/" + p + "/PreviousTimeIcon/previousTime: TextMesh MeshRenderer SetArabic3dTextHindu");
 		}
 		// Last, so that the buttons have started when the game's loop starts.
-		lines.Add("MainLoop #GameLoop: Globals GameLoop {TheSky=Parallax/Jungle Parallax/Desert Parallax/Ice Parallax/Sky, groundArray=startLine endLine"
+		lines.Add("MainLoop #GameLoop: Globals GameLoop {TheSky=Parallax/Jungle Parallax/Desert Parallax/Ice Parallax/Sky Parallax/Jungle, groundArray=startLine endLine"
 				+ ", groundObj=Prefabs/*:Ground, airObj=Prefabs/*:Ground, enemiesObj=Prefabs/*:Enemy, decorationObj=Prefabs/*:Decoration"
 				+ ", collectablesObj=Prefabs/*:Collectible, obstaclesObj=Prefabs/*:Obstacles, stuntsObj=Prefabs/*:Stunts}");
 		Scene("game", lines.ToArray());
@@ -80,7 +80,8 @@ public static partial class Tables
 
 	static void GamePrefabs()
 	{
-		for (int r = 1; r <= 3; r++) Prefab("Prefabs/Region_" + r + "_Car", Car("Region_" + r + "_Car"));
+		// The boss region (5) drives on the jungle's start and end pieces, in a car of its own.
+		foreach (int r in new[] { 1, 2, 3, 5 }) Prefab("Prefabs/Region_" + r + "_Car", Car("Region_" + r + "_Car"));
 		// The sky's car flies on thrusters, where its boost flames are.
 		Prefab("Prefabs/Region_4_Car", Car("Region_4_Car").Concat(new[] { "Region_4_Car {skyCar=true}", "Region_4_Car/Thrusters", "Region_4_Car/Thrusters/Boost_Particle", "Region_4_Car/Thrusters/Boost_Particle/flame: ParticleEmitter" }).ToArray());
 		Prefab("Prefabs/Chopper", Chopper(""));

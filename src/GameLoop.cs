@@ -9,7 +9,7 @@ public class GameLoop : gameManager
 		const long adLoadPlacementId = 0L;
 		const long adShowPlacementId = 0L;
 
-		string[] regionName = { "Jungle | mission", "Desert | mission", "Ice | mission", "Sky | mission" };
+		string[] regionName = { "Jungle | mission", "Desert | mission", "Ice | mission", "Sky | mission", "Boss | mission" };
 		Chopper chopper;
 		bool weaponHUD_On;
 		int currentRegion;

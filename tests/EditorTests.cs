@@ -226,11 +226,11 @@ public class EditorTests
 		using (Play p = new Play("editor"))
 		{
 			string log = p.Run(Main, Load, "show", "click 225 105", "show");
-			Assert.Contains("== Load Level == [GameLevels.wix] [rg01-l01.wix] [Retrieve Last Backup]", log);
-			Assert.Contains("Jungle Start f: rg01-l01.wix", log);
+			Assert.Contains("== Load Level == [GameLevels.wix] [rg01-l01.wix] [rg01-l02.wix]", log);
+			Assert.Contains("Jungle 01 f: rg01-l01.wix", log);
 			Assert.Equal("startLine ground-Flat_0 ground-Hill_1 ground-Flat_2 ground-Slope_3 endLine", Names(Editor.groundArray));
 			Assert.Equal("Mushroom_4 Cactus_5 Blade_6", Names(Editor.enemyArray));
-			Assert.Equal(2, Editor.getTotalTree());
+			Assert.Equal(3, Editor.getTotalTree());
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}

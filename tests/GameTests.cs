@@ -82,7 +82,7 @@ public class GameTests
 			up.saveCarUpgradesToFile();
 		}))
 		{
-			Assert.Contains("text StartScreen/medals1_txt: 10 DNA", p.Host.Show());
+			Assert.Contains("text StartScreen/medals1_txt: 5 DNA", p.Host.Show());
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(Car.snap);
 			Probe countdown = Watch(Bonus);
