@@ -76,6 +76,9 @@ public static partial class Tables
 			lines.Add("upgradesScreen" + ar + "/apta: TextMesh SetArabic3dTextHindu");
 			lines.Add("customize" + ar + "/apta: TextMesh SetArabic3dTextHindu");
 		}
+		// The Arabic screens' AptaFunds and medal counters, in Hindu digits.
+		foreach (string screen in new[] { "regionScreenAr", "levelScreenAr", "settingsScreenAr", "upgradesScreenAr", "customizeAr", "aptaFundsScreenAr" })
+			foreach (string counter in new[] { "apta", "medalions" }) lines.Add(screen + "/" + counter + ": TextMesh SetArabic3dTextHindu");
 		lines.AddRange(new[] {
 			"mainMenuScreen/aptaAr: TextMesh SetArabic3dTextHindu",
 			"mainMenuScreen/medalAr: TextMesh SetArabic3dTextHindu",
