@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
+using System.Collections.Generic;
 
 public partial class EditorLoop : gameManager 
 {
@@ -432,7 +433,14 @@ public partial class EditorLoop : gameManager
 		carScript.SetShieldLevel((int)shieldLvl);
 		GetComponent<GameLoop>().enabled = true;
 		GetComponent<GameLoop>()._Start();
+		// The enemies start as the game's level start starts them. A start scales an enemy's health
+		// by 10 (and a bird flies off), so the level's own values are kept for Stop.
+		testEnemyHealth = enemyArray.ConvertAll(e => e.GetComponent<Enemy>().health);
+		testEnemyPosition = enemyArray.ConvertAll(e => e.transform.position);
+		GetComponent<GameLoop>().reactivateAllEnemies();
 	}
+	List<int> testEnemyHealth;
+	List<Vector3> testEnemyPosition;
 
 	/** ends the test run and comes back to editing */
 	void stopTesting()
@@ -448,9 +456,13 @@ public partial class EditorLoop : gameManager
 		GameObject.FindGameObjectWithTag("HUDCamera").camera.enabled = false;
 		Camera.main.transform.position = cameraInitPos;
 		Time.timeScale = 1;
-		// Enemies killed in the run come back.
-		foreach (GameObject enemy in enemyArray)
-			enemy.GetComponent<Enemy>().reactivateEnemy();
+		// Enemies killed in the run come back, with the health and place the level gave them.
+		for (int i = 0; i < enemyArray.Count; i++)
+		{
+			enemyArray[i].GetComponent<Enemy>().reactivateEnemy();
+			enemyArray[i].GetComponent<Enemy>().health = testEnemyHealth[i];
+			enemyArray[i].transform.position = testEnemyPosition[i];
+		}
 		// The Test button switched every layer's colliders on; only the open tab's stay on.
 		GroundCollidersActivation(isGroundActive());
 		AirGroundCollidersActivation(isAirGroundActive());

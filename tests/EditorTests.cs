@@ -187,6 +187,24 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void TestPlayStartsTheEnemiesAndStopGivesTheLevelBack()
+	{
+		using (Play p = new Play("editor"))
+		{
+			// A desert level with its first enemy, health 12. Its start in the test scales that by 10.
+			string log = p.Run("click 80 477", "click 1125 290", "click 80 477", Palette, Flat, EnemiesTab, "drag 55 92 700 380", "wait 0.3", "click 700 353",
+				"wait 0.3", "click 1200 500", "wait 0.3", "click 1190 265", "type 12");
+			string level = Level();
+			log += p.Run("click 80 200", "wait 2", "show");
+			Assert.Contains("text HUD/time_txt: 00:01", log);
+			Assert.Equal(120, Editor.enemyArray[0].GetComponent<Enemy>().health);
+			log += p.Run("click 70 210", Save, SaveName, "type Cactus.wix", SaveButton, Ok, "click 80 157", Main, Load, FirstFile);
+			Assert.Equal(level, Level());
+			Assert.DoesNotContain("[exception]", log);
+		}
+	}
+
+	[Fact]
 	public void AnalyticsCountTheLevelAndLayersHideIt()
 	{
 		using (Play p = new Play("editor"))
