@@ -88,6 +88,8 @@ public static partial class Tables
 		foreach (string s in skies)
 			Prefab("Parallax/" + s, s + " #Parallax", s + "/sky: CarOffsetParallaxScroll MeshRenderer", s + "/clouds: CarOffsetParallaxScroll MeshRenderer",
 				s + "/LightGround: CarOffsetParallaxScroll MeshRenderer", s + "/DarkGround: CarOffsetParallaxScroll MeshRenderer");
+		// The sky's city: the tower that keeps beside the camera, and the far layer that follows its height.
+		Prefab("Parallax/Sky", Prefabs["Parallax/Sky"].Concat(new[] { "Sky/tower: TowerOffset MeshRenderer", "Sky/mountains: yFollow MeshRenderer" }).ToArray());
 		foreach (string g in new[] { "GameOver_screen", "GameOver_screen_ar" })
 			Prefab("Prefabs/" + g, g + ": MeshRenderer", g + "/GameOver_quit_HUD: TouchButton BoxCollider MeshRenderer",
 				g + "/GameOver_restart_HUD: TouchButton BoxCollider MeshRenderer", g + "/GameOver_Upgrade_HUD: TouchButton BoxCollider MeshRenderer");

@@ -63,6 +63,23 @@ public static partial class Tables
 			"StalactiteBig/mesh: MeshRenderer");
 		Prefab("Prefabs/SlowIce", "SlowIce: SlowIce {ObjectRegionNumber=region3}", "SlowIce/ice: BoxCollider {localPosition=10 0 0, localScale=1 1 1, size=20 2 6, isTrigger=true}");
 		Prefab("Prefabs/SlowRubble", "SlowRubble: SlowIce {ObjectRegionNumber=region4}", "SlowRubble/rubble: BoxCollider {localPosition=10 0 0, localScale=1 1 1, size=20 2 6, isTrigger=true}");
+
+		// Last, so that the buttons before them keep their places. The sky's bridge: dragBridge on its right snap
+		// lays planks between its two ends, and the snap's handle, in front of the road, drags it longer.
+		Piece("ground-Bridge", "Ground {ObjectRegionNumber=region4}", 20, 0, "ground-Bridge/leftEnd: Rigidbody {isKinematic=true}",
+			"ground-Bridge/rightSnap/rightEnd: Rigidbody HingeJoint {isKinematic=true}",
+			"ground-Bridge/rightSnap: dragBridge BoxCollider {center=0 0 -4, size=2 2 2, BridgeElement=Prefabs/Bridge-joint, BridgeElementsArray=ground-Bridge/leftEnd ground-Bridge/rightSnap/rightEnd}");
+		Prefab("Prefabs/Bridge-joint", "Bridge-joint: Rigidbody HingeJoint BoxCollider MeshRenderer {" + Root + "size=2.9 0.5 3}");
+		// The building: its floors are copies of BottomBlock, stacked below it by the height from it to TopBlock.
+		Piece("ground-Building", "BuildingBlock Ground {ObjectRegionNumber=region4}", 20, 0, "ground-Building/BottomBlock: MeshRenderer {localPosition=10 -6 0}",
+			"ground-Building/TopBlock {localPosition=10 -2 0}", "ground-Building {BottomBlock=ground-Building/BottomBlock, TopBlock=ground-Building/TopBlock, Parent=ground-Building}");
+		// The ground that falls: tiles under its mesh, each released by the wheels on it (its top is above the mesh's).
+		Piece("ground-Collapse", "Ground {ObjectRegionNumber=region4}", 20, 0, new[] { "ground-Collapse #FallingGround" }.Concat(Enumerable.Range(0, 4).Select(i =>
+			"ground-Collapse/mesh/tile" + i + ": CollapsableGround Rigidbody BoxCollider MeshRenderer {localPosition=" + N(5 * i - 17.5f) + " 0 0, localScale=1 1 1, center=0 -0.9 0, size=5 2 4, isKinematic=true}")).ToArray());
+		// The bird flock, a decoration of every region: the car in its trigger sets its birds flying.
+		Prefab("Prefabs/BirdFlock", "BirdFlock #BirdFlocks: BirdFlock BoxCollider {" + Root + "center=0 3 0, size=10 6 6, isTrigger=true, ObjectRegionNumber=all_regions}",
+			"BirdFlock/bird0: Animation MeshRenderer {localPosition=-3 1 0}", "BirdFlock/bird1: Animation MeshRenderer {localPosition=0 2 0}", "BirdFlock/bird2: Animation MeshRenderer {localPosition=3 1 0}",
+			"BirdFlock {birds=BirdFlock/bird0 BirdFlock/bird1 BirdFlock/bird2}");
 	}
 
 	/// <summary>A piece of ground from its left snap (the origin) to its right snap at (dx, dy).</summary>

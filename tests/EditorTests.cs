@@ -205,6 +205,27 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void TheBridgeAndTheBuildingAreSavedAndLoadedBack()
+	{
+		using (Play p = new Play("editor"))
+		{
+			// In the sky, after the pieces of all regions: the bridge, its right snap's handle dragged two steps
+			// longer, and the building after it, selected (the selection emptied first) and given 3 floors.
+			string log = p.Run("click 80 477", "click 1185 290", "click 80 477", Palette, "drag 155 92 1270 470", "drag 205 92 1270 470", "wait 0.3",
+				"drag 640 470 720 470", "wait 0.3", "click 1190 136", "wait 0.3", "click 850 488", "wait 0.3", "click 1200 590", "wait 0.3", "click 1190 272", "type 3",
+				"wait 0.3", "click 1190 298");
+			System.Func<string> pieces = () => string.Join(" ", Editor.groundArray.Select(g => g.name.Split('_')[0] + g.transform.FindChild("rightSnap").position
+				+ g.transform.childCount + (g.GetComponent<BuildingBlock>() != null ? " floors " + g.GetComponent<BuildingBlock>().floors : "")));
+			string level = pieces();
+			// The bridge's mesh, snaps, left end and 9 planks; the building's mesh, snaps, two blocks and 3 floors.
+			Assert.Contains("ground-Bridge(45.8, 4.4, 0.0)13 ground-Building(65.8, 4.4, 0.0)8 floors 3", level);
+			log += p.Run(Main, Save, SaveName, "type Bridge.wix", SaveButton, Ok, "click 80 157", Main, Load, FirstFile);
+			Assert.Equal(level, pieces());
+			Assert.DoesNotContain("[exception]", log);
+		}
+	}
+
+	[Fact]
 	public void AnalyticsCountTheLevelAndLayersHideIt()
 	{
 		using (Play p = new Play("editor"))
