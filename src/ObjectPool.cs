@@ -10,9 +10,8 @@ public class ObjectPool : MonoBehaviour {
 	public static ObjectPool instance;
 
 	public GameObject[] prefabs;
-	// Copies made of prefabs[i]; prefabs past the end of this get defaultBufferAmount.
+	// Copies made of prefabs[i].
 	public int[] amountToBuffer = new int[0];
-	public int defaultBufferAmount = 3;
 
 	List<GameObject>[] pooledObjects;
 
@@ -34,8 +33,7 @@ public class ObjectPool : MonoBehaviour {
 		pooledObjects = new List<GameObject>[prefabs.Length];
 		for(int i = 0; i < prefabs.Length; i++) {
 			pooledObjects[i] = new List<GameObject>();
-			int amount = i < amountToBuffer.Length ? amountToBuffer[i] : defaultBufferAmount;
-			for(int n = 0; n < amount; n++) {
+			for(int n = 0; n < amountToBuffer[i]; n++) {
 				GameObject obj = (GameObject)Instantiate(prefabs[i]);
 				obj.name = prefabs[i].name;
 				PoolObject(obj);

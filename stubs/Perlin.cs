@@ -1,55 +1,38 @@
-// Stands in for the Perlin noise helper of Unity's procedural examples: 3D gradient noise in about
-// -1..1, the same for the same input (a fixed permutation, Ken Perlin's improved noise).
+// Stands in for the Perlin noise helper that TeslaBolt calls: smooth gradient noise over 3D space, about
+// -1..1, the same value for the same point. Each corner of the unit cube around the point takes a gradient
+// from an integer hash of the corner's coordinates; the corners' slopes toward the point are blended with
+// weights that ease in and out, so the noise is 0 on the lattice and smooth between.
 using System;
 
 public class Perlin
 {
-	int[] p = new int[512];
-
-	public Perlin()
-	{
-		uint s = 12345;
-		for (int i = 0; i < 256; i++)
-			p[i] = i;
-		for (int i = 255; i > 0; i--) {
-			s = s * 1664525 + 1013904223;
-			int j = (int)((s >> 8) % (uint)(i + 1));
-			int t = p[i]; p[i] = p[j]; p[j] = t;
-		}
-		for (int i = 0; i < 256; i++)
-			p[i + 256] = p[i];
-	}
-
 	public float Noise(float x, float y, float z)
 	{
-		int X = (int)Math.Floor(x), Y = (int)Math.Floor(y), Z = (int)Math.Floor(z);
-		x -= X; y -= Y; z -= Z;
-		X &= 255; Y &= 255; Z &= 255;
-		float u = Fade(x), v = Fade(y), w = Fade(z);
-		int A = p[X] + Y, AA = p[A] + Z, AB = p[A + 1] + Z;
-		int B = p[X + 1] + Y, BA = p[B] + Z, BB = p[B + 1] + Z;
-		return Lerp(w,
-			Lerp(v, Lerp(u, Grad(p[AA], x, y, z), Grad(p[BA], x - 1, y, z)),
-				Lerp(u, Grad(p[AB], x, y - 1, z), Grad(p[BB], x - 1, y - 1, z))),
-			Lerp(v, Lerp(u, Grad(p[AA + 1], x, y, z - 1), Grad(p[BA + 1], x - 1, y, z - 1)),
-				Lerp(u, Grad(p[AB + 1], x, y - 1, z - 1), Grad(p[BB + 1], x - 1, y - 1, z - 1))));
+		int cx = (int)Math.Floor(x), cy = (int)Math.Floor(y), cz = (int)Math.Floor(z);
+		float fx = x - cx, fy = y - cy, fz = z - cz;
+		float sum = 0;
+		for (int corner = 0; corner < 8; corner++)
+		{
+			int dx = corner & 1, dy = (corner >> 1) & 1, dz = corner >> 2;
+			sum += Weight(fx, dx) * Weight(fy, dy) * Weight(fz, dz) * Slope(cx + dx, cy + dy, cz + dz, fx - dx, fy - dy, fz - dz);
+		}
+		return sum;
 	}
 
-	static float Fade(float t)
+	/// <summary>How much the corner on side d (0 or 1) counts at fraction f along one axis.</summary>
+	static float Weight(float f, int d)
 	{
-		return t * t * t * (t * (t * 6 - 15) + 10);
+		float e = f * f * f * (f * (f * 6 - 15) + 10);
+		return d == 1 ? e : 1 - e;
 	}
 
-	static float Lerp(float t, float a, float b)
+	/// <summary>The corner's gradient, three components in -1..1 from the hash of its coordinates, along the offset (u, v, w).</summary>
+	static float Slope(int i, int j, int k, float u, float v, float w)
 	{
-		return a + t * (b - a);
-	}
-
-	// One of the 12 cube-edge gradients, picked by the low 4 bits of the hash.
-	static float Grad(int hash, float x, float y, float z)
-	{
-		int h = hash & 15;
-		float u = h < 8 ? x : y, v = h < 4 ? y : (h == 12 || h == 14 ? x : z);
-		return ((h & 1) == 0 ? u : -u) + ((h & 2) == 0 ? v : -v);
+		uint h = (uint)i * 73856093u ^ (uint)j * 19349663u ^ (uint)k * 83492791u;
+		h ^= h >> 13;
+		h *= 0x5bd1e995u;
+		h ^= h >> 15;
+		return ((h & 1023) / 511.5f - 1) * u + (((h >> 10) & 1023) / 511.5f - 1) * v + (((h >> 20) & 1023) / 511.5f - 1) * w;
 	}
 }

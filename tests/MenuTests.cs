@@ -124,13 +124,17 @@ public class MenuTests
 	public void OfferWallPointsAreCreditedOnce()
 	{
 		TapjoyPlugin.points = 500;
-		using (Play p = new Play("menu"))
+		try
 		{
-			Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
-			Assert.Equal(0, TapjoyPlugin.points);
-			p.Run("tap aptaFunds");
-			Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
+			using (Play p = new Play("menu"))
+			{
+				Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
+				Assert.Equal(0, TapjoyPlugin.points);
+				p.Run("tap aptaFunds");
+				Assert.Equal(500u, new UserProgress().getAptaFundsFromFile());
+			}
 		}
+		finally { TapjoyPlugin.points = 0; }
 	}
 
 	[Fact]
