@@ -37,7 +37,7 @@ public class EditorTests
 		{
 			string log = p.Run("show", EnemiesTab, "show", "click 80 477", "click 1125 290", "click 15 20", "show");
 			Assert.Contains("== Ground Elements == [[ground-Flat]] [[ground-Hill]] [[ground-Slope]] [[air-Ledge]] ==", log);
-			Assert.Contains("== Enemies Elements == [[Grass]] [[Mushroom]] [[Cactus]] [[Blade]] ==", log);
+			Assert.Contains("== Enemies Elements == [[Grass]] [[Mushroom]] [[Blade]] ==", log);
 			// Region 2 (the desert): its own dune and the pieces of all regions, and its start line.
 			Assert.Contains("== Ground Elements == [[ground-Flat]] [[ground-Dune]] [[air-Ledge]] ==", log);
 			Assert.DoesNotContain("[exception]", log);
@@ -191,8 +191,8 @@ public class EditorTests
 	{
 		using (Play p = new Play("editor"))
 		{
-			// A desert level with its first enemy, health 12. Its start in the test scales that by 10.
-			string log = p.Run("click 80 477", "click 1125 290", "click 80 477", Palette, Flat, EnemiesTab, "drag 55 92 700 380", "wait 0.3", "click 700 353",
+			// A desert level with a cactus (the second on its palette), health 12. Its start in the test scales that by 10.
+			string log = p.Run("click 80 477", "click 1125 290", "click 80 477", Palette, Flat, EnemiesTab, "drag 105 92 700 380", "wait 0.3", "click 700 353",
 				"wait 0.3", "click 1200 500", "wait 0.3", "click 1190 265", "type 12");
 			string level = Level();
 			log += p.Run("click 80 200", "wait 2", "show");
@@ -268,7 +268,7 @@ public class EditorTests
 			Assert.Contains("== Load Level == [GameLevels.wix] [rg01-l01.wix] [rg01-l02.wix]", log);
 			Assert.Contains("Jungle 01 f: rg01-l01.wix", log);
 			Assert.Equal("startLine ground-Flat_0 ground-Hill_1 ground-Flat_2 ground-Slope_3 endLine", Names(Editor.groundArray));
-			Assert.Equal("Mushroom_4 Cactus_5 Blade_6", Names(Editor.enemyArray));
+			Assert.Equal("Mushroom_4 Blade_5 Grass_6", Names(Editor.enemyArray));
 			Assert.Equal(3, Editor.getTotalTree());
 			Assert.DoesNotContain("[exception]", log);
 		}
