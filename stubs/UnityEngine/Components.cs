@@ -11,10 +11,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
-		public int cullingMask = -1;
+		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, depth;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public Color backgroundColor = Color.black;
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.camera; } }
 		public static Camera current { get { return main ?? allCameras.FirstOrDefault(); } }
 		public static Camera[] allCameras { get { return Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).OrderBy(c => c.depth).ToArray(); } }
@@ -35,8 +33,6 @@ namespace UnityEngine
 			Vector3 l = new Vector3(((s.x - pr.x) / pr.width - 0.5f) * 2 * h * aspect, ((s.y - pr.y) / pr.height - 0.5f) * 2 * h, s.z);
 			return transform.position + transform.rotation * l;
 		}
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); Rect pr = pixelRect; return new Vector3((s.x - pr.x) / pr.width, (s.y - pr.y) / pr.height, s.z); }
-		public Vector3 ViewportToWorldPoint(Vector3 v) { Rect pr = pixelRect; return ScreenToWorldPoint(new Vector3(pr.x + v.x * pr.width, pr.y + v.y * pr.height, v.z)); }
 		public Ray ScreenPointToRay(Vector3 s)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane));
@@ -44,14 +40,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1; }
-
-	public class PhysicMaterial : Object { }
 	public class Collider : Component
 	{
 		bool isEnabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
 		public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; } }
 		internal virtual Bounds LocalBounds { get { return new Bounds(Vector3.zero, Vector3.one); } }
@@ -66,7 +58,6 @@ namespace UnityEngine
 			}
 		}
 		internal virtual bool LocalRaycast(Ray local, out float t) { return LocalBounds.IntersectRay(local, out t); }
-		public bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Physics.RaycastCollider(this, ray, out hit, distance); }
 	}
 	public class BoxCollider : Collider
 	{
@@ -85,16 +76,14 @@ namespace UnityEngine
 			if (t < 0) return false; if (c < 0) t = 0; return true;
 		}
 	}
-	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; internal override Bounds LocalBounds { get { return new Bounds(center, new Vector3(radius * 2, height, radius * 2)); } } }
-	public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
+	public class MeshCollider : Collider { }
 	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
-	public struct WheelHit { public Collider collider; public Vector3 point, normal, forwardDir, sidewaysDir; public float force, forwardSlip, sidewaysSlip; }
+	public struct WheelHit { public Collider collider; public Vector3 point, normal; }
 	public class WheelCollider : Collider
 	{
-		public Vector3 center; public float radius = 0.5f, suspensionDistance = 0.3f, mass = 1, motorTorque, brakeTorque, steerAngle, rpm;
+		public Vector3 center; public float radius = 0.5f, suspensionDistance = 0.3f, mass = 1, motorTorque, brakeTorque, rpm;
 		public WheelFrictionCurve forwardFriction, sidewaysFriction;
 		public JointSpring suspensionSpring;
-		public bool isGrounded { get { WheelHit h; return GetGroundHit(out h); } }
 		internal override Bounds LocalBounds { get { return new Bounds(center, Vector3.one * radius * 2); } }
 		public bool GetGroundHit(out WheelHit hit)
 		{
@@ -115,21 +104,17 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
-		public bool isKinematic, useGravity = true, freezeRotation, detectCollisions = true;
+		public float mass = 1, drag, angularDrag = 0.05f;
+		public bool isKinematic, useGravity = true, freezeRotation;
 		public RigidbodyConstraints constraints;
 		public RigidbodyInterpolation interpolation;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode) { velocity += Delta(f, mode); }
-		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode) { angularVelocity += Delta(t, mode); }
 		public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
-		public void AddRelativeTorque(Vector3 t, ForceMode mode) { AddTorque(transform.TransformDirection(t), mode); }
 		public void AddForceAtPosition(Vector3 f, Vector3 p) { AddForce(f); }
 		Vector3 Delta(Vector3 f, ForceMode mode)
 		{
@@ -142,11 +127,6 @@ namespace UnityEngine
 				default: return f;
 			}
 		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public bool IsSleeping() { return velocity == Vector3.zero && angularVelocity == Vector3.zero; }
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) return;
@@ -168,47 +148,22 @@ namespace UnityEngine
 		public ContactPoint[] contacts = new ContactPoint[0];
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
-	public struct JointSpring { public float spring, damper, targetPosition; }
-	public struct SoftJointLimit { public float limit, spring, damper, bouncyness; }
-	public struct JointDrive { public float positionSpring, positionDamper, maximumForce; }
-	public struct JointLimits { public float min, max; }
-	public enum ConfigurableJointMotion { Locked, Limited, Free }
-	public class Joint : Component { public Rigidbody connectedBody; public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity; public Vector3 anchor, axis = Vector3.right; }
-	public class HingeJoint : Joint { public JointLimits limits; public bool useLimits; }
-	public class ConfigurableJoint : Joint
-	{
-		public SoftJointLimit lowAngularXLimit, highAngularXLimit, angularYLimit, angularZLimit, linearLimit;
-		public ConfigurableJointMotion xMotion, yMotion, zMotion, angularXMotion, angularYMotion, angularZMotion;
-		public Quaternion targetRotation = Quaternion.identity;
-	}
+	public struct JointSpring { public float spring, damper; }
+	public struct SoftJointLimit { public float limit; }
+	public class Joint : Component { public Rigidbody connectedBody; public float breakForce = float.PositiveInfinity; }
+	public class HingeJoint : Joint { }
+	public class ConfigurableJoint : Joint { public SoftJointLimit lowAngularXLimit, highAngularXLimit; }
 
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
-	public class Texture : Object { public int width = 64, height = 64; public TextureWrapMode wrapMode; }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { ARGB32, RGB24, Alpha8, RGBA32 }
-	public class Texture2D : Texture
-	{
-		public Texture2D(int w, int h) { width = w; height = h; }
-		public Texture2D(int w, int h, TextureFormat f, bool mip) : this(w, h) { }
-		public void SetPixel(int x, int y, Color c) { }
-		public Color GetPixel(int x, int y) { return Color.white; }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return true; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
-		public void ReadPixels(Rect r, int x, int y) { }
-	}
-	public class Font : Object { }
-	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; public int[] triangles = new int[0]; public Vector2[] uv = new Vector2[0]; public Bounds bounds; public void RecalculateBounds() { } public void RecalculateNormals() { } public void Clear() { } }
-	public class MeshFilter : Component { public Mesh mesh = new Mesh(), sharedMesh; }
+	public class Shader : Object { }
+	public class Texture : Object { public int width = 64, height = 64; }
+	public class Texture2D : Texture { public Texture2D(int w, int h) { width = w; height = h; } }
+	public class MeshFilter : Component { }
 	public class Material : Object
 	{
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		public Shader shader;
-		public int renderQueue;
-		public Material(Shader s) { shader = s; }
 		public Material(string shaderSource) { shader = new Shader { name = shaderSource }; }
 		public bool SetPass(int pass) { return true; }
 		public Material(Material m) { name = m.name; shader = m.shader; props = new Dictionary<string, object>(m.props); }
@@ -217,18 +172,13 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 		public Color GetColor(string p) { return Get(p, Color.white); }
 		public void SetColor(string p, Color c) { props[p] = c; }
 		public Texture GetTexture(string p) { return Get<Texture>(p, null); }
 		public void SetTexture(string p, Texture t) { props[p] = t; }
 		public Vector2 GetTextureOffset(string p) { return Get(p + "_ST_offset", Vector2.zero); }
 		public void SetTextureOffset(string p, Vector2 o) { props[p + "_ST_offset"] = o; }
-		public Vector2 GetTextureScale(string p) { return Get(p + "_ST_scale", Vector2.one); }
 		public void SetTextureScale(string p, Vector2 s) { props[p + "_ST_scale"] = s; }
-		public float GetFloat(string p) { return Get(p, 0f); }
-		public void SetFloat(string p, float f) { props[p] = f; }
-		public bool HasProperty(string p) { return true; }
 	}
 
 	public class Renderer : Component
@@ -236,9 +186,7 @@ namespace UnityEngine
 		bool isEnabled = true;
 		Material shared, own;
 		Material[] sharedList;
-		public bool castShadows, receiveShadows;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		public bool isVisible { get { return isEnabled && gameObject.activeInHierarchy; } }
 		public Material sharedMaterial { get { return shared ?? (shared = new Material { name = name }); } set { shared = value; own = null; } }
 		public Material material
 		{
@@ -246,7 +194,6 @@ namespace UnityEngine
 			set { shared = value; own = value; }
 		}
 		public Material[] sharedMaterials { get { return sharedList ?? new[] { sharedMaterial }; } set { sharedList = value; if (value.Length > 0) sharedMaterial = value[0]; } }
-		public Material[] materials { get { return sharedList == null ? new[] { material } : sharedList; } set { sharedMaterials = value; } }
 		public Bounds bounds
 		{
 			get
@@ -259,10 +206,7 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class LineRenderer : Renderer { public void SetVertexCount(int n) { } public void SetPosition(int i, Vector3 p) { } public void SetWidth(float a, float b) { } }
-	public class ParticleRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public bool autodestruct; public float time, startWidth, endWidth; }
+	public class TrailRenderer : Renderer { public bool autodestruct; }
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
@@ -270,48 +214,33 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public Font font;
-		public int fontSize;
-		public float characterSize = 1, lineSpacing = 1, offsetZ;
+		public float characterSize = 1;
 	}
 	public class GUIElement : Behaviour { }
-	public class GUIText : GUIElement { public string text = ""; public Material material = new Material(); public Color color = Color.white; public Vector2 pixelOffset; public TextAnchor anchor; public int fontSize; }
-	public class GUITexture : GUIElement { public Texture texture; public Color color = Color.gray; public Rect pixelInset; public bool HitTest(Vector3 p) { return pixelInset.Contains(p); } }
+	public class GUIText : GUIElement { public string text = ""; }
+	public class GUITexture : GUIElement { public Rect pixelInset; public bool HitTest(Vector3 p) { return pixelInset.Contains(p); } }
 
-	public class AudioClip : Object { public float length; public static AudioClip Create(string name, int samples, int channels, int frequency, bool _3D, bool stream) { return new AudioClip { name = name }; } }
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, spread, panLevel = 1, dopplerLevel = 1, pan;
-		public bool loop, mute, playOnAwake = true, ignoreListenerVolume, ignoreListenerPause, bypassEffects;
-		public int priority = 128;
-		public AudioRolloffMode rolloffMode;
+		public float volume = 1, pitch = 1, time, minDistance = 1, spread;
+		public bool loop, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; time = 0; }
-		public void Play(ulong delay) { Play(); }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float v) { }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p, float v) { }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum PlayMode { StopSameLayer, StopAll }
-	public enum AnimationBlendMode { Blend, Additive }
 	public struct Keyframe { public float time, value, inTangent, outTangent; public Keyframe(float t, float v) { time = t; value = v; inTangent = outTangent = 0; } }
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] k) { keys = k; }
-		public int length { get { return keys.Length; } }
 		public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { return new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1)); }
 		public float Evaluate(float t)
 		{
@@ -333,7 +262,7 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		internal List<AnimationEvent> events = new List<AnimationEvent>();
-		public float length, frameRate = 60;
+		public float length;
 		public WrapMode wrapMode;
 		public void AddEvent(AnimationEvent e) { events.Add(e); }
 	}
@@ -342,13 +271,10 @@ namespace UnityEngine
 		internal float lastTime;
 		public AnimationClip clip;
 		public string name;
-		public float time, speed = 1, weight, normalizedSpeed;
+		public float time, speed = 1;
 		public bool enabled;
-		public int layer;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 1; } set { time = value * length; } }
 	}
 	/// <summary>Plays its clips' AnimationEvents at their times; a placeholder clip has length 0.</summary>
 	public class Animation : Behaviour, IEnumerable
@@ -356,7 +282,6 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true, animatePhysics;
 		public AnimationState this[string name] { get { return State(name); } }
 		AnimationState State(string name)
 		{
@@ -370,13 +295,8 @@ namespace UnityEngine
 		}
 		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 		public int GetClipCount() { return states.Count; }
-		public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, wrapMode = wrapMode }; }
-		public AnimationClip GetClip(string name) { return State(name).clip; }
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode) { return Play(); }
 		public bool Play(string name, PlayMode mode)
 		{
 			foreach (AnimationState o in states.Values) o.enabled = false;
@@ -386,17 +306,11 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
-		public void CrossFade(string name, float fade) { Play(name); }
-		public void CrossFade(string name, float fade, PlayMode mode) { Play(name); }
-		public AnimationState PlayQueued(string name) { if (!isPlaying) Play(name); return State(name); }
 		public AnimationState PlayQueued(string name, QueueMode q) { if (q == QueueMode.PlayNow || !isPlaying) Play(name); return State(name); }
-		public AnimationState PlayQueued(string name, QueueMode q, PlayMode m) { return PlayQueued(name, q); }
 		public AnimationState CrossFadeQueued(string name, float fade, QueueMode q) { return PlayQueued(name, q); }
 		public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
-		public void Stop(string name) { State(name).enabled = false; }
 		public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
 		public void Rewind(string name) { State(name).time = 0; }
-		public void Sample() { }
 		internal void Tick(float dt)
 		{
 			foreach (AnimationState s in states.Values.ToList())
@@ -426,18 +340,13 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Particle { public Vector3 position, velocity; public float energy, startEnergy, size, rotation, angularVelocity; public Color color; }
+	public struct Particle { public Vector3 position; public float energy; public Color color; }
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true, useWorldSpace = true;
-		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission, emitterVelocityScale;
-		public Vector3 worldVelocity, localVelocity, rndVelocity;
+		public bool emit = true;
+		public float maxEnergy;
 		public Particle[] particles = new Particle[0];
-		public int particleCount { get { return particles.Length; } }
-		public void Emit() { Emit(1); }
 		/// <summary>Records count particles at the emitter, for the script to place.</summary>
 		public void Emit(int count) { particles = (particles ?? new Particle[0]).Concat(Enumerable.Repeat(new Particle { position = transform.position, energy = maxEnergy, color = Color.white }, count)).ToArray(); }
-		public void ClearParticles() { particles = new Particle[0]; }
 	}
-	public class ParticleAnimator : Component { public bool autodestruct; }
 }

@@ -98,7 +98,7 @@ namespace UnityEngine
 			spots[k] = owner;
 			return new Vector3(-7.7f + (k % 45) * 0.35f, 4.6f - (k / 45 % 25) * 0.35f, 10f + k / 1125);
 		}
-		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(Font).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(PhysicMaterial).IsAssignableFrom(t); }
+		static bool IsAssetType(Type t) { return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) || typeof(AnimationClip).IsAssignableFrom(t); }
 		static bool IsFillable(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || IsAssetType(t); }
 
 		static void Fill(List<GameObject> made)

@@ -1,8 +1,8 @@
-// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIUtility, Event, GUIStyle, GUIContent):
+// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIUtility, Event):
 // rectangles are laid out as given; a Button is true when the mouse went up inside it this frame,
 // RepeatButton while the mouse is held inside it, Toggle flips on a click inside, TextField gives the
-// text the host typed while it has focus; Window, ScrollView and Group offset their contents; Label and
-// Box record their text so that the host can print what the screen shows.
+// text the host typed while it has focus; Window, ScrollView and Group offset their contents; Label
+// records its text so that the host can print what the screen shows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,50 +10,16 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout, Used = 12 }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class Event
 	{
 		public EventType type = EventType.Repaint;
-		public Vector2 mousePosition, delta;
-		public int button, clickCount;
-		public KeyCode keyCode;
-		public char character;
-		public bool shift, control, alt;
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag; } }
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public void Use() { type = EventType.Used; }
+		public Vector2 mousePosition;
 		public static Event current = new Event();
 	}
-	public class GUIContent
-	{
-		public string text = "", tooltip = "";
-		public Texture image;
-		public GUIContent() { }
-		public GUIContent(string t) { text = t; }
-		public GUIContent(Texture i) { image = i; }
-		public GUIContent(string t, Texture i) { text = t; image = i; }
-		public static GUIContent none = new GUIContent();
-	}
-	public class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
-	public class GUIStyle
-	{
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap;
-		public Font font;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle o) { fontSize = o.fontSize; fontStyle = o.fontStyle; alignment = o.alignment; wordWrap = o.wordWrap; }
-		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
-	}
-	public class GUISkin : Object { public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle(), window = new GUIStyle(); }
-	public class GUILayoutOption { internal float w = -1, h = -1; }
+	public class GUILayoutOption { }
 	public static class GUIUtility
 	{
 		public static int hotControl, keyboardControl;
-		public static Vector2 GUIToScreenPoint(Vector2 p) { return p + GUI.Offset; }
-		public static Vector2 ScreenToGUIPoint(Vector2 p) { return p - GUI.Offset; }
 	}
 
 	public static class GUI
@@ -62,17 +28,12 @@ namespace UnityEngine
 		public static List<string> Shown = new List<string>();
 		/// <summary>Text the host typed for the focused field, taken on the next frame's OnGUI.</summary>
 		public static string Typed;
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
 		public static bool enabled = true, changed;
-		public static int depth;
-		public static GUISkin skin = new GUISkin();
-		public static Matrix4x4 matrix = Matrix4x4.identity;
 		internal static Vector2 Offset;
 		static Stack<Vector2> offsets = new Stack<Vector2>();
 		static int controlId;
 		static Vector2 mouse, downAt;
 		static bool down, held, up;
-		static Rect? draggingWindow;
 		static int dragWindowId = -1, currentWindow = -1;
 		static bool typedUsed;
 		static Dictionary<int, Rect> windowRects = new Dictionary<int, Rect>();
@@ -115,19 +76,10 @@ namespace UnityEngine
 			if (down && enabled && Hit(r, mouse)) GUIUtility.hotControl = id;
 			return id;
 		}
-		static string Text(object c) { return c is string ? (string)c : c is GUIContent ? ((GUIContent)c).text : c is Texture ? "[" + ((Texture)c).name + "]" : ""; }
+		static string Text(object c) { return c is string ? (string)c : c is Texture ? "[" + ((Texture)c).name + "]" : ""; }
 
 		public static void Label(Rect r, string text) { Shown.Add(text); }
-		public static void Label(Rect r, string text, GUIStyle s) { Shown.Add(text); }
-		public static void Label(Rect r, Texture t) { }
-		public static void Label(Rect r, GUIContent c) { Shown.Add(c.text); }
-		public static void Label(Rect r, GUIContent c, GUIStyle s) { Shown.Add(c.text); }
-		public static void Box(Rect r, string text) { Shown.Add(text); }
-		public static void Box(Rect r, string text, GUIStyle s) { Shown.Add(text); }
-		public static void Box(Rect r, GUIContent c) { Shown.Add(c.text); }
 		public static void DrawTexture(Rect r, Texture t) { }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode m) { }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode m, bool alpha) { }
 
 		static bool ButtonCore(Rect r, object content)
 		{
@@ -136,21 +88,13 @@ namespace UnityEngine
 			return enabled && up && Hit(r, mouse) && Hit(r, downAt);
 		}
 		public static bool Button(Rect r, string text) { return ButtonCore(r, text); }
-		public static bool Button(Rect r, string text, GUIStyle s) { return ButtonCore(r, text); }
-		public static bool Button(Rect r, Texture t) { return ButtonCore(r, t); }
-		public static bool Button(Rect r, Texture t, GUIStyle s) { return ButtonCore(r, t); }
-		public static bool Button(Rect r, GUIContent c) { return ButtonCore(r, c); }
-		public static bool Button(Rect r, GUIContent c, GUIStyle s) { return ButtonCore(r, c); }
 		static bool RepeatCore(Rect r, object content)
 		{
 			Shown.Add("[" + Text(content) + "]");
 			Control(r);
 			return enabled && held && Hit(r, mouse) && Hit(r, downAt);
 		}
-		public static bool RepeatButton(Rect r, string text) { return RepeatCore(r, text); }
 		public static bool RepeatButton(Rect r, Texture t) { return RepeatCore(r, t); }
-		public static bool RepeatButton(Rect r, GUIContent c) { return RepeatCore(r, c); }
-		public static bool RepeatButton(Rect r, Texture t, GUIStyle s) { return RepeatCore(r, t); }
 		static bool ToggleCore(Rect r, bool value, object content)
 		{
 			Shown.Add((value ? "[x] " : "[ ] ") + Text(content));
@@ -159,12 +103,6 @@ namespace UnityEngine
 			return value;
 		}
 		public static bool Toggle(Rect r, bool value, string text) { return ToggleCore(r, value, text); }
-		public static bool Toggle(Rect r, bool value, string text, GUIStyle s) { return ToggleCore(r, value, text); }
-		public static bool Toggle(Rect r, bool value, Texture t) { return ToggleCore(r, value, t); }
-		public static bool Toggle(Rect r, bool value, GUIContent c) { return ToggleCore(r, value, c); }
-		public static string TextField(Rect r, string text) { return TextField(r, text, int.MaxValue); }
-		public static string TextField(Rect r, string text, GUIStyle s) { return TextField(r, text, int.MaxValue); }
-		public static string TextField(Rect r, string text, int maxLength, GUIStyle s) { return TextField(r, text, maxLength); }
 		public static string TextField(Rect r, string text, int maxLength)
 		{
 			int id = Control(r);
@@ -183,17 +121,9 @@ namespace UnityEngine
 			if (enabled && held && Hit(r, downAt) && r.width > 0) return Mathf.Clamp(min + (mouse.x - Abs(r).x) / r.width * (max - min), Math.Min(min, max), Math.Max(min, max));
 			return value;
 		}
-		public static float VerticalSlider(Rect r, float value, float top, float bottom)
-		{
-			Control(r);
-			if (enabled && held && Hit(r, downAt) && r.height > 0) return Mathf.Clamp(top + (mouse.y - Abs(r).y) / r.height * (bottom - top), Math.Min(top, bottom), Math.Max(top, bottom));
-			return value;
-		}
 
 		public delegate void WindowFunction(int id);
 		public static Rect Window(int id, Rect r, WindowFunction func, string title) { return WindowCore(id, r, func, title); }
-		public static Rect Window(int id, Rect r, WindowFunction func, string title, GUIStyle s) { return WindowCore(id, r, func, title); }
-		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent title) { return WindowCore(id, r, func, title.text); }
 		static Rect WindowCore(int id, Rect r, WindowFunction func, string title)
 		{
 			if (!string.IsNullOrEmpty(title)) Shown.Add("== " + title + " ==");
@@ -222,8 +152,6 @@ namespace UnityEngine
 		{
 			if (down && Hit(handle, mouse) && (GUIUtility.hotControl == 0 || GUIUtility.hotControl <= -1000)) dragWindowId = currentWindow;
 		}
-		public static void FocusWindow(int id) { }
-		public static void BringWindowToFront(int id) { }
 		public static void BeginGroup(Rect r) { offsets.Push(Offset); Offset += new Vector2(r.x, r.y); }
 		public static void EndGroup() { Offset = offsets.Pop(); }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view)
@@ -233,10 +161,7 @@ namespace UnityEngine
 			return scroll;
 		}
 		public static void EndScrollView() { Offset = offsets.Pop(); }
-		public static void EndScrollView(bool handleScrollWheel) { EndScrollView(); }
 	}
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public struct Matrix4x4 { public static Matrix4x4 identity { get { return new Matrix4x4(); } } public static Matrix4x4 TRS(Vector3 p, Quaternion q, Vector3 s) { return identity; } }
 
 	/// <summary>Automatic layout: controls stack down (or across inside BeginHorizontal) from the area's corner.</summary>
 	public static class GUILayout
@@ -244,30 +169,21 @@ namespace UnityEngine
 		static Stack<bool> horizontal = new Stack<bool>();
 		static Vector2 cursor = new Vector2(8, 20), rowStart;
 		internal static void Reset() { horizontal.Clear(); cursor = new Vector2(8, 20); }
-		static Rect Next(GUILayoutOption[] o, float w = 160, float h = 22)
+		static Rect Next(float w = 160)
 		{
-			foreach (GUILayoutOption x in o) { if (x.w >= 0) w = x.w; if (x.h >= 0) h = x.h; }
-			Rect r = new Rect(cursor.x, cursor.y, w, h);
-			if (horizontal.Count > 0 && horizontal.Peek()) cursor.x += w + 4; else cursor.y += h + 4;
+			Rect r = new Rect(cursor.x, cursor.y, w, 22);
+			if (horizontal.Count > 0 && horizontal.Peek()) cursor.x += w + 4; else cursor.y += 26;
 			return r;
 		}
-		public static GUILayoutOption Width(float w) { return new GUILayoutOption { w = w }; }
-		public static GUILayoutOption Height(float h) { return new GUILayoutOption { h = h }; }
-		public static GUILayoutOption ExpandWidth(bool e) { return new GUILayoutOption(); }
 		public static void BeginVertical(params GUILayoutOption[] o) { if (horizontal.Count == 0) cursor = new Vector2(8, 20); horizontal.Push(false); }
 		public static void EndVertical() { if (horizontal.Count > 0) horizontal.Pop(); }
 		public static void BeginHorizontal(params GUILayoutOption[] o) { if (horizontal.Count == 0) cursor = new Vector2(8, 20); rowStart = cursor; horizontal.Push(true); }
 		public static void EndHorizontal() { if (horizontal.Count > 0) horizontal.Pop(); cursor = new Vector2(rowStart.x, rowStart.y + 26); }
 		public static void Space(float px) { if (horizontal.Count > 0 && horizontal.Peek()) cursor.x += px; else cursor.y += px; }
-		public static void FlexibleSpace() { }
-		public static void Label(string text, params GUILayoutOption[] o) { GUI.Label(Next(o), text); }
-		public static void Label(Texture t, params GUILayoutOption[] o) { Next(o); }
+		public static void Label(string text, params GUILayoutOption[] o) { GUI.Label(Next(), text); }
 		// Across a row a button is as wide as its text, so that the row fits its window.
-		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Button(Next(o, horizontal.Count > 0 && horizontal.Peek() ? text.Length * 8 + 16 : 160), text); }
-		public static bool Button(Texture t, params GUILayoutOption[] o) { return GUI.Button(Next(o), t); }
-		public static bool Toggle(bool v, string text, params GUILayoutOption[] o) { return GUI.Toggle(Next(o), v, text); }
-		public static string TextField(string text, params GUILayoutOption[] o) { return GUI.TextField(Next(o), text); }
-		public static string TextField(string text, int max, params GUILayoutOption[] o) { return GUI.TextField(Next(o), text, max); }
-		public static float HorizontalSlider(float v, float min, float max, params GUILayoutOption[] o) { return GUI.HorizontalSlider(Next(o), v, min, max); }
+		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Button(Next(horizontal.Count > 0 && horizontal.Peek() ? text.Length * 8 + 16 : 160), text); }
+		public static bool Toggle(bool v, string text, params GUILayoutOption[] o) { return GUI.Toggle(Next(), v, text); }
+		public static string TextField(string text, int max, params GUILayoutOption[] o) { return GUI.TextField(Next(), text, max); }
 	}
 }

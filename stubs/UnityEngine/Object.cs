@@ -11,7 +11,6 @@ namespace UnityEngine
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 
 	public class Object
 	{
@@ -33,7 +32,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
-		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
 		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
@@ -68,10 +66,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] types) : this(name, true)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 		internal GameObject(string name, bool register)
 		{
 			this.name = name;
@@ -79,13 +73,6 @@ namespace UnityEngine
 			tr.Attach(this);
 			components.Add(tr);
 			if (register) Engine.Register(this);
-		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject g = new GameObject(type.ToString());
-			g.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>(); else g.AddComponent<BoxCollider>();
-			return g;
 		}
 
 		public Transform transform { get { return tr; } }
@@ -95,18 +82,15 @@ namespace UnityEngine
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { Engine.SetActive(this, value, false); }
 		public void SetActiveRecursively(bool value) { Engine.SetActive(this, value, true); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type t) { return Engine.AddComponent(this, t); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string typeName) { return AddComponent(Engine.FindType(typeName)); }
 		public Component GetComponent(Type t) { foreach (Component c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
 		public T GetComponent<T>() { foreach (Component c in components) if (!c.destroyed && c is T) return (T)(object)c; return default(T); }
-		public Component GetComponent(string typeName) { Type t = Engine.FindType(typeName); return t == null ? null : GetComponent(t); }
 		public Component[] GetComponents(Type t) { return components.Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public Component GetComponentInChildren(Type t) { return GetComponentsInChildren(t).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 		public Component[] GetComponentsInChildren(Type t) { return GetComponentsInChildren(t, false); }
@@ -118,19 +102,10 @@ namespace UnityEngine
 			return r.ToArray();
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			if (!Engine.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
-		}
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options)
-		{
-			foreach (GameObject g in tr.Subtree()) if (g.activeInHierarchy) Engine.Send(g, method, value);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -138,12 +113,10 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -151,7 +124,6 @@ namespace UnityEngine
 				if (g.activeInHierarchy && Engine.PathMatches(g, name)) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Objects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
@@ -163,37 +135,18 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go == null ? null : go.transform; } }
 		public override string name { get { return go == null ? base.name : go.name; } set { if (go != null) go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(string t) { return go.GetComponent(t); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type t) { return go.GetComponents(t); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type t) { return go.GetComponentInChildren(t); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type t) { return go.GetComponentsInChildren(t); }
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return go.GetComponentsInChildren(t, includeInactive); }
-		public void SendMessage(string m) { go.SendMessage(m); }
-		public void SendMessage(string m, object v) { go.SendMessage(m, v); }
-		public void SendMessage(string m, SendMessageOptions o) { go.SendMessage(m, o); }
-		public void SendMessage(string m, object v, SendMessageOptions o) { go.SendMessage(m, v, o); }
-		public void BroadcastMessage(string m) { go.BroadcastMessage(m); }
-		public void BroadcastMessage(string m, object v) { go.BroadcastMessage(m, v); }
-		public void BroadcastMessage(string m, object v, SendMessageOptions o) { go.BroadcastMessage(m, v, o); }
 		public Renderer renderer { get { return go.renderer; } }
-		public Camera camera { get { return go.camera; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Animation animation { get { return go.animation; } }
-		public AudioSource audio { get { return go.audio; } }
 		public GUIText guiText { get { return go.guiText; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 		public HingeJoint hingeJoint { get { return go.hingeJoint; } }
-		public Light light { get { return go.light; } }
 	}
 
 	public class Behaviour : Component
@@ -209,13 +162,10 @@ namespace UnityEngine
 	public class Coroutine { internal bool done; internal Stack<IEnumerator> stack = new Stack<IEnumerator>(); internal object wait; internal MonoBehaviour owner; internal string method; }
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, enabledCalled;
-		public bool useGUILayout = true;
 		public static void print(object m) { Debug.Log(m); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -225,9 +175,7 @@ namespace UnityEngine
 			object r = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return r is IEnumerator ? Engine.StartCoroutine(this, (IEnumerator)r, method) : null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
@@ -270,7 +218,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
 		internal IEnumerable<GameObject> Subtree()
 		{
@@ -303,24 +250,18 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTr == null ? localScale : Vector3.Scale(parentTr.lossyScale, localScale); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space s) { Translate(new Vector3(x, y, z), s); }
 		public void Translate(Vector3 t, Space s) { position += s == Space.World ? t : TransformDirection(t); }
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo == null ? t : relativeTo.TransformDirection(t); }
 		public void Rotate(Vector3 e) { Rotate(e, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		public void Rotate(float x, float y, float z, Space s) { Rotate(new Vector3(x, y, z), s); }
@@ -329,12 +270,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.Euler(e);
 			if (s == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space s)
-		{
-			if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
@@ -349,8 +284,5 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute { public Type type; public RequireComponent(Type t) { type = t; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's services: Time, Input (set by the host each frame), PlayerPrefs (a real
 // store kept in a file), Application (paths, scene loading through the host), WWW over local files,
 // Resources (the host's prefab table, else blank assets), Debug, Screen, Physics (raycasts against
-// collider bounds, the plain physics step), LayerMask, Social (no user signs in), GL and Gizmos (record nothing).
+// collider bounds, the plain physics step), LayerMask, Social (no user signs in), GL (records nothing).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,7 +38,6 @@ namespace UnityEngine
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, RightShift = 303, LeftShift, RightControl, LeftControl,
 		Mouse0 = 323, Mouse1, Menu = 319
 	}
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 	public static class Input
 	{
 		/// <summary>Set by the host for the coming frame.</summary>
@@ -47,8 +46,6 @@ namespace UnityEngine
 		public static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		public static Vector3 acceleration;
 		public static string inputString = "";
-		public static bool multiTouchEnabled = true;
-		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
 		internal static void Reset() { Touches.Clear(); held.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; acceleration = Vector3.zero; inputString = ""; }
 		internal static void EndFrame() { down.Clear(); up.Clear(); inputString = ""; }
 		public static int touchCount { get { return Touches.Count; } }
@@ -57,14 +54,9 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		static KeyCode Key(string name) { KeyCode k; return Enum.TryParse(name, true, out k) ? k : name.Length == 1 && char.IsDigit(name[0]) ? KeyCode.Alpha0 + (name[0] - '0') : KeyCode.None; }
-		public static bool GetKey(string k) { return GetKey(Key(k)); }
-		public static bool GetKeyDown(string k) { return GetKeyDown(Key(k)); }
-		public static bool GetKeyUp(string k) { return GetKeyUp(Key(k)); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static float GetAxis(string axis) { return 0; }
 	}
 
 	/// <summary>A real store, kept in a file under persistentDataPath.</summary>
@@ -97,21 +89,17 @@ namespace UnityEngine
 		}
 		static void Set(string k, object v) { Store[k] = v; Save(); }
 		public static void SetInt(string k, int v) { Set(k, v); }
-		public static void SetFloat(string k, float v) { Set(k, v); }
 		public static void SetString(string k, string v) { Set(k, v); }
 		public static int GetInt(string k) { return GetInt(k, 0); }
 		public static int GetInt(string k, int d) { object v; return Store.TryGetValue(k, out v) && v is int ? (int)v : d; }
-		public static float GetFloat(string k) { return GetFloat(k, 0); }
-		public static float GetFloat(string k, float d) { object v; return Store.TryGetValue(k, out v) && v is float ? (float)v : d; }
 		public static string GetString(string k) { return GetString(k, ""); }
 		public static string GetString(string k, string d) { object v; return Store.TryGetValue(k, out v) && v is string ? (string)v : d; }
 		public static bool HasKey(string k) { return Store.ContainsKey(k); }
-		public static void DeleteKey(string k) { Store.Remove(k); Save(); }
 		public static void DeleteAll() { Store.Clear(); Save(); }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1; } } public bool allowSceneActivation = true; }
+	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
 	public static class Application
 	{
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-save");
@@ -119,17 +107,10 @@ namespace UnityEngine
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static int targetFrameRate = -1;
-		public static bool runInBackground, isEditor;
-		public static bool isLoadingLevel { get { return false; } }
-		public static int levelCount { get { return Engine.Scenes.Count; } }
 		public static void LoadLevel(int i) { Engine.RequestLevel(i); }
 		public static void LoadLevel(string n) { Engine.RequestLevel(n); }
-		public static AsyncOperation LoadLevelAsync(int i) { LoadLevel(i); return new AsyncOperation(); }
 		public static AsyncOperation LoadLevelAsync(string n) { LoadLevel(n); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Debug.Log("[OpenURL] " + url); }
-		public static void Quit() { Debug.Log("[Quit]"); }
-		public static void CaptureScreenshot(string file) { Debug.Log("[Screenshot] " + file); }
 	}
 
 	/// <summary>Reads local files; jar:file://&lt;dataPath&gt;!/assets/&lt;name&gt; reads &lt;dataPath&gt;/assets/&lt;name&gt;.</summary>
@@ -148,9 +129,6 @@ namespace UnityEngine
 			else error = "Couldn't open file " + path;
 		}
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-		public Texture2D texture { get { return new Texture2D(64, 64); } }
 		public void Dispose() { }
 	}
 
@@ -181,8 +159,6 @@ namespace UnityEngine
 			string n = path.Substring(path.LastIndexOf('/') + 1);
 			return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t) ? Blank(t, n) : null;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type t)
 		{
 			return Engine.PrefabList().Where(p => p.StartsWith(path.TrimEnd('/') + "/")).Select(p => Load(p, t)).Where(o => o != null).ToArray();
@@ -192,45 +168,27 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild = true;
 		public static void Log(object m) { Engine.Log(Convert.ToString(m, CultureInfo.InvariantCulture)); }
-		public static void Log(object m, Object context) { Log(m); }
 		public static void LogWarning(object m) { Engine.Log("[warning] " + m); }
-		public static void LogWarning(object m, Object context) { LogWarning(m); }
 		public static void LogError(object m) { Engine.Log("[error] " + m); }
-		public static void LogError(object m, Object context) { LogError(m); }
-		public static void DrawRay(Vector3 o, Vector3 d) { }
-		public static void DrawRay(Vector3 o, Vector3 d, Color c) { }
 		public static void DrawRay(Vector3 o, Vector3 d, Color c, float t) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void Break() { }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 	public static class Screen
 	{
 		public static int width = 1280, height = 800;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight, showCursor = true, fullScreen = true;
-		public static float dpi = 160;
 	}
 
 	public struct LayerMask
 	{
 		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-		public static int NameToLayer(string n) { return n == "Ignore Raycast" ? 2 : n == "Default" ? 0 : Math.Abs(n.GetHashCode()) % 24 + 8; }
-		public static string LayerToName(int l) { return l.ToString(); }
 	}
 
 	/// <summary>Raycasts against the colliders' bounds; the step moves rigidbodies by their velocity and sends
 	/// trigger and collision messages when two enabled colliders' bounds start, go on and stop overlapping.</summary>
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public const int DefaultRaycastLayers = ~4;
 		static HashSet<long> ignored = new HashSet<long>();
 		static Dictionary<long, KeyValuePair<Collider, Collider>> touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
@@ -239,7 +197,6 @@ namespace UnityEngine
 		static long Key(Collider a, Collider b) { long x = a.GetInstanceID(), y = b.GetInstanceID(); return x < y ? (x << 32) ^ (uint)y : (y << 32) ^ (uint)x; }
 		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
-		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
 		static IEnumerable<Collider> Colliders()
 		{
 			return Engine.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled);
@@ -267,16 +224,13 @@ namespace UnityEngine
 			}
 			return hits.ToArray();
 		}
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return RaycastAll(new Ray(origin, direction), distance, layerMask); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
 			RaycastHit[] all = RaycastAll(ray, distance, layerMask);
 			hit = all.OrderBy(h => h.distance).FirstOrDefault();
 			return all.Length > 0;
 		}
-		public static bool Raycast(Ray ray, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hit, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
 
 		internal static void Step(float dt)
 		{
@@ -339,30 +293,17 @@ namespace UnityEngine
 	public static class AndroidJNI { public static int AttachCurrentThread() { return 0; } }
 	public static class GL
 	{
-		public const int LINES = 1, TRIANGLES = 4, QUADS = 7;
+		public const int LINES = 1;
 		public static void Begin(int mode) { }
 		public static void End() { }
-		public static void Vertex(Vector3 v) { }
 		public static void Vertex3(float x, float y, float z) { }
 		public static void Color(Color c) { }
-		public static void PushMatrix() { }
-		public static void PopMatrix() { }
-		public static void LoadOrtho() { }
-	}
-	public static class Gizmos
-	{
-		public static Color color;
-		public static void DrawRay(Vector3 o, Vector3 d, Color c, float t) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawWireCube(Vector3 c, Vector3 s) { }
-		public static void DrawWireSphere(Vector3 c, float r) { }
 	}
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ILocalUser { string userName { get; } string id { get; } bool underage { get; } bool authenticated { get; } void Authenticate(Action<bool> callback); }
-	public interface IAchievement { string id { get; set; } double percentCompleted { get; set; } }
+	public interface ILocalUser { string userName { get; } string id { get; } bool underage { get; } void Authenticate(Action<bool> callback); }
 }
 
 namespace UnityEngine
@@ -375,12 +316,9 @@ namespace UnityEngine
 			public string userName { get { return ""; } }
 			public string id { get { return ""; } }
 			public bool underage { get { return false; } }
-			public bool authenticated { get { return false; } }
 			public void Authenticate(Action<bool> callback) { callback(false); }
 		}
 		public static SocialPlatforms.ILocalUser localUser = new NoUser();
 		public static void ShowAchievementsUI() { Debug.Log("[Social] no user is signed in"); }
-		public static void ReportProgress(string id, double progress, Action<bool> callback) { callback(false); }
-		public static void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
 	}
 }
