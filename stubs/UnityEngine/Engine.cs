@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the scene's objects, component life cycle (Awake, OnEnable, Start,
-// Update, FixedUpdate, LateUpdate, OnGUI), coroutines, Invoke, messages, Instantiate and Destroy, scene
+// Update, FixedUpdate, LateUpdate, OnGUI), coroutines, messages, Instantiate and Destroy, scene
 // loading through the host's scene table, the plain physics step, and the placeholders for unset
 // scene fields (see shared/DESIGN.md). The host in play/ drives it frame by frame.
 using System;
@@ -18,8 +18,6 @@ namespace UnityEngine
 		static List<GameObject> objects = new List<GameObject>();
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
-		class Invocation { public MonoBehaviour mb; public string method; public float time, rate; }
-		static List<Invocation> invokes = new List<Invocation>();
 		static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
 		static Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 		static int building;
@@ -37,7 +35,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear();
 			pendingLevel = null; fixedAccumulator = 0; spots.Clear();
 			Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset(); Resources.Reset(); PlayerPrefs.Forget();
 		}
@@ -293,7 +291,7 @@ namespace UnityEngine
 			return any;
 		}
 
-		// ---- coroutines and invokes ----
+		// ---- coroutines ----
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
 		{
 			Coroutine c = new Coroutine { owner = mb, method = method };
@@ -327,14 +325,11 @@ namespace UnityEngine
 			if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).isDone;
 			return true;
 		}
-		internal static void StopCoroutines(MonoBehaviour mb, object which)
+		internal static void StopCoroutines(MonoBehaviour mb, string method)
 		{
 			foreach (Coroutine c in coroutines)
-				if (c.owner == mb && (which == null || (which is string ? c.method == (string)which : c.stack.Contains(which)))) c.done = true;
+				if (c.owner == mb && (method == null || c.method == method)) c.done = true;
 		}
-		internal static void AddInvoke(MonoBehaviour mb, string method, float t, float rate) { invokes.Add(new Invocation { mb = mb, method = method, time = Time.time + t, rate = rate }); }
-		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.mb == mb && (method == null || i.method == method)); }
 
 		// ---- Instantiate and Destroy ----
 		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
@@ -439,7 +434,6 @@ namespace UnityEngine
 				if (mb.go.activeInHierarchy) Sleep(mb);
 				if (mb.awoken) Call(mb, "OnDestroy");
 				StopCoroutines(mb, null);
-				CancelInvoke(mb, null);
 				behaviours.Remove(mb);
 			}
 			c.destroyed = true;
@@ -477,12 +471,6 @@ namespace UnityEngine
 			// The GUI takes the mouse's release before the scripts' Update, so a control held since the press lets go.
 			if (Input.GetMouseButtonUp(0)) GUIUtility.hotControl = 0;
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) Call(mb, "Update");
-			foreach (Invocation i in invokes.ToList())
-			{
-				if (!invokes.Contains(i) || Time.time < i.time - 1e-5f || i.mb.destroyed) continue;
-				if (i.rate < 0) invokes.Remove(i); else i.time += Math.Max(i.rate, 1e-4f);
-				Call(i.mb, i.method);
-			}
 			foreach (Coroutine c in coroutines.ToList()) if (!c.done && Ready(c)) Advance(c);
 			Player.Tick(Time.deltaTime);
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);

@@ -177,12 +177,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 	}
 
 	public class Transform : Component, IEnumerable
