@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Vector2 mousePosition;
 		public static Event current = new Event();
 	}
-	public class GUILayoutOption { }
 	public static class GUIUtility
 	{
 		public static int hotControl, keyboardControl;
@@ -175,15 +174,15 @@ namespace UnityEngine
 			if (horizontal.Count > 0 && horizontal.Peek()) cursor.x += w + 4; else cursor.y += 26;
 			return r;
 		}
-		public static void BeginVertical(params GUILayoutOption[] o) { if (horizontal.Count == 0) cursor = new Vector2(8, 20); horizontal.Push(false); }
+		public static void BeginVertical() { if (horizontal.Count == 0) cursor = new Vector2(8, 20); horizontal.Push(false); }
 		public static void EndVertical() { if (horizontal.Count > 0) horizontal.Pop(); }
-		public static void BeginHorizontal(params GUILayoutOption[] o) { if (horizontal.Count == 0) cursor = new Vector2(8, 20); rowStart = cursor; horizontal.Push(true); }
+		public static void BeginHorizontal() { if (horizontal.Count == 0) cursor = new Vector2(8, 20); rowStart = cursor; horizontal.Push(true); }
 		public static void EndHorizontal() { if (horizontal.Count > 0) horizontal.Pop(); cursor = new Vector2(rowStart.x, rowStart.y + 26); }
 		public static void Space(float px) { if (horizontal.Count > 0 && horizontal.Peek()) cursor.x += px; else cursor.y += px; }
-		public static void Label(string text, params GUILayoutOption[] o) { GUI.Label(Next(), text); }
+		public static void Label(string text) { GUI.Label(Next(), text); }
 		// Across a row a button is as wide as its text, so that the row fits its window.
-		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Button(Next(horizontal.Count > 0 && horizontal.Peek() ? text.Length * 8 + 16 : 160), text); }
-		public static bool Toggle(bool v, string text, params GUILayoutOption[] o) { return GUI.Toggle(Next(), v, text); }
-		public static string TextField(string text, int max, params GUILayoutOption[] o) { return GUI.TextField(Next(), text, max); }
+		public static bool Button(string text) { return GUI.Button(Next(horizontal.Count > 0 && horizontal.Peek() ? text.Length * 8 + 16 : 160), text); }
+		public static bool Toggle(bool v, string text) { return GUI.Toggle(Next(), v, text); }
+		public static string TextField(string text, int max) { return GUI.TextField(Next(), text, max); }
 	}
 }
