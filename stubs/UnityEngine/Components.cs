@@ -2,7 +2,6 @@
 // Rigidbody (values, bounds), renderers, materials, textures, text, audio, animation, particles, joints.
 // No rendering, sound or solving: they hold or record their values (see shared/DESIGN.md).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -277,7 +276,7 @@ namespace UnityEngine
 		public float length { get { return clip.length; } }
 	}
 	/// <summary>Plays its clips' AnimationEvents at their times; a placeholder clip has length 0.</summary>
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
@@ -293,7 +292,6 @@ namespace UnityEngine
 			}
 			return s;
 		}
-		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 		public int GetClipCount() { return states.Count; }
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }

@@ -114,7 +114,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads local files; jar:file://&lt;dataPath&gt;!/assets/&lt;name&gt; reads &lt;dataPath&gt;/assets/&lt;name&gt;.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public string url, error;
 		public byte[] bytes = new byte[0];
@@ -129,7 +129,6 @@ namespace UnityEngine
 			else error = "Couldn't open file " + path;
 		}
 		public bool isDone { get { return true; } }
-		public void Dispose() { }
 	}
 
 	public static class Resources
