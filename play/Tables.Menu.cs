@@ -7,6 +7,9 @@ public static partial class Tables
 {
 	/// <summary>Medals that open each region (the region screen's thresholds, as its scene sets them).</summary>
 	const string RegionMedals = "0 20 45 75 110";
+	/// <summary>The level grid's Arabic names: each region's name and the level's number, as GameLevels names them in English.</summary>
+	static readonly string ArabicLevelNames = string.Join("|", new[] { "الغابة", "الصحراء", "الجليد", "السماء", "الزعيم" }
+		.Select(region => string.Join(";", Enumerable.Range(1, 16).Select(i => region + " " + i.ToString("00")))));
 
 	static partial void MenuScenes()
 	{
@@ -44,7 +47,7 @@ public static partial class Tables
 			lines.Add(r + " {regionsMedalions=" + RegionMedals + ", regions=" + Names(r + "/region", 5) + ", medalionTexts=" + Names(r + "/medalionText", 5) + ", medalionRequired=" + Names(r + "/medalionRequired", 5) + "}");
 			string l = "levelScreen" + ar;
 			lines.AddRange(new[] {
-				"!" + l + ": levelsLoop {re[]=5, levelsRegion.lvlname[]=16, lvlbutton=Menu/lvlbutton, lvlbuttonAr=Menu/lvlbuttonAr, curPageIcon=Menu/curPageIcon, pageIcon=Menu/pageIcon}",
+				"!" + l + ": levelsLoop {re=" + ArabicLevelNames + ", lvlbutton=Menu/lvlbutton, lvlbuttonAr=Menu/lvlbuttonAr, curPageIcon=Menu/curPageIcon, pageIcon=Menu/pageIcon}",
 				l + "/levelContainer", l + "/pageIndicatorContainer",
 			});
 			string u = "upgradesScreen" + ar;

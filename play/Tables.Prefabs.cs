@@ -26,7 +26,7 @@ public static partial class Tables
 
 		Foe("Dandelion", "DandelionEnemy {health=5, damage=5, searchRadius=40, killScore=10, ObjectRegionNumber=region2}", "Dandelion/shootingHead: MeshRenderer");
 		Foe("Grass", "GrassEnemy {health=3, damage=3, searchRadius=10, killScore=5}");
-		Foe("Mushroom", "ObstacleEnemy {health=5, damage=10, searchRadius=10, killScore=5, idle=MushroomIdle}", "Mushroom/mesh: MeshRenderer");
+		Foe("Mushroom", "ObstacleEnemy {isTrigger=true, health=5, damage=10, searchRadius=10, killScore=5, idle=MushroomIdle}", "Mushroom/mesh: MeshRenderer");
 		Foe("ZombieBird", "ZombieBirdEnemy {health=4, damage=5, searchRadius=50, killScore=15, bulletSpeed=2, PositionZValue=0, ObjectRegionNumber=region3}");
 		Foe("Cactus", "CactusEnemy {health=6, damage=5, searchRadius=40, killScore=10, ObjectRegionNumber=region2}", Spawns("Cactus", 6));
 		Foe("Cactus02", "Cactus02Enemy {health=8, damage=6, searchRadius=45, killScore=12, numberOfBullets=3, ObjectRegionNumber=region3}", Spawns("Cactus02", 3));

@@ -117,14 +117,15 @@ public static partial class Tables
 		throw new Exception("table: no field " + field + " on " + g.name);
 	}
 
-	/// <summary>A value as the scene gives it; an array is its elements separated by spaces, objects by their table paths.</summary>
+	/// <summary>A value as the scene gives it; an array is its elements separated by spaces, objects by their table paths
+	/// (by ';' when an element holds spaces, and by '|' when an element is an array); a serializable class is its first field.</summary>
 	static object Parse(Type t, string v, Dictionary<string, GameObject> made)
 	{
 		bool list = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 		if (t.IsArray || list)
 		{
 			// "Prefabs/*:Enemy" stands for every prefab under Prefabs/ whose root carries an Enemy.
-			string[] items = v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).SelectMany(x => !x.Contains("*:") ? new[] { x }
+			string[] items = v.Split(new[] { v.Contains('|') ? '|' : v.Contains(';') ? ';' : ' ' }, StringSplitOptions.RemoveEmptyEntries).SelectMany(x => !x.Contains("*:") ? new[] { x }
 				: Prefabs.Keys.Where(p => p.StartsWith(x.Remove(x.IndexOf('*'))) && ((GameObject)Resources.Load(p)).GetComponent(Engine.FindType(x.Substring(x.IndexOf(':') + 1))) != null)).ToArray();
 			Type e = list ? t.GetGenericArguments()[0] : t.GetElementType();
 			Array a = Array.CreateInstance(e, items.Length);
@@ -135,6 +136,7 @@ public static partial class Tables
 		if (t == typeof(GameObject)) return made.ContainsKey(v) || !Prefabs.ContainsKey(v) ? made[v] : Resources.Load(v);
 		if (typeof(Component).IsAssignableFrom(t)) return ((GameObject)Parse(typeof(GameObject), v, made)).GetComponent(t);
 		if (t == typeof(string)) return v;
+		if (t.IsSerializable && t.IsClass) { object o = Activator.CreateInstance(t); FieldInfo f = t.GetFields()[0]; f.SetValue(o, Parse(f.FieldType, v, made)); return o; }
 		if (t == typeof(bool)) return bool.Parse(v);
 		if (t.IsEnum) return Enum.Parse(t, v);
 		if (t == typeof(Rect)) { float[] p = v.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); return new Rect(p[0], p[1], p[2], p[3]); }

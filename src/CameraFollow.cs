@@ -70,9 +70,9 @@ public class CameraFollow : MonoBehaviour {
         if (go.transform.FindChild("clouds")) { clouds = go.transform.FindChild("clouds").transform; clouds_CarOffsetParrallaxScroll = clouds.GetComponent<CarOffsetParallaxScroll>(); }
         if (go.transform.FindChild("fog")) { fog = go.transform.FindChild("fog").transform; fog_CarOffsetParrallaxScroll = fog.GetComponent<CarOffsetParallaxScroll>(); }
 		
-		// The follow list and base Y values are captured once, so later calls keep the first
-		// recorded heights.
-		if(yFollowObjs == null || FollowObjs_Y == null) {
+		// The follow list and base Y values are captured once for each sky, so later calls keep the
+		// first recorded heights; the editor's Test makes a new sky each time.
+		if(yFollowObjs == null || FollowObjs_Y == null || yFollowObjs.Count == 0 || (yFollow)yFollowObjs[0] == null) {
 			yFollowObjs = new ArrayList();
 			FollowObjs_Y = new ArrayList();
 			foreach(yFollow f in go.GetComponentsInChildren<yFollow>()){

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
-using System.Collections.Generic;
 
 public partial class EditorLoop : gameManager 
 {
@@ -434,13 +433,27 @@ public partial class EditorLoop : gameManager
 		GetComponent<GameLoop>().enabled = true;
 		GetComponent<GameLoop>()._Start();
 		// The enemies start as the game's level start starts them. A start scales an enemy's health
-		// by 10 (and a bird flies off), so the level's own values are kept for Stop.
-		testEnemyHealth = enemyArray.ConvertAll(e => e.GetComponent<Enemy>().health);
-		testEnemyPosition = enemyArray.ConvertAll(e => e.transform.position);
+		// by 10, a bird flies off and a cactus turns to the car, so the level's own values are kept for Stop.
+		testEnemyHealth.Clear();
+		testEnemyPosition.Clear();
+		testEnemyRotation.Clear();
+		foreach (GameObject enemy in enemyArray)
+		{
+			testEnemyHealth.Add(enemy.GetComponent<Enemy>().health);
+			testEnemyPosition.Add(enemy.transform.position);
+			testEnemyRotation.Add(enemy.transform.rotation);
+		}
 		GetComponent<GameLoop>().reactivateAllEnemies();
+		// Falling ground and bird flocks take their places from their Start, and a placed piece has
+		// moved since: Stop puts them back where the Test found them.
+		foreach (GameObject falling in GameObject.FindGameObjectsWithTag("FallingGround"))
+			foreach (CollapsableGround tile in falling.GetComponentsInChildren<CollapsableGround>())
+				tile.Start();
+		testBirdPosition.Clear();
+		foreach (GameObject flock in GameObject.FindGameObjectsWithTag("BirdFlocks"))
+			foreach (GameObject bird in flock.GetComponent<BirdFlock>().birds)
+				testBirdPosition.Add(bird.transform.position);
 	}
-	List<int> testEnemyHealth;
-	List<Vector3> testEnemyPosition;
 
 	/** ends the test run and comes back to editing */
 	void stopTesting()
@@ -462,6 +475,18 @@ public partial class EditorLoop : gameManager
 			enemyArray[i].GetComponent<Enemy>().reactivateEnemy();
 			enemyArray[i].GetComponent<Enemy>().health = testEnemyHealth[i];
 			enemyArray[i].transform.position = testEnemyPosition[i];
+			enemyArray[i].transform.rotation = testEnemyRotation[i];
+		}
+		// Falling ground and bird flocks go back as the game's restart puts them back.
+		foreach (GameObject falling in GameObject.FindGameObjectsWithTag("FallingGround"))
+			foreach (CollapsableGround tile in falling.GetComponentsInChildren<CollapsableGround>())
+				tile.reset();
+		int b = 0;
+		foreach (GameObject flock in GameObject.FindGameObjectsWithTag("BirdFlocks"))
+		{
+			flock.GetComponent<BirdFlock>().reset();
+			foreach (GameObject bird in flock.GetComponent<BirdFlock>().birds)
+				bird.transform.position = testBirdPosition[b++];
 		}
 		// The Test button switched every layer's colliders on; only the open tab's stay on.
 		GroundCollidersActivation(isGroundActive());

@@ -30,6 +30,11 @@ public partial class EditorLoop : gameManager
     private Texture tex;
     private Vector3 screenPoint;
     private Vector3 cameraInitPos;
+    //the level's enemy health, places and turns, and its birds' places, while a Test runs, given back at Stop
+    private List<int> testEnemyHealth = new List<int>();
+    private List<Vector3> testEnemyPosition = new List<Vector3>();
+    private List<Quaternion> testEnemyRotation = new List<Quaternion>();
+    private List<Vector3> testBirdPosition = new List<Vector3>();
     //Rects to draw out of GUI.window
     private Rect mainRect;
     private Rect loadRect;

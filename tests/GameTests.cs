@@ -100,6 +100,22 @@ public class GameTests
 	}
 
 	[Fact]
+	public void OnTheShippedLevelTheCarMovedOntoTheMushroomLosesHealthAndTheMushroomDies()
+	{
+		using (Play p = new Play("game", () => PlayerPrefs.SetInt("gameGuide01", 1)))
+		{
+			ObstacleEnemy mushroom = UnityEngine.Object.FindObjectOfType<ObstacleEnemy>();
+			int explosions = Pooled("MushroomExplosion");
+			string log = p.Run(Start, "wait 4", "move CarBody 30 5", "wait 0.1");
+			Assert.Equal(91, Car.getHealth()); // hit for 10, one point repaired since
+			Assert.True(mushroom.isDead());
+			Assert.False(mushroom.mesh.renderer.enabled);
+			Assert.Equal(explosions - 1, Pooled("MushroomExplosion")); // its explosion, out of the pool
+			Assert.DoesNotContain("[exception]", log);
+		}
+	}
+
+	[Fact]
 	public void PedalsSetTheWheelTorqueAndSwipesTiltTheCar()
 	{
 		using (Play p = Game())
