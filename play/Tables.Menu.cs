@@ -74,11 +74,9 @@ public static partial class Tables
 			lines.Add("!aptaFundsScreen" + ar + ": aptaFundsLoop");
 		}
 		foreach (string ar in new[] { "", "Ar" })
-		{
 			lines.Add("customize" + ar + "/flagNamesAr: TextMesh SetArabic3dText");
-			lines.Add("upgradesScreen" + ar + "/apta: TextMesh SetArabic3dTextHindu");
-			lines.Add("customize" + ar + "/apta: TextMesh SetArabic3dTextHindu");
-		}
+		lines.Add("upgradesScreen/apta: TextMesh SetArabic3dTextHindu");
+		lines.Add("customize/apta: TextMesh SetArabic3dTextHindu");
 		// The Arabic screens' AptaFunds and medal counters, in Hindu digits.
 		foreach (string screen in new[] { "regionScreenAr", "levelScreenAr", "settingsScreenAr", "upgradesScreenAr", "customizeAr", "aptaFundsScreenAr" })
 			foreach (string counter in new[] { "apta", "medalions" }) lines.Add(screen + "/" + counter + ": TextMesh SetArabic3dTextHindu");

@@ -136,7 +136,7 @@ public static partial class Tables
 		if (t == typeof(GameObject)) return made.ContainsKey(v) || !Prefabs.ContainsKey(v) ? made[v] : Resources.Load(v);
 		if (typeof(Component).IsAssignableFrom(t)) return ((GameObject)Parse(typeof(GameObject), v, made)).GetComponent(t);
 		if (t == typeof(string)) return v;
-		if (t.IsSerializable && t.IsClass) { object o = Activator.CreateInstance(t); FieldInfo f = t.GetFields()[0]; f.SetValue(o, Parse(f.FieldType, v, made)); return o; }
+		if (t.IsClass && t.GetCustomAttribute<SerializableAttribute>() != null) { object o = Activator.CreateInstance(t); FieldInfo f = t.GetFields()[0]; f.SetValue(o, Parse(f.FieldType, v, made)); return o; }
 		if (t == typeof(bool)) return bool.Parse(v);
 		if (t.IsEnum) return Enum.Parse(t, v);
 		if (t == typeof(Rect)) { float[] p = v.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); return new Rect(p[0], p[1], p[2], p[3]); }

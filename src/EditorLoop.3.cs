@@ -785,9 +785,7 @@ public partial class EditorLoop : gameManager {
 		GUI.DragWindow();
 	}
 
-	/// <summary>
-	/// Shows the enemy's search radius as its "visual-radius" disc, sized to the radius.
-	/// </summary>
+	// Shows the enemy's search radius as its "visual-radius" disc, sized to the radius.
 	void claculateEnemyVisualRadius(GameObject enemy){
 		Transform visualRadius = enemy.transform.FindChild("visual-radius");
 		if(visualRadius != null){
@@ -797,9 +795,7 @@ public partial class EditorLoop : gameManager {
 		}
 	}
 
-	/// <summary>
-	/// Turns the enemy a quarter turn about the vertical, edge-on and back again.
-	/// </summary>
+	// Turns the enemy a quarter turn about the vertical, edge-on and back again.
 	void togglePerpendicular(GameObject enemy){
 		Enemy enemyScript = enemy.GetComponent<Enemy>();
 		enemyScript.setPerpendicular(!enemyScript.isPerpendicular());

@@ -42,7 +42,6 @@ public class GameTests
 	static Play Game(params Action<BinaryWriter>[] pickups) { return Game(1, 0, new[] { 10, 20, 30 }, None, pickups, None); }
 
 	static CarBody Car { get { return GameObject.Find("CarBody").GetComponent<CarBody>(); } }
-	static void Carry(float x, float y, float speed = 0) { Car.transform.position = new Vector3(x, y, 0); Car.rigidbody.velocity = new Vector3(speed, 0, 0); }
 	static int Pooled(string name) { return GameObject.Find("ObjectPool").transform.Cast<Transform>().Count(t => t.name == name); }
 	const string Start = "tap TutorialHelp_Next";
 
@@ -120,18 +119,17 @@ public class GameTests
 	{
 		using (Play p = Game())
 		{
-			p.Run(Start, "wait 4");
+			string log = p.Run(Start, "wait 4");
 			Probe torque = Watch(() => Car.frontWheel_L.motorTorque);
-			p.Run("hold Accelerate_HUD 0.3");
+			log += p.Run("hold Accelerate_HUD 0.3");
 			Assert.True((float)torque.Seen.Max() > 0);
-			p.Run("hold Descelerate_HUD 0.3");
+			log += p.Run("hold Descelerate_HUD 0.3");
 			Assert.True((float)torque.Seen.Min() < 0);
 			Assert.Equal(0f, Car.frontWheel_L.motorTorque);
-			Carry(2, 5.2f, 20);
-			p.Run("swipe 1000 600 1000 300");
+			log += p.Run("move CarBody 2 5.2 20", "swipe 1000 600 1000 300");
 			Assert.True(Car.rightTilt);
 			Assert.True(GameObject.Find("AARightTilt") != null);
-			string log = p.Run("swipe 1000 300 1000 600", "wait 1");
+			log += p.Run("swipe 1000 300 1000 600", "wait 1");
 			Assert.False(Car.rightTilt);
 			Assert.DoesNotContain("[exception]", log);
 		}
@@ -145,20 +143,17 @@ public class GameTests
 		{
 			Enemy grass = GameObject.Find("Grass_0").GetComponent<Enemy>();
 			string log = p.Run(Start, "wait 4");
-			Carry(50, 21);
-			p.Run("wait 0.1");
+			log += p.Run("move CarBody 50 21", "wait 0.1");
 			Assert.Equal(0, Car.getCurrentWeapon());
 			Assert.Contains("text HUD/Right_HUD/WeaponText_HUD: " + Car.getMachineGunAmo(), p.Host.Show());
 			log += p.Run("wait 1");
 			Assert.Equal(195, grass.health);
 			Assert.Equal(-1, Car.getCurrentWeapon());
-			Carry(54, 21);
-			log += p.Run("wait 1.5");
+			log += p.Run("move CarBody 54 21", "wait 1.5");
 			Assert.Equal(0, Car.getMissileGunAmo());
 			Assert.Equal(165, grass.health);
 			Assert.Equal(4, Pooled("Missile"));
-			Carry(58, 21);
-			log += p.Run("wait 0.2");
+			log += p.Run("move CarBody 58 21", "wait 0.2");
 			Assert.Equal(0, Car.getTeslaGunAmo());
 			Assert.Equal(105, grass.health);
 			// The bolt between the car and the enemy (both at y 21) zigzags by the Perlin noise.
@@ -178,8 +173,7 @@ public class GameTests
 			DandelionEnemy enemy = GameObject.Find("Dandelion_0").GetComponent<DandelionEnemy>();
 			string log = p.Run(Start, "wait 4");
 			Probe shots = Watch(() => 6 - Pooled("Dandelion_bullet"));
-			Carry(50, 21);
-			log += p.Run("wait 2");
+			log += p.Run("move CarBody 50 21", "wait 2");
 			Assert.Equal(1, shots.Seen.Max());
 			Assert.Equal(94, Car.getHealth()); // a bullet of 7, and one point repaired since
 			Assert.True(enemy.health < 50);
@@ -202,8 +196,7 @@ public class GameTests
 		{
 			BladeEnemy blade = GameObject.Find("Blade_0").GetComponent<BladeEnemy>();
 			string log = p.Run(Start, "wait 4");
-			Carry(50, 21);
-			log += p.Run("wait 0.5");
+			log += p.Run("move CarBody 50 21", "wait 0.5");
 			Assert.True(blade.health < 20);
 			log += p.Run("wait 2");
 			Assert.False(blade.gameObject.activeSelf);
@@ -215,28 +208,26 @@ public class GameTests
 	[Fact]
 	public void PickupsChangeWhatTheCarHasAndSays()
 	{
-		using (Play p = Game(Pickup("MachineGunAmo", 50, 21, 30), Pickup("Repair", 60, 21, 20), Pickup("Boost", 70, 21, 1), Pickup("Coins", 100, 21, 15), Pickup("DNATree", 110, 21, 5)))
+		// A mushroom of damage 7 between the ammo and the repair.
+		Action<BinaryWriter>[] pickups = { Pickup("MachineGunAmo", 50, 21, 30), Pickup("Repair", 60, 21, 20), Pickup("Boost", 70, 21, 1), Pickup("Coins", 100, 21, 15), Pickup("DNATree", 110, 21, 5) };
+		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, new[] { Foe("Mushroom", 55, 21, 5, 10, 5, w => { }) }, pickups, None))
 		{
 			string log = p.Run(Start, "wait 4");
-			Carry(50, 21);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 50 21", "wait 0.1");
 			Assert.Contains("text Main Camera/BonusText: Automated Fire!", p.Host.Show());
 			Assert.Contains("text HUD/Right_HUD/WeaponText_HUD: 30", p.Host.Show());
-			Car.damageCar(10);
-			Carry(60, 21);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 55 21", "wait 0.1");
+			Assert.Equal(94, Car.getHealth()); // hit for 7, one point repaired since
+			log += p.Run("move CarBody 60 21", "wait 0.1");
 			Assert.Contains("text Main Camera/BonusText: Repair!", p.Host.Show());
-			Assert.Equal(100, Car.getHealth()); // 90 and 20 repaired, kept at 100
-			Carry(70, 21);
-			log += p.Run("wait 0.1");
+			Assert.Equal(100, Car.getHealth()); // 94 and 20 repaired, kept at 100
+			log += p.Run("move CarBody 70 21", "wait 0.1");
 			Assert.Contains("text Main Camera/BonusText: Boost!", p.Host.Show());
 			log += p.Run("wait 0.5");
 			Assert.True(Car.transform.position.x > 71.5);
-			Carry(100, 21);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 100 21", "wait 0.1");
 			Assert.Equal(15, Car.getAptaFunds());
-			Carry(110, 21);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 110 21", "wait 0.1");
 			Assert.Equal(5, Car.getDNA());
 			Assert.Equal(5, Pooled("DNA_Icon"));
 			Assert.DoesNotContain("[exception]", log);
@@ -254,22 +245,18 @@ public class GameTests
 		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, None, None, hazards))
 		{
 			string log = p.Run(Start, "wait 4");
-			Carry(80, 21);
-			log += p.Run("wait 2.5");
+			log += p.Run("move CarBody 80 21", "wait 2.5");
 			Assert.Equal(81, Car.getHealth()); // hit for 20, one point repaired since
 			Assert.False(GameObject.Find("IceBall").collider.enabled);
 			Transform stalactite = GameObject.Find("Stalactite_1").transform;
-			Carry(150, 21);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 150 21", "wait 0.1");
 			Assert.False(stalactite.rigidbody.isKinematic);
 			Assert.True(stalactite.position.y < 30);
 			log += p.Run("wait 1");
 			Assert.True(Car.getHealth() <= 81 - 30);
-			Carry(200, 21);
-			log += p.Run("wait 0.3");
+			log += p.Run("move CarBody 200 21", "wait 0.3");
 			Assert.True(Car.rigidbody.velocity.y > 5);
-			Carry(255, 21, 20);
-			log += p.Run("wait 0.2");
+			log += p.Run("move CarBody 255 21 20", "wait 0.2");
 			Assert.True(Car.rigidbody.velocity.x < 5);
 			Assert.DoesNotContain("[exception]", log);
 		}
@@ -307,7 +294,7 @@ public class GameTests
 		}
 	}
 
-	static string Win(Play p) { Carry(30, 9); return p.Run("wait 3.5"); }
+	static string Win(Play p) { return p.Run("move CarBody 30 9", "wait 3.5"); }
 
 	[Fact]
 	public void TheEndLineShowsAndRecordsTheResultAndItsButtonsGoWhereTheySay()
@@ -315,10 +302,8 @@ public class GameTests
 		using (Play p = Game(1, 0, new[] { 5, 10, 15 }, None, new[] { Pickup("DNATree", 110, 21, 12), Pickup("Coins", 120, 21, 40) }, None))
 		{
 			string log = p.Run(Start, "wait 4");
-			Carry(110, 21);
-			log += p.Run("wait 0.1");
-			Carry(120, 21);
-			log += p.Run("wait 0.1") + Win(p);
+			log += p.Run("move CarBody 110 21", "wait 0.1");
+			log += p.Run("move CarBody 120 21", "wait 0.1") + Win(p);
 			string show = p.Host.Show();
 			Assert.Contains("text GUICamera/StatScreen/dnaText: 12", show);
 			Assert.Contains("text GUICamera/StatScreen/fundsText: 46", show); // three for each DNA above the second medal's 10, and the coins
@@ -340,7 +325,7 @@ public class GameTests
 	}
 
 	/// <summary>Off the level's bottom: the game takes 50 health a frame there.</summary>
-	static string Lose(Play p) { Carry(10, -40); return p.Run("wait 3"); }
+	static string Lose(Play p) { return p.Run("move CarBody 10 -40", "wait 3"); }
 
 	[Fact]
 	public void AtZeroHealthTheCarExplodesAndTheGameOverButtonsGoWhereTheySay()
@@ -348,8 +333,7 @@ public class GameTests
 		using (Play p = Game())
 		{
 			string log = p.Run(Start, "wait 4");
-			Carry(10, -40);
-			log += p.Run("wait 0.1");
+			log += p.Run("move CarBody 10 -40", "wait 0.1");
 			Assert.Equal(0, Car.getHealth());
 			Assert.True(Play.Active("CarBody/FakeWheels") && !Play.Active("InGameGameOver_HUD"));
 			log += p.Run("wait 3");
@@ -380,8 +364,7 @@ public class GameTests
 			Assert.False(Play.Active("StartScreen/En/PreviousTimeIcon"));
 			string log = p.Run(Start, "wait 4.5");
 			Assert.StartsWith("00:01:", Shown("HUD/time_txt"));
-			Carry(110, 21);
-			log += p.Run("wait 0.5");
+			log += p.Run("move CarBody 110 21", "wait 0.5");
 			Assert.StartsWith("00:00:", Shown("HUD/time_txt")); // a DNA tree takes 5 seconds off, down to none
 			log += Win(p);
 			string time = Shown("StatScreen/timeText");

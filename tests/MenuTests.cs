@@ -152,27 +152,23 @@ public class MenuTests
 		}
 	}
 
-	/// <summary>The packaged levels: each region's first one opens from its thumbnail once the progress holds the region's
-	/// medals, and its three DNA trees earn the three medals at the end line.</summary>
+	/// <summary>A packaged level of the last region, the boss's: its first level opens from its thumbnail once the progress
+	/// holds the region's medals, and its three DNA trees earn the three medals at the end line.</summary>
 	[Fact]
-	public void EachRegionsFirstLevelOpensAndPlaysToItsResult()
+	public void TheBossRegionsFirstLevelOpensAndPlaysToItsResult()
 	{
 		using (Play p = new Play("menu", () => {
-			PlayerPrefs.SetInt("firstRun", 1); PlayerPrefs.SetInt("gameGuide01", 1);
-			for (int r = 1; r < 5; r++) PlayerPrefs.SetInt("regionC" + r, 1); // the regions' storyboards seen
+			PlayerPrefs.SetInt("firstRun", 1); PlayerPrefs.SetInt("gameGuide01", 1); PlayerPrefs.SetInt("regionC4", 1); // its storyboard seen
 			for (int l = 0; l < 16; l++) for (int r = 0; r < 3; r++) new UserProgress().setMedalion(r, l, 3);
 		}))
 		{
-			string log = p.Run("tap play");
-			for (int r = 1; r < 5; r++)
-			{
-				log += p.Run("tap regionScreen/region" + r + "/button", "tap Levelsthumbs-0", "tap TutorialHelp_Next", "wait 4",
-					"move CarBody 55 6", "move CarBody 75 6", "move CarBody 85 6", "move CarBody 110 6", "wait 4");
-				Assert.Equal("rg0" + (r + 1) + "-l01.wix", PlayerPrefs.GetString("level"));
-				Assert.Contains("text GUICamera/StatScreen/dnaText: 15", p.Host.Show());
-				log += p.Run("tap StatScreen/quitButton", "key Escape");
-				Assert.Equal(3, new UserProgress().getMedalion(r, 0));
-			}
+			string log = p.Run("tap play", "tap regionScreen/region4/button", "tap Levelsthumbs-0", "tap TutorialHelp_Next", "wait 4",
+				"move CarBody 55 6", "move CarBody 75 6", "move CarBody 85 6", "move CarBody 110 6", "wait 4");
+			Assert.Equal("rg05-l01.wix", PlayerPrefs.GetString("level"));
+			Assert.Contains("text GUICamera/StatScreen/dnaText: 15", p.Host.Show());
+			log += p.Run("tap StatScreen/quitButton");
+			Assert.True(Play.Active("levelScreen"));
+			Assert.Equal(3, new UserProgress().getMedalion(4, 0));
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}

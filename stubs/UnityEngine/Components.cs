@@ -10,11 +10,11 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, depth;
+		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.camera; } }
 		public static Camera current { get { return main ?? allCameras.FirstOrDefault(); } }
-		public static Camera[] allCameras { get { return Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).OrderBy(c => c.depth).ToArray(); } }
+		public static Camera[] allCameras { get { return Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToArray(); } }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public float pixelWidth { get { return pixelRect.width; } }
 		public float pixelHeight { get { return pixelRect.height; } }
@@ -104,7 +104,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true, freezeRotation;
+		public bool isKinematic, useGravity = true;
 		public RigidbodyConstraints constraints;
 		public RigidbodyInterpolation interpolation;
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
@@ -134,7 +134,7 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 			transform.position += v * dt;
-			if (!freezeRotation && (constraints & RigidbodyConstraints.FreezeRotation) == 0 && angularVelocity.sqrMagnitude > 0)
+			if ((constraints & RigidbodyConstraints.FreezeRotation) == 0 && angularVelocity.sqrMagnitude > 0)
 				transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
 		}
 	}
@@ -143,7 +143,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts = new ContactPoint[0];
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -235,7 +234,7 @@ namespace UnityEngine
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum PlayMode { StopSameLayer, StopAll }
-	public struct Keyframe { public float time, value, inTangent, outTangent; public Keyframe(float t, float v) { time = t; value = v; inTangent = outTangent = 0; } }
+	public struct Keyframe { public float time, value; public Keyframe(float t, float v) { time = t; value = v; } }
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
@@ -252,11 +251,8 @@ namespace UnityEngine
 	}
 	public class AnimationEvent
 	{
-		public float time, floatParameter;
-		public int intParameter;
-		public string functionName = "", stringParameter = "";
-		public Object objectReferenceParameter;
-		public SendMessageOptions messageOptions;
+		public float time;
+		public string functionName = "";
 	}
 	public class AnimationClip : Object
 	{
@@ -317,7 +313,7 @@ namespace UnityEngine
 				float from = s.time;
 				s.time += dt * s.speed;
 				foreach (AnimationEvent e in s.clip.events.ToList())
-					if (e.time > from - 1e-6f && e.time <= s.time && !(s.lastTime >= e.time)) { s.lastTime = e.time; gameObject.SendMessage(e.functionName, e.objectReferenceParameter ?? (object)(e.stringParameter != "" ? e.stringParameter : e.floatParameter != 0 ? e.floatParameter : (object)e.intParameter), e.messageOptions); }
+					if (e.time > from - 1e-6f && e.time <= s.time && !(s.lastTime >= e.time)) { s.lastTime = e.time; gameObject.SendMessage(e.functionName, null, SendMessageOptions.RequireReceiver); }
 				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip.wrapMode;
 				if (s.time >= s.length)
 				{
@@ -342,9 +338,8 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
-		public float maxEnergy;
 		public Particle[] particles = new Particle[0];
 		/// <summary>Records count particles at the emitter, for the script to place.</summary>
-		public void Emit(int count) { particles = (particles ?? new Particle[0]).Concat(Enumerable.Repeat(new Particle { position = transform.position, energy = maxEnergy, color = Color.white }, count)).ToArray(); }
+		public void Emit(int count) { particles = (particles ?? new Particle[0]).Concat(Enumerable.Repeat(new Particle { position = transform.position, color = Color.white }, count)).ToArray(); }
 	}
 }

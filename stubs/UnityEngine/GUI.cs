@@ -27,7 +27,7 @@ namespace UnityEngine
 		public static List<string> Shown = new List<string>();
 		/// <summary>Text the host typed for the focused field, taken on the next frame's OnGUI.</summary>
 		public static string Typed;
-		public static bool enabled = true, changed;
+		public static bool enabled = true;
 		internal static Vector2 Offset;
 		static Stack<Vector2> offsets = new Stack<Vector2>();
 		static int controlId;
@@ -98,7 +98,7 @@ namespace UnityEngine
 		{
 			Shown.Add((value ? "[x] " : "[ ] ") + Text(content));
 			Control(r);
-			if (enabled && up && Hit(r, mouse) && Hit(r, downAt)) { changed = true; return !value; }
+			if (enabled && up && Hit(r, mouse) && Hit(r, downAt)) return !value;
 			return value;
 		}
 		public static bool Toggle(Rect r, bool value, string text) { return ToggleCore(r, value, text); }
@@ -109,7 +109,7 @@ namespace UnityEngine
 			Shown.Add("<" + text + ">");
 			if (GUIUtility.keyboardControl == id && Typed != null)
 			{
-				typedUsed = true; changed = true;
+				typedUsed = true;
 				return Typed.Length > maxLength ? Typed.Substring(0, maxLength) : Typed;
 			}
 			return text;

@@ -12,14 +12,13 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1, realtimeSinceStartup, timeSinceLevelLoad, fixedTime;
-		public static int frameCount;
+		public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1, timeSinceLevelLoad;
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { time = deltaTime = timeSinceLevelLoad = 0; timeScale = 1; }
 		internal static void Advance(float step)
 		{
 			deltaTime = step * timeScale;
-			time += deltaTime; timeSinceLevelLoad += deltaTime; realtimeSinceStartup += step; frameCount++;
+			time += deltaTime; timeSinceLevelLoad += deltaTime;
 		}
 	}
 
@@ -44,10 +43,8 @@ namespace UnityEngine
 		public static List<Touch> Touches = new List<Touch>();
 		public static Vector3 mousePosition;
 		public static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		public static Vector3 acceleration;
-		public static string inputString = "";
-		internal static void Reset() { Touches.Clear(); held.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; acceleration = Vector3.zero; inputString = ""; }
-		internal static void EndFrame() { down.Clear(); up.Clear(); inputString = ""; }
+		internal static void Reset() { Touches.Clear(); held.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; }
+		internal static void EndFrame() { down.Clear(); up.Clear(); }
 		public static int touchCount { get { return Touches.Count; } }
 		public static Touch[] touches { get { return Touches.ToArray(); } }
 		public static Touch GetTouch(int i) { return Touches[i]; }
@@ -260,9 +257,8 @@ namespace UnityEngine
 				object arg = other;
 				if (!trigger)
 				{
-					Vector3 rel = (self.attachedRigidbody != null ? self.attachedRigidbody.velocity : Vector3.zero) - (other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero);
 					Vector3 pt = other.bounds.center;
-					arg = new Collision { collider = other, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = pt, normal = (self.bounds.center - pt).normalized, thisCollider = self, otherCollider = other } } };
+					arg = new Collision { collider = other, contacts = new[] { new ContactPoint { point = pt, normal = (self.bounds.center - pt).normalized, thisCollider = self, otherCollider = other } } };
 				}
 				string m = (trigger ? "OnTrigger" : "OnCollision") + phase;
 				Engine.Send(self.gameObject, m, arg);
