@@ -39,7 +39,7 @@ public class GameTests
 			if (before != null) before();
 		});
 	}
-	static Play Game(params Action<BinaryWriter>[] pickups) { return Game(1, 0, new[] { 10, 20, 30 }, None, pickups, None); }
+	static Play Game() { return Game(1, 0, new[] { 10, 20, 30 }, None, None, None); }
 
 	static CarBody Car { get { return GameObject.Find("CarBody").GetComponent<CarBody>(); } }
 	static int Pooled(string name) { return GameObject.Find("ObjectPool").transform.Cast<Transform>().Count(t => t.name == name); }
