@@ -444,11 +444,8 @@ public partial class EditorLoop : gameManager
 			testEnemyRotation.Add(enemy.transform.rotation);
 		}
 		GetComponent<GameLoop>().reactivateAllEnemies();
-		// Falling ground and bird flocks take their places from their Start, and a placed piece has
-		// moved since: Stop puts them back where the Test found them.
-		foreach (GameObject falling in GameObject.FindGameObjectsWithTag("FallingGround"))
-			foreach (CollapsableGround tile in falling.GetComponentsInChildren<CollapsableGround>())
-				tile.Start();
+		// Bird flocks take their places from their Start, and a placed piece has moved since: Stop
+		// puts them back where the Test found them.
 		testBirdPosition.Clear();
 		foreach (GameObject flock in GameObject.FindGameObjectsWithTag("BirdFlocks"))
 			foreach (GameObject bird in flock.GetComponent<BirdFlock>().birds)

@@ -536,6 +536,11 @@ public partial class EditorLoop : gameManager
                 DecorationCollidersActivation(true);
                 EnemiesCollidersActivation(true);
                 NatureCollidersActivation(true);
+                // Falling ground takes its origin from its Start, and a placed piece has moved since. It is
+                // taken again here, before a tile's Update sees the test and destroys what lies far below it.
+                foreach (GameObject falling in GameObject.FindGameObjectsWithTag("FallingGround"))
+                    foreach (CollapsableGround tile in falling.GetComponentsInChildren<CollapsableGround>())
+                        tile.Start();
             }
             else
             {

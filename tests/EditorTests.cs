@@ -191,18 +191,21 @@ public class EditorTests
 	{
 		using (Play p = new Play("editor"))
 		{
-			// A sky level with a dabora (health 10, its start in the test scales that by 10) and a bird flock before it.
-			string log = p.Run("click 80 477", "click 1185 290", "click 80 477", Palette, Flat, EnemiesTab, "drag 55 92 700 380", "click 464 20", "drag 105 92 600 470",
+			// A sky level with a collapsing ground, a dabora (health 10, its start in the test scales that by 10) and a bird flock before it.
+			string log = p.Run("click 80 477", "click 1185 290", "click 80 477", Palette, Flat, "drag 255 92 1270 470", EnemiesTab, "drag 55 92 700 380", "click 464 20", "drag 105 92 600 470",
 				Save, SaveName, "type Before.wix", SaveButton, Ok);
+			System.Func<int> tiles = () => GameObject.FindGameObjectWithTag("FallingGround").GetComponentsInChildren<CollapsableGround>().Length;
 			string before = Path.Combine(p.Dir, "data", "assets", "Before.wix");
-			GameObject[] birds = GameObject.Find("BirdFlock_2").GetComponent<BirdFlock>().birds;
+			GameObject[] birds = GameObject.FindGameObjectWithTag("BirdFlocks").GetComponent<BirdFlock>().birds;
 			string places = string.Join(" ", birds.Select(b => b.transform.position));
 			// The car comes near: the dabora turns to it and the birds fly off. The second test takes a new sky.
 			log += p.Run("click 80 200", "wait 1", "move CarBody 40 8", "wait 4");
 			Assert.Equal(100, Editor.enemyArray[0].GetComponent<Enemy>().health);
 			Assert.NotEqual(places, string.Join(" ", birds.Select(b => b.transform.position)));
+			Assert.Equal(4, tiles());
 			log += p.Run("click 70 210", "wait 0.3", "click 80 200", "wait 1", "click 70 210", "wait 0.3");
 			Assert.Equal(places, string.Join(" ", birds.Select(b => b.transform.position)));
+			Assert.Equal(4, tiles());
 			log += p.Run(SaveName, "type After.wix", SaveButton, Ok);
 			Assert.Equal(File.ReadAllBytes(before), File.ReadAllBytes(Path.Combine(p.Dir, "data", "assets", "After.wix")));
 			Assert.DoesNotContain("[exception]", log);
