@@ -36,6 +36,8 @@ public class CalculateBounds  {
     public void Init(GameObject objct , Collider mesh)
     {
        obj = objct;
+        if (!display)
+            return;
 
         if (colliderBased)
         {

@@ -35,7 +35,7 @@ public class CameraManager : MonoBehaviour
         if (Input.touchCount == 2 && Input.GetTouch(0).phase == TouchPhase.Moved && (Input.GetTouch(1).phase == TouchPhase.Moved) && enableMovement) {
             if (Input.GetTouch(1).phase == TouchPhase.Moved && GUIUtility.hotControl == 0 && enableMovement) {
                 //find middle, previous and current pos of finger
-                midPoint = new Vector2((Input.GetTouch(0).position.x + Input.GetTouch(1).position.x) / 2, (Input.GetTouch(0).position.y - Input.GetTouch(1).position.y) / 2);
+                midPoint = new Vector2((Input.GetTouch(0).position.x + Input.GetTouch(1).position.x) / 2, (Input.GetTouch(0).position.y + Input.GetTouch(1).position.y) / 2);
                 curDist = Input.GetTouch(0).position - Input.GetTouch(1).position;
                 // Previous finger positions come from subtracting each touch's delta.
                 prevDist = (Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition) - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);

@@ -23,7 +23,7 @@ public partial class EditorLoop : gameManager
 				// ScreenToWorldPoint needs a depth; using the main camera's distance from the
 				// origin places the object on the z = 0 plane when that camera looks along z.
 				mouse.z = Mathf.Abs(Camera.main.transform.position.z);
-				Vector3 position_on_world = Camera.current.ScreenToWorldPoint (mouse);
+				Vector3 position_on_world = Camera.main.ScreenToWorldPoint (mouse);
 				Quaternion rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 				creationtmp = GameObject.Instantiate (groundObj [i].gameObject, position_on_world, rotation) as GameObject;
 				// Objects from this palette are flagged as non-air ground so they behave
@@ -68,7 +68,7 @@ public partial class EditorLoop : gameManager
 				draging (true);
 				Vector3 mouse = Input.mousePosition;
 				mouse.z = Mathf.Abs(Camera.main.transform.position.z);
-				Vector3 position_on_world = Camera.current.ScreenToWorldPoint (mouse);
+				Vector3 position_on_world = Camera.main.ScreenToWorldPoint (mouse);
 				Quaternion rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 				creationtmp = GameObject.Instantiate (airObj [i].gameObject, position_on_world, rotation) as GameObject;
 				string tmp_Name = creationtmp.gameObject.name.ToString();
@@ -145,54 +145,54 @@ public partial class EditorLoop : gameManager
 		str = DNA1Star.ToString ();
 		// The field is limited to 8 characters, so the typed value stays well inside int range.
 		str = GUI.TextField (new Rect ( startX, startY+32, 60, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		// When parsing fails, TryParse writes 0 into the field, so clearing the box sets the
 		// threshold to 0 rather than keeping the old value.
 		int.TryParse(str, out DNA1Star );
 		GUI.Label (new Rect ( startX+60, startY+15, 50, 20),"2 Star");
 		str = DNA2Star.ToString();
 		str = GUI.TextField (new Rect ( startX+60, startY+32, 60, 20), str.ToString(), 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out DNA2Star );
 		GUI.Label (new Rect ( startX+120, startY+15, 50, 20), "3 Star");
 		str = DNA3Star.ToString();
 		str = GUI.TextField (new Rect ( startX+120, startY+32, 60, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out DNA3Star );
 		
 		startY += 60;
 		GUI.Label (new Rect (startX, startY, 180, 80), "Default Machine Gun Ammo");
 		str = defaultMachineGunAmmo.ToString();
 		str = GUI.TextField (new Rect ( startX, startY+17, 180, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out defaultMachineGunAmmo );
 		
 		startY += 38;
 		GUI.Label (new Rect (startX, startY, 180, 80), "Default Missile Gun Ammo");
 		str = defaultMissileAmmo.ToString();
 		str = GUI.TextField (new Rect ( startX, startY+20, 180, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out defaultMissileAmmo );
 		
 		startY += 40;
 		GUI.Label (new Rect (startX, startY, 180, 80), "Default Tesla Gun Ammo");
 		str = defaultTeslaAmmo.ToString();
 		str = GUI.TextField (new Rect ( startX, startY+20, 180, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out defaultTeslaAmmo );
 		
 		startY += 40;
 		GUI.Label (new Rect (startX, startY, 180, 80), "Default Health");
 		str = defaultHealth.ToString();
 		str = GUI.TextField (new Rect ( startX, startY+20, 180, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9)",string.Empty);
+		str = Regex.Replace (str, "[^0-9]",string.Empty);
 		int.TryParse(str, out defaultHealth );
 		
 		startY += 40;
 		GUI.Label (new Rect (startX, startY, 180, 80), "Default Boost");
 		str = defaultBoost.ToString();
 		str = GUI.TextField (new Rect ( startX, startY+20, 180, 20), str, 8);
-		str = Regex.Replace (str, "^(0-9).",string.Empty);
+		str = Regex.Replace (str, "[^0-9.]",string.Empty);
 		float.TryParse(str, out defaultBoost );
 		
 		GUI.DragWindow ();
@@ -256,7 +256,7 @@ public partial class EditorLoop : gameManager
 				draging (true);
 				Vector3 mouse = Input.mousePosition;
 				mouse.z = Mathf.Abs(Camera.main.transform.position.z);
-				Vector3 position_on_world = Camera.current.ScreenToWorldPoint (mouse);
+				Vector3 position_on_world = Camera.main.ScreenToWorldPoint (mouse);
 				Quaternion rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 				creationtmp = GameObject.Instantiate (decorationObj [i].gameObject, position_on_world, rotation) as GameObject;
 				string tmp_Name = creationtmp.gameObject.name.ToString();
@@ -288,7 +288,7 @@ public partial class EditorLoop : gameManager
 				draging (true);
 				Vector3 mouse = Input.mousePosition;
 				mouse.z = Mathf.Abs(Camera.main.transform.position.z);
-				Vector3 position_on_world = Camera.current.ScreenToWorldPoint (mouse);
+				Vector3 position_on_world = Camera.main.ScreenToWorldPoint (mouse);
 				Quaternion rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 				creationtmp = GameObject.Instantiate (collectablesObj [i].gameObject, position_on_world, rotation) as GameObject;
 				string tmp_Name = creationtmp.gameObject.name.ToString();
@@ -323,7 +323,7 @@ public partial class EditorLoop : gameManager
 				draging (true);
 				Vector3 mouse= Input.mousePosition;
 				mouse.z = Mathf.Abs(Camera.main.transform.position.z);
-				Vector3 position_on_world = Camera.current.ScreenToWorldPoint (mouse);
+				Vector3 position_on_world = Camera.main.ScreenToWorldPoint (mouse);
 				// Enemies are spawned turned 180 degrees about y, unlike the other palettes, which
 				// use no rotation.
 				Quaternion rotation = Quaternion.Euler (new Vector3 (0, 180, 0));

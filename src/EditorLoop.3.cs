@@ -37,7 +37,7 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 60, 100, 25), "Search Radius");
 					str = curSelObjs[0].gameObject.GetComponent<Enemy>().searchRadius+"";
 					str = GUI.TextField(new Rect(10, 80, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<Enemy>().searchRadius);
 					
 					
@@ -130,25 +130,25 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<CactusEnemy>().bulletSpeed+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<CactusEnemy>().bulletSpeed);
 					
 					GUI.Label (new Rect(10, 200, 180, 25), "Shooting Ratio per sec");
 					str = curSelObjs[0].gameObject.GetComponent<CactusEnemy>().shootingRatio+"";
 					str = GUI.TextField(new Rect(10, 220, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<CactusEnemy>().shootingRatio);
 					
 					GUI.Label (new Rect(10, 240, 140, 25), "Number Of Bullets");
 					str = curSelObjs[0].gameObject.GetComponent<CactusEnemy>().numberOfBullets+"";
 					str = GUI.TextField(new Rect(10, 260, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<CactusEnemy>().numberOfBullets);
 
 					GUI.Label (new Rect(10, 280, 100, 25), "Bullet Spread");
 					str = curSelObjs[0].gameObject.GetComponent<CactusEnemy>().bulletSpread+"";
 					str = GUI.TextField(new Rect(10, 300, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<CactusEnemy>().bulletSpread);
 
 					// The toggle returns its new state each frame, and that state is pushed back
@@ -172,7 +172,8 @@ public partial class EditorLoop : gameManager {
 					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
 
 					foreach(GameObject obj in curSelObjs){
-						float.TryParse(str5,out obj.GetComponent<BladeEnemy>().restTime);
+						if(str5!="---")
+							float.TryParse(str5,out obj.GetComponent<BladeEnemy>().restTime);
 					}
 					
 					if(GUI.Button(new Rect (10,345,130, 40),"Apply")){
@@ -195,7 +196,7 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<BladeEnemy>().restTime+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<BladeEnemy>().restTime);
 
 					curSelObjs[0].gameObject.GetComponent<Enemy>().setalwaysRadiusVisibility(GUI.Toggle(new Rect(10, 200, 120, 20), curSelObjs[0].gameObject.GetComponent<Enemy>().isVisualRadiusAlwaysVisible(), "Always Show VR"));
@@ -220,7 +221,8 @@ public partial class EditorLoop : gameManager {
 					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
 					
 					foreach(GameObject obj in curSelObjs){
-						float.TryParse(str5,out obj.GetComponent<ZombieBirdEnemy>().bulletSpeed);
+						if(str5!="---")
+							float.TryParse(str5,out obj.GetComponent<ZombieBirdEnemy>().bulletSpeed);
 					}
 					
 					if(GUI.Button(new Rect (10,345,130, 40),"Apply")){
@@ -243,7 +245,7 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<ZombieBirdEnemy>().bulletSpeed+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<ZombieBirdEnemy>().bulletSpeed);
 					
 					curSelObjs[0].gameObject.GetComponent<Enemy>().setalwaysRadiusVisibility(GUI.Toggle(new Rect(10, 200, 120, 85), curSelObjs[0].gameObject.GetComponent<Enemy>().isVisualRadiusAlwaysVisible(), "Always Show VR"));
@@ -304,25 +306,25 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().bulletSpeed+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().bulletSpeed);
 					
 					GUI.Label (new Rect(10, 200, 180, 25), "Shooting Ratio per sec");
 					str = curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().shootingRatio+"";
 					str = GUI.TextField(new Rect(10, 220, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().shootingRatio);
 					
 					GUI.Label (new Rect(10, 240, 140, 25), "Number Of Bullets");
 					str = curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().numberOfBullets+"";
 					str = GUI.TextField(new Rect(10, 260, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().numberOfBullets);
 
 					GUI.Label (new Rect(10, 280, 100, 25), "Bullet Spread");
 					str = curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().bulletSpread+"";
 					str = GUI.TextField(new Rect(10, 300, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().bulletSpread);
 					
 					
@@ -351,7 +353,7 @@ public partial class EditorLoop : gameManager {
 								float.TryParse(str3,out obj.GetComponent<Enemy>().searchRadius);
 							if(str4!="---")
 								int.TryParse(str4,out obj.GetComponent<Enemy>().damage);
-							if(str5!="---")
+							if(str5!="---" && obj.GetComponent<CactusEnemy>()!=null)
 								float.TryParse(str5,out obj.GetComponent<CactusEnemy>().bulletSpeed);
 						}
 						
@@ -427,25 +429,25 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().bulletSpeed+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().bulletSpeed);
 					
 					GUI.Label (new Rect(10, 200, 180, 25), "Shooting Ratio per sec");
 					str = curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().shootingRatio+"";
 					str = GUI.TextField(new Rect(10, 220, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().shootingRatio);
 					
 					GUI.Label (new Rect(10, 240, 140, 25), "Number Of Bullets");
 					str = curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().numberOfBullets+"";
 					str = GUI.TextField(new Rect(10, 260, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().numberOfBullets);
 					
 					GUI.Label (new Rect(10, 280, 100, 25), "Bullet Spread");
 					str = curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().bulletSpread+"";
 					str = GUI.TextField(new Rect(10, 300, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str, out curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().bulletSpread);
 
 					curSelObjs[0].gameObject.GetComponent<Enemy>().setalwaysRadiusVisibility(GUI.Toggle(new Rect(10, 320, 120, 85), curSelObjs[0].gameObject.GetComponent<Enemy>().isVisualRadiusAlwaysVisible(), "Always Show VR"));
@@ -467,7 +469,8 @@ public partial class EditorLoop : gameManager {
 					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
 					
 					foreach(GameObject obj in curSelObjs){
-						float.TryParse(str5,out obj.GetComponent<DrillerEnemy>().restTime);
+						if(str5!="---")
+							float.TryParse(str5,out obj.GetComponent<DrillerEnemy>().restTime);
 					}
 					
 					if(GUI.Button(new Rect (10,345,130, 40),"Apply")){
@@ -489,7 +492,7 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<DrillerEnemy>().restTime+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<DrillerEnemy>().restTime);
 					
 					curSelObjs[0].gameObject.GetComponent<Enemy>().setalwaysRadiusVisibility(GUI.Toggle(new Rect(10, 200, 120, 25), curSelObjs[0].gameObject.GetComponent<Enemy>().isVisualRadiusAlwaysVisible(), "Always Show VR"));
@@ -510,7 +513,8 @@ public partial class EditorLoop : gameManager {
 					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
 					
 					foreach(GameObject obj in curSelObjs){
-						float.TryParse(str5,out obj.GetComponent<DaboraEnemy>().restTime);
+						if(str5!="---")
+							float.TryParse(str5,out obj.GetComponent<DaboraEnemy>().restTime);
 					}
 					
 					if(GUI.Button(new Rect (10,345,130, 40),"Apply")){
@@ -532,7 +536,7 @@ public partial class EditorLoop : gameManager {
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<DaboraEnemy>().restTime+"";
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str, 8);
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9.)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]",string.Empty);
 					float.TryParse(str,out curSelObjs[0].gameObject.GetComponent<DaboraEnemy>().restTime);
 					
 					curSelObjs[0].gameObject.GetComponent<Enemy>().setalwaysRadiusVisibility(GUI.Toggle(new Rect(10, 200, 120, 25), curSelObjs[0].gameObject.GetComponent<Enemy>().isVisualRadiusAlwaysVisible(), "Always Show VR"));
@@ -552,7 +556,7 @@ public partial class EditorLoop : gameManager {
 				GUILayout.Label("Number Of Floors");
 				str = curSelObjs[0].gameObject.GetComponent<BuildingBlock>().floors+"";
 				str = GUILayout.TextField(str, 4);
-				str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+				str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 				int.TryParse(str,out curSelObjs[0].gameObject.GetComponent<BuildingBlock>().floors);
 				if(GUILayout.Button("refresh")){
 					// The floor count is written every frame, but the building is rebuilt with it
@@ -570,7 +574,7 @@ public partial class EditorLoop : gameManager {
 				GUILayout.Label("Number Of Floors");
 				str = curSelObjs[0].gameObject.GetComponent<BuildingBlock>().floors+"";
 				str = GUILayout.TextField(str, 4);
-				str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+				str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 				int.TryParse(str,out curSelObjs[0].gameObject.GetComponent<BuildingBlock>().floors);
 				if(GUILayout.Button("refresh")){
 					curSelObjs[0].GetComponent<BuildingBlock>().refreshBuildingBlocks();
@@ -642,7 +646,7 @@ public partial class EditorLoop : gameManager {
 					str = GUI.TextField(new Rect(10, 40, 100, 20),str, 4);
 					// Whatever the current toAdd value is, the field shows it as text, holding at
 					// most 4 characters.
-					str= System.Text.RegularExpressions.Regex.Replace(str, @"^(0-9)",string.Empty);
+					str= System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9]",string.Empty);
 					int.TryParse(str,out curSelObjs[0].gameObject.GetComponent<Collectible>().toAdd);
 				} // end single collectible selected
 				
@@ -753,21 +757,21 @@ public partial class EditorLoop : gameManager {
 					// group.
 					str3 = curSelObjs[0].gameObject.GetComponent<Snowball>().pushForce.x+"";
 					str3 = GUI.TextField(new Rect(10, 80, 60, 20),str3, 4);
-					// Only digits survive, so push force and shake distance take whole-number
-					// values in this editor. For example, "2.5" becomes "25".
-					str3= System.Text.RegularExpressions.Regex.Replace(str3, @"[^0-9]",string.Empty);
+					// Digits, the point and, for the push force, the minus sign survive, so "-2.5"
+					// stays -2.5. The level file keeps whole numbers of them.
+					str3= System.Text.RegularExpressions.Regex.Replace(str3, @"[^0-9.-]",string.Empty);
 					float.TryParse(str3,out curSelObjs[0].gameObject.GetComponent<Snowball>().pushForce.x);
 					
 					str4 = curSelObjs[0].gameObject.GetComponent<Snowball>().pushForce.y+"";
 					str4 = GUI.TextField(new Rect(70, 80, 60, 20),str4, 4);
-					str4= System.Text.RegularExpressions.Regex.Replace(str4, @"[^0-9]",string.Empty);
+					str4= System.Text.RegularExpressions.Regex.Replace(str4, @"[^0-9.-]",string.Empty);
 					float.TryParse(str4,out curSelObjs[0].gameObject.GetComponent<Snowball>().pushForce.y);
 										
 					
 					GUI.Label (new Rect(10, 100, 120, 25), "Distance To Shake");
 					str5 = curSelObjs[0].gameObject.GetComponent<Snowball>().distanceToShake+"";
 					str5 = GUI.TextField(new Rect(10, 120, 120, 20),str5, 4);
-					str5= System.Text.RegularExpressions.Regex.Replace(str5, @"[^0-9]",string.Empty);
+					str5= System.Text.RegularExpressions.Regex.Replace(str5, @"[^0-9.]",string.Empty);
 					float.TryParse(str5,out curSelObjs[0].gameObject.GetComponent<Snowball>().distanceToShake);
 					
 				} // end single snowball selected

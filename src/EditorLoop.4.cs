@@ -55,7 +55,7 @@ public partial class EditorLoop : gameManager
                     // The z is the camera's distance from z = 0, so ScreenToWorldPoint places the
                     // object on the z = 0 plane under the cursor.
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
-                    var position = Camera.current.ScreenToWorldPoint (mousePos);
+                    var position = Camera.main.ScreenToWorldPoint (mousePos);
                     Quaternion rotation = Quaternion.Euler(new Vector3(90,180,0)); ;
 
                     creationtmp = (GameObject)Instantiate(obstaclesObj[i].gameObject , position, rotation );
@@ -125,7 +125,7 @@ public partial class EditorLoop : gameManager
 
                     var mousePos = Input.mousePosition;
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
-                    var position = Camera.current.ScreenToWorldPoint (mousePos);
+                    var position = Camera.main.ScreenToWorldPoint (mousePos);
                     Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
 
                     creationtmp = (GameObject)Instantiate(stuntsObj[i].gameObject , position, rotation );
@@ -175,7 +175,7 @@ public partial class EditorLoop : gameManager
 
                     var mousePos = Input.mousePosition;
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
-                    var position = Camera.current.ScreenToWorldPoint (mousePos);
+                    var position = Camera.main.ScreenToWorldPoint (mousePos);
                     Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
 
                     creationtmp = (GameObject)Instantiate(natureObj[i].gameObject , position, rotation );

@@ -63,7 +63,7 @@ public partial class EditorLoop : gameManager {
 									// For a piece linked on both sides, the new piece is spliced
 									// between it and its old parent. The old parent is saved first
 									// because the next line overwrites it.
-									if (airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent () != null && airArray [i].GetComponent<Ground> ().getLinkedAirGroundChild () != null) {
+									else if (airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent () != null && airArray [i].GetComponent<Ground> ().getLinkedAirGroundChild () != null) {
 										GameObject temp = airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent ();
 										airArray [i].GetComponent<Ground> ().setLinkedAirGroundParent (airArray [airArray.Count - 1].gameObject);
 										temp.GetComponent<Ground> ().setLinkedAirGroundChild (airArray [airArray.Count - 1].gameObject);
@@ -436,9 +436,8 @@ public partial class EditorLoop : gameManager {
 					initMousePos= Input.GetTouch(0).position;
 				}
 				else{
-					// With mouse input the start point is the origin, so the pixel threshold is
-					// measured from screen (0,0).
-					initMousePos = Vector3.zero;
+					// With mouse input the start point is where the mouse went down.
+					initMousePos = Input.mousePosition;
 				}
 				dragBoolOnce = false;
 				

@@ -464,7 +464,7 @@ public partial class EditorLoop : gameManager
             if (isStuntsVisible) stuntsRect = GUI.Window(4, stuntsRect, drawStuntsMenu, "Stunts Elements");
             if (isNatureVisible) natureRect = GUI.Window(16, natureRect, drawNatureMenu, "Nature Forces");
 
-            if (isLayersClicked) layerRect = GUI.Window(16, layerRect, drawLayersMenu, "Layers");
+            if (isLayersClicked) layerRect = GUI.Window(18, layerRect, drawLayersMenu, "Layers");
 
             if (isSelectionClicked)
                 selectionRect = GUI.Window(17, selectionRect, drawSelectionMenu, "Selection");

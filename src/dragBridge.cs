@@ -273,9 +273,9 @@ public class dragBridge : MonoBehaviour
 	void refreshBridgePosition ()
 	{
 		
-		int numberOfBridgeCenterParts = BridgeElementsArray.Count - 2;
-		// With ends at x 0 and 30 and five elements, px is -10, and elements 0 to 3 are set to x
-		// 0, 10, 20 and 30.
+		int numberOfBridgeCenterParts = BridgeElementsArray.Count - 1;
+		// The gaps between the elements: with ends at x 0 and 40 and five elements, px is -10, and
+		// elements 0 to 3 are set to x 0, 10, 20 and 30, before the far end at 40.
 		float px = (BridgeElementsArray [0].transform.position.x - BridgeElementsArray [BridgeElementsArray.Count - 1].transform.position.x) / numberOfBridgeCenterParts;
 		float py = (BridgeElementsArray [0].transform.position.y - BridgeElementsArray [BridgeElementsArray.Count - 1].transform.position.y) / numberOfBridgeCenterParts;
 

@@ -324,10 +324,11 @@ public class gameManager : MonoBehaviour {
 		//We now need to check if the version of the file is the same as the version of the game
 		//otherwise we won't be able to read parameters accurately and the level wont work
 		string fileVersion = myStream.readString();
-		// Returns without reading any further or calling closeAfterReadFromAPK. A version that
-		// does not match exactly means the level stays empty and isLoadclicked is left unchanged.
+		// Closes the stream and returns without reading any further. A version that does not
+		// match exactly means the level stays empty and isLoadclicked is left unchanged.
 		if(fileVersion != latestSaveVersion)
 		{
+			myStream.closeAfterReadFromAPK();
 			return;
 		}
 
@@ -982,6 +983,14 @@ public class gameManager : MonoBehaviour {
 				return natureArray;
 			}
 		}
+
+		for(int j=0; j<obstaclesArray.Count; j++)
+		{	
+			if ((obj.gameObject).name == (obstaclesArray[j].gameObject).name)
+			{
+				return obstaclesArray;
+			}
+		}
 		return null;
 	}
 	
@@ -1046,9 +1055,9 @@ public class gameManager : MonoBehaviour {
 		// of 5 and an FOV of 60°, it is 5 / sin 30° = 10.
 		float dist = radius / (Mathf.Sin (fov * Mathf.Deg2Rad / 2f));
 		
-		// This sets the local z to +dist, while the array overload uses -dist. x and y are taken
-		// from the world position.
-		c.transform.localPosition = new Vector3(c.transform.position.x, c.transform.position.y ,dist);
+		// This sets the local z to -dist, as the array overload does. x and y are taken from the
+		// world position.
+		c.transform.localPosition = new Vector3(c.transform.position.x, c.transform.position.y ,-dist);
 		
 		if(c.orthographic)
 		{

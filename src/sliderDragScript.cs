@@ -129,6 +129,7 @@ public class sliderDragScript : MonoBehaviour {
 
 		if (Input.touchCount == 1){
 			if (Input.GetTouch (0).phase == TouchPhase.Ended) {
+                            if (isPressed) camera.GetComponent<CameraManager>().enableMovement = true;
                             isPressed = false;
                             print ("I ended");
 			}

@@ -100,9 +100,13 @@ public class EditorTests
 			string log = p.Run(EnemiesTab, "drag 55 92 700 380", "wait 0.3", "click 700 353", "wait 0.3", "click 1200 500", "wait 0.3", "click 1190 265", "type 12a");
 			Enemy enemy = Editor.enemyArray[0].GetComponent<Enemy>();
 			Assert.Equal(12, enemy.health);
-			// The radius field keeps the letters, and a number that does not parse is 0.
+			// The radius field drops the letters too.
 			log += p.Run("wait 0.3", "click 1190 305", "type 4x");
-			Assert.Equal(0, enemy.searchRadius);
+			Assert.Equal(4, enemy.searchRadius);
+			// Two blades selected (a double click lets the grass go): their rest time is written only by Apply.
+			log += p.Run("wait 0.3", Palette, "drag 155 92 900 380", "drag 155 92 1000 380", "wait 0.3", "click 640 700", "click 640 700", "wait 0.3", "click 900 353", "wait 0.3", "click 1000 353", "wait 0.3");
+			Assert.Equal("Blade_1 Blade_2", Names(Editor.curSelObjs));
+			Assert.All(Editor.curSelObjs, b => Assert.Equal(3, b.GetComponent<BladeEnemy>().restTime));
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}
@@ -113,12 +117,12 @@ public class EditorTests
 		using (Play p = new Play("editor"))
 		{
 			string log = p.Run("click 80 345", "click 80 477", "click 1170 245", "type Jungle Run", "click 1125 290", "click 1110 352", "type 15",
-				"click 1230 352", "type 4x", "click 1170 518", "type 150", Save, SaveName, "type Arena.wix", SaveButton, Ok,
+				"click 1230 352", "type 4x", "click 1170 518", "type 150", "click 1170 558", "type 2.5x", Save, SaveName, "type Arena.wix", SaveButton, Ok,
 				"click 80 365", "click 80 477", "click 1080 290", "click 1170 245", "type other", Main, Load, FirstFile, "click 80 477", "show");
 			Assert.Contains("Jungle Run f: Arena.wix", log);
 			Assert.Contains("[ ] Time Based [x] Adventure [ ] Stunt", log);
-			Assert.Contains("[ ] 1 [x] 2 [ ] 3 [ ] 4 [ ] 5 Needed Number of DNA to get: 1 Star <15> 2 Star <20> 3 Star <0>", log);
-			Assert.Contains("Default Health <150>", log);
+			Assert.Contains("[ ] 1 [x] 2 [ ] 3 [ ] 4 [ ] 5 Needed Number of DNA to get: 1 Star <15> 2 Star <20> 3 Star <4>", log);
+			Assert.Contains("Default Health <150> Default Boost <2.5>", log);
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}
@@ -245,6 +249,9 @@ public class EditorTests
 			log += p.Run("click 200 381", "click 200 381");
 			Assert.False(Editor.groundArray[1].activeSelf);
 			Assert.False(Editor.collectablesArray[0].activeSelf);
+			// With the Layers window open, the obstacle, stunt and nature palettes still make their pieces.
+			log += p.Run("click 565 20", Palette, "drag 55 92 700 380", "click 666 20", Palette, "drag 55 92 800 380", "click 767 20", Palette, "drag 55 92 900 380");
+			Assert.Equal("Barrel_3 Loop_4 WindForceField_5", Names(Editor.obstaclesArray.Concat(Editor.stuntsArray).Concat(Editor.natureArray).ToList()));
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}

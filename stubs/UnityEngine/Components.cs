@@ -13,7 +13,8 @@ namespace UnityEngine
 		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.camera; } }
-		public static Camera current { get { return main ?? allCameras.FirstOrDefault(); } }
+		// The camera rendering now: set only while a camera's render callbacks run (OnPostRender), else null, as in Unity.
+		public static Camera current { get; internal set; }
 		public static Camera[] allCameras { get { return Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToArray(); } }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public float pixelWidth { get { return pixelRect.width; } }

@@ -479,7 +479,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && mb.go.activeInHierarchy) { GUI.BeginScript(); GUILayout.Reset(); Call(mb, "OnGUI"); }
 			GUI.EndFrame();
 			GUI.lastMouse = Input.mousePosition;
-			foreach (Camera cam in Camera.allCameras) if (cam.enabled) Send(cam.gameObject, "OnPostRender", null);
+			foreach (Camera cam in Camera.allCameras) if (cam.enabled) { Camera.current = cam; Send(cam.gameObject, "OnPostRender", null); Camera.current = null; }
 			foreach (var d in destroyQueue.Where(d => d.Key <= Time.time + 1e-5f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.Value); }
 			Input.EndFrame();
 			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; LoadScene(l); }
