@@ -107,6 +107,12 @@ public class EditorTests
 			log += p.Run("wait 0.3", Palette, "drag 155 92 900 380", "drag 155 92 1000 380", "wait 0.3", "click 640 700", "click 640 700", "wait 0.3", "click 900 353", "wait 0.3", "click 1000 353", "wait 0.3");
 			Assert.Equal("Blade_1 Blade_2", Names(Editor.curSelObjs));
 			Assert.All(Editor.curSelObjs, b => Assert.Equal(3, b.GetComponent<BladeEnemy>().restTime));
+			// In the ice region, a snowball alone in the selection (the wind field let go): its fields keep the point and the minus.
+			log += p.Run("wait 0.3", "click 640 700", "click 640 700", "click 80 477", "click 1150 290", "click 80 477", "click 767 20", Palette, "drag 55 92 1000 300", "drag 155 92 700 300", "wait 0.3",
+				"click 1000 300", "wait 0.3", "click 700 167", "wait 0.3", "click 1000 300", "wait 0.3", "click 1150 305", "type -2.5", "wait 0.3", "click 1190 345", "type 2.5", "wait 0.1");
+			Snowball snowball = Editor.natureArray[1].GetComponent<Snowball>();
+			Assert.Equal(new Vector2(-2.5f, 0), snowball.pushForce);
+			Assert.Equal(2.5f, snowball.distanceToShake);
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}
@@ -231,6 +237,9 @@ public class EditorTests
 			string level = pieces();
 			// The bridge's mesh, snaps, left end and 9 planks; the building's mesh, snaps, two blocks and 3 floors.
 			Assert.Contains("ground-Bridge(45.8, 4.4, 0.0)13 ground-Building(65.8, 4.4, 0.0)8 floors 3", level);
+			// The planks are spaced evenly between the ends, the last one short of the far end.
+			List<GameObject> bridge = Editor.groundArray[1].GetComponentInChildren<dragBridge>().BridgeElementsArray;
+			Assert.Equal(bridge[1].transform.position.x - bridge[0].transform.position.x, bridge[bridge.Count - 1].transform.position.x - bridge[bridge.Count - 2].transform.position.x, 1);
 			log += p.Run(Main, Save, SaveName, "type Bridge.wix", SaveButton, Ok, "click 80 157", Main, Load, FirstFile);
 			Assert.Equal(level, pieces());
 			Assert.DoesNotContain("[exception]", log);
