@@ -41,8 +41,8 @@ public class BirdBulletExplosion : MonoBehaviour {
 	}
 	
 	void Update(){
-		// Stays active until emission has ended or a sound has been started.
-		if(!waitForSound && !soundSet)
+		// Waits until emission ends, then until any sound set has stopped.
+		if(!waitForSound)
 			return;
 	
 		if(sfx_Source!=null){

@@ -53,9 +53,11 @@ public class BladeEnemy : Enemy {
 		}
 		
 		
-		// sfx_Source is assigned here only when no AudioSource exists.
+		// sfx_Source is the object's own AudioSource, added when there is none.
 		if(gameObject.GetComponent<AudioSource>()==null)
 			sfx_Source = gameObject.AddComponent<AudioSource>();
+		else
+			sfx_Source = gameObject.GetComponent<AudioSource>();
 		
 		playIdleSound();
 	}
@@ -98,9 +100,9 @@ public class BladeEnemy : Enemy {
 	
 	public void _Update () {
 		if(health>0){
-			// Integer division: full health gives width 8, 35 of 70 gives 4, and widths below one
-			// step round down.
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			// Full health gives width 8 and 35 of 70 gives 4; the width shrinks with health, not in
+			// whole steps.
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}
 		else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);

@@ -30,7 +30,7 @@ public class Cactus02Enemy : Enemy {
 			initialHealth = backup_health;
 			health = backup_health;
 		}
-		attackMode = true;
+		attackMode = false;
 		throwBomb = false;
 		dieMode = false;
 		dieAnimationDone = false;
@@ -103,8 +103,8 @@ public class Cactus02Enemy : Enemy {
 	
 	public void _Update () {
 		if(health>0){
-			// Integer division: bar width is 8 at full health, shrinking in whole steps.
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			// Bar width is 8 at full health, shrinking with health.
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}
 		else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);

@@ -29,7 +29,7 @@ public class CactusEnemy : Enemy {
 			initialHealth = backup_health;
 			health = backup_health;
 		}
-		attackMode = true;
+		attackMode = false;
 		throwBomb = false;
 		dieMode = false;
 		dieAnimationDone = false;
@@ -69,6 +69,8 @@ public class CactusEnemy : Enemy {
 		//sound
 		if(gameObject.GetComponent<AudioSource>()==null)
 			sfx_Source = gameObject.AddComponent<AudioSource>();
+		else
+			sfx_Source = gameObject.GetComponent<AudioSource>();
 		
 		playIdleSound();
 	}
@@ -133,8 +135,8 @@ public class CactusEnemy : Enemy {
 	
 	public void _Update () {
 		if(health>0){
-			// Integer math: 8*health/initialHealth, e.g. 30 of 100 gives 2.
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			// 8*health/initialHealth, e.g. 30 of 100 gives 2.4.
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}
 		else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);

@@ -80,7 +80,7 @@ public class DaboraEnemy : Enemy {
 	
 	public void _Update () {
 		if(health>0){
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health/initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}
 		else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);

@@ -40,8 +40,8 @@ public class DaboraExplosion : MonoBehaviour {
 	}
 	
 	void Update(){
-		// Idle until emission ends or a sound has started.
-		if(!waitForSound && !soundSet)
+		// Waits until emission ends, then until any sound set has stopped.
+		if(!waitForSound)
 			return;
 	
 		if(sfx_Source!=null){

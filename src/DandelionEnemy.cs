@@ -48,7 +48,7 @@ public class DandelionEnemy : Enemy {
 
 		dieAnimationDone= false;
 		dieMode = false;
-		attackMode = true;
+		attackMode = false;
 		throwBomb = false;
 
 		// The event is added to the shared clip, so the global flag stops it from being added once
@@ -67,6 +67,7 @@ public class DandelionEnemy : Enemy {
 				this.animation.Play("DandelionIdle");
 
 		if(this.gameObject.GetComponent<AudioSource>() != null){
+			sfx_Source = this.gameObject.GetComponent<AudioSource>();
 		}else{
 			sfx_Source = this.gameObject.AddComponent<AudioSource>();
 		}
@@ -144,9 +145,8 @@ public class DandelionEnemy : Enemy {
 
   public void _Update () {
 		if(health > 0){
-			// Integer arithmetic, and the full bar is 8 wide. For example, health 30 of 50 gives
-			// 240/50 = 4.
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health / initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			// The full bar is 8 wide. For example, health 30 of 50 gives 240/50 = 4.8.
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health / initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);
 			LifeBar.transform.GetChild(1).renderer.enabled = false;

@@ -66,6 +66,7 @@ public class DrillerEnemy : Enemy {
 		}
 		
 		if(this.gameObject.GetComponent<AudioSource>() != null){
+			sfx_Source = this.gameObject.GetComponent<AudioSource>();
 		}else{
 			sfx_Source = this.gameObject.AddComponent<AudioSource>();
 		}
@@ -120,7 +121,7 @@ public class DrillerEnemy : Enemy {
 
 	public void _Update () {
 		if(health > 0){
-			LifeBar.transform.GetChild(0).localScale = new Vector3(8*health / initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
+			LifeBar.transform.GetChild(0).localScale = new Vector3(8f*health / initialHealth, LifeBar.transform.GetChild(0).localScale.y, 1);
 		}else{
 			LifeBar.transform.GetChild(0).localScale = new Vector3(0, LifeBar.transform.GetChild(0).localScale.y, 1);
 			LifeBar.transform.GetChild(1).renderer.enabled = false;
@@ -156,7 +157,10 @@ public class DrillerEnemy : Enemy {
 					}
 				}else{
 					this.animation.CrossFade("Driller02Attack");
-					playAttackSound();
+					// Started once an attack, not again each frame of it.
+					if(sfx_Source.clip != Globals.instance.driller_attack){
+						playAttackSound();
+					}
 					DrillerHead01.renderer.enabled = true;
 					DrillerHead02.renderer.enabled = true;
 				}

@@ -123,6 +123,7 @@ public class Enemy : MainObjects {
 	/// </summary>
 	public void playSound(AudioClip clip){
 		if(this.gameObject.GetComponent<AudioSource>() != null){
+			sfx_Source = this.gameObject.GetComponent<AudioSource>();
 		}else{
 			sfx_Source = this.gameObject.AddComponent<AudioSource>();
 		}

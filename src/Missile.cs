@@ -14,6 +14,7 @@ public class Missile : Bullet {
 	public float turbulence = 5.0f;
 	
 	private bool isExploding;
+	private float startTurnSpeed, startTurbulence;
 	private GameObject explosionAnim;
 	private Quaternion targetRot;
 	
@@ -27,7 +28,8 @@ public class Missile : Bullet {
         // Scales the value given to setDamage, so setDamage must come first; e.g. 3 becomes 30.
         damage *= 10;
         enemyBullet = false;
-        sfx_Source = gameObject.AddComponent<AudioSource>();
+        sfx_Source = gameObject.GetComponent<AudioSource>();
+        if(sfx_Source == null) sfx_Source = gameObject.AddComponent<AudioSource>();
         sfx_Source.spread = 360;
         sfx_Source.minDistance = 30;
         sfx_Source.clip = Globals.instance.missileExplosion;
@@ -35,6 +37,10 @@ public class Missile : Bullet {
         setSFXVolume();
 		// Cleared on every reuse; setTarget must be called after _Start to aim the missile.
 		target = null;
+		// Steering starts each flight from the prefab's turn speed and turbulence, kept on the first start.
+		if(startTurnSpeed == 0){ startTurnSpeed = rocketTurnSpeed; startTurbulence = turbulence; }
+		rocketTurnSpeed = startTurnSpeed;
+		turbulence = startTurbulence;
 		on = true;
 		isExploding = false;
 		
@@ -177,6 +183,7 @@ public class Missile : Bullet {
 	}
 	
 	void OnTriggerEnter(Collider collision){
+		if(isExploding) { return; }
 		GameObject go = collision.gameObject;
 		
 		if(go.GetComponent<Enemy>() != null){
@@ -201,6 +208,7 @@ public class Missile : Bullet {
 		GameObject go = collision.gameObject;
 		
 		if(go.GetComponent<Enemy>() != null){
+			if(isExploding) { return; }
 			Enemy e = go.GetComponent<Enemy>();
 			e.removeHealth(damage);
 			

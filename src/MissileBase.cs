@@ -65,7 +65,7 @@ public class MissileBase : Weapon {
 				go = ObjectPool.instance.GetObjectForType("Missile", true);
 				if(go != null){
 					go.transform.position = tr.position + Vector3.up;
-					go.transform.rotation = Quaternion.Euler (tr.localRotation.x-90, tr.localRotation.y+90, tr.localRotation.z-6);
+					go.transform.rotation = Quaternion.Euler (tr.localEulerAngles.x-90, tr.localEulerAngles.y+90, tr.localEulerAngles.z-6);
 					go.name = "Missile";
 					
 					// Pooled objects may lack a Missile component; it is added once and kept.

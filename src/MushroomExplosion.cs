@@ -35,8 +35,8 @@ public class MushroomExplosion : MonoBehaviour {
 	
 	void Update(){
 		
-		// Stays active until the burst ends or a sound is set.
-		if(waitForSound == false && soundSet == false){
+		// Stays active until the burst ends, then until any sound set has stopped.
+		if(waitForSound == false){
 			return;
 		}
 		
@@ -51,6 +51,7 @@ public class MushroomExplosion : MonoBehaviour {
 	
 	public void playSound(AudioClip clip){
 		if(this.gameObject.GetComponent<AudioSource>() != null){
+			sfx_Source = this.gameObject.GetComponent<AudioSource>();
 		}else{
 			sfx_Source = this.gameObject.AddComponent<AudioSource>();
 		}

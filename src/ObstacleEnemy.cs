@@ -22,6 +22,7 @@ public class ObstacleEnemy : Enemy {
 		dieMode = false;
 
 		if(this.gameObject.GetComponent<AudioSource>() != null){
+			sfx_Source = this.gameObject.GetComponent<AudioSource>();
 		}else{
 			sfx_Source = this.gameObject.AddComponent<AudioSource>();
 		}

@@ -64,7 +64,7 @@ public class SpriteAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Turns off first, so that reset's TurnOn recomputes the cell size for the new grid. Needs
+	/// Turns off first; reset recomputes the cell size for the new grid, on or off. Needs
 	/// _material, so call it only after Awake.
 	/// </summary>
 	public void setAttributes(bool On,bool looped,int r, int c, int tf , int fps) {
@@ -98,6 +98,8 @@ public class SpriteAnimation : MonoBehaviour {
 			TurnOn();
 		else
 			TurnOff();
+		offsetX = 1f/columns;
+		offsetY = 1f/rows;
 
 		// Scales the texture so that one cell fills the quad: 4 columns and 2 rows give a tiling
 		// of (0.25, 0.5).
@@ -167,10 +169,10 @@ public class SpriteAnimation : MonoBehaviour {
 				frameCounter++;
 				
 				// A full pass resets to the top-left cell, counts one pass and starts the rest
-				// timer.
+				// timer; the next pass counts its frames from the rest's end.
 				if (frameCounter >= totalFrames) {
 					frameCounter = 0;
-					startTime = Time.time;
+					startTime = Time.time + restTime;
 					rowCounter = rows-1;
 					previousColumn = 0;
 					customReturnCounter++;

@@ -41,7 +41,7 @@ public class ZombieBirdEnemy : Enemy
 			initialPos = transform.position;
 		}
 		if (gameObject.GetComponent<AudioSource>()!=null){
-
+		sfx_Source = gameObject.GetComponent<AudioSource>();
 		}else {
 		sfx_Source = (AudioSource) gameObject.AddComponent("AudioSource");
 		}
@@ -73,9 +73,8 @@ public class ZombieBirdEnemy : Enemy
 
 		if (stopped) return;
 		if (health>0) {
-		// Integer division, so the bar shrinks in whole steps from width 8. For example, health 55
-		// of 100 gives 440/100 = 4.
-		LifeBar.transform.GetChild(0).localScale=new Vector3(8*health/initialHealth,1,1);
+		// The bar shrinks with health from width 8. For example, health 55 of 100 gives 440/100 = 4.4.
+		LifeBar.transform.GetChild(0).localScale=new Vector3(8f*health/initialHealth,1,1);
 		} else {
 
 			LifeBar.transform.GetChild(0).localScale=new Vector3(0,1,1);

@@ -138,7 +138,7 @@ public class GameTests
 	[Fact]
 	public void EachWeaponFiresAtTheEnemyInRangeTakingItsHealthWhileAmmoRunsDown()
 	{
-		Action<BinaryWriter>[] pickups = { Pickup("MachineGunAmo", 50, 21, 5), Pickup("MissileAmo", 54, 21, 1), Pickup("TeslaAmo", 58, 21, 1) };
+		Action<BinaryWriter>[] pickups = { Pickup("MachineGunAmo", 50, 21, 5), Pickup("MissileAmo", 54, 21, 1), Pickup("TeslaAmo", 58, 21, 1), Pickup("MissileAmo", 62, 21, 1) };
 		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, new[] { Foe("Grass", 70, 21, 200, 30, 4, w => { }) }, pickups, None))
 		{
 			Enemy grass = GameObject.Find("Grass_0").GetComponent<Enemy>();
@@ -159,6 +159,10 @@ public class GameTests
 			// The bolt between the car and the enemy (both at y 21) zigzags by the Perlin noise.
 			Particle[] bolt = UnityEngine.Object.FindObjectOfType<TeslaBolt>().particleEmitter.particles;
 			Assert.True(bolt.Length > 2 && bolt.Skip(1).All(b => Mathf.Abs(b.position.y - 21) > 1e-4f));
+			// The missile, back in the pool, is taken again for the next shot and keeps one sound source.
+			log += p.Run("move CarBody 62 21", "wait 2.5");
+			Assert.Equal(75, grass.health);
+			Assert.Equal(1, GameObject.Find("ObjectPool").transform.Cast<Transform>().Max(t => t.name == "Missile" ? t.gameObject.GetComponents<AudioSource>().Length : 0));
 			Assert.DoesNotContain("[exception]", log);
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -151,6 +152,12 @@ public class ScriptTests
 			tilt.animation.CrossFade("AAAInCar");	// as CarBody hides the tilt helper
 			p.Run("wait 0.1");
 			Assert.False(tilt.activeSelf);
+			// Passes of the sheet with rests between them: a pass after a rest starts again on the first cell.
+			SpriteAnimation sprite = GameObject.Find("sprite").GetComponent<SpriteAnimation>();
+			sprite.restTime_auto = true; sprite.restTime = 0.5f; sprite.loopTimes = 10;
+			List<Vector2> cells = new List<Vector2>();
+			for (int i = 0; i < 100; i++) { p.Run("wait 0.02"); if (cells.Count == 0 || cells[cells.Count - 1] != mats[2].mainTextureOffset) cells.Add(mats[2].mainTextureOffset); }
+			Assert.Equal(new Vector2(0, 0.5f), cells[cells.IndexOf(new Vector2(0.75f, 0)) + 1]);
 		}
 	}
 
