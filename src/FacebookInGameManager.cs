@@ -23,7 +23,6 @@ public class FacebookInGameManager : MonoBehaviourGUI
 
 	void Start()
 	{
-		OnEnable();
 		initFB();
 	}
 	void Update()

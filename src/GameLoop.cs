@@ -252,6 +252,7 @@ public class GameLoop : gameManager
 				
 				if (fadeFlow != null) {
 						fadeFlow.destroy ();	
+						fadeFlow = null;
 				}
 				
 				if (BlackFadeIn != null) {
@@ -517,7 +518,7 @@ public class GameLoop : gameManager
 
 		public void hideWeaponHUDHelp ()
 		{
-				GameObject obj = GameObject.Find ("WeaponSelected_Help");
+				GameObject obj = GameObject.Find (isArabic () ? "CurrentWeaponHelp_Ar" : "WeaponSelected_Help");
 				obj.SetActive (false);
 		}		
 		
@@ -1471,9 +1472,11 @@ public class GameLoop : gameManager
 								PlayerPrefs.SetString ("screen", "main");
 								GoKitLite.instance.stopAllTweens (true);
 								Destroy (gameObject);
+								Time.timeScale = 1;
 								Dictionary<string, string> articleParams = new Dictionary<string, string> ();
-						articleParams.Add ("Restart", "restarted");
+						articleParams.Add ("Achievement", "achievement page");
 						WSFlurryBinding.Instance.logEvent(regionName[PlayerPrefs.GetInt ("rgn")] + " " + PlayerPrefs.GetInt ("lvl"), articleParams, false);
+								Application.LoadLevel (1);
 		
 								return;
 						}
@@ -1728,6 +1731,8 @@ public class GameLoop : gameManager
 		private void showStatScreen ()
 		{
 				if (tutorialLevel && !tutorialEnd) {
+						if (fadeFlow != null)
+								return;
 						fadeFlow = new GoTweenFlow ();
 						fadeFlow.autoRemoveOnComplete = true;
 						BlackFadeIn = new GoTween (black_img.transform, 1f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, 1f), GoMaterialColorType.Color, false), null);
@@ -2152,7 +2157,7 @@ public class GameLoop : gameManager
 														
 														break;
 												case "swipeup":							
-														if (mushroomTutorial && !(swipeUp)) {
+														if (mushroomTutorial && mushroomClose && !(swipeUp)) {
 																if (isArabic ()) {
 																		animateBonusText (8);
 																} else {

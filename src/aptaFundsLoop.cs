@@ -67,7 +67,7 @@ public class aptaFundsLoop : menuManager {
 
 
 		// Escape returns here so the back button is not handled twice in the same frame.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			ML.goBack();
 			ML.buttonClick_Source.Play ();
 			return;

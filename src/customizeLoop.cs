@@ -205,7 +205,7 @@ public class customizeLoop : menuManager {
 			}
 
 
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			ML.goBack();
 			ML.buttonClick_Source.Play ();
 			return;

@@ -376,7 +376,7 @@ public class levelsLoop : menuManager
 		}
 		
 	
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			ML.goBack();
 			ML.buttonClick_Source.Play ();

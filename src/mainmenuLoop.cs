@@ -111,7 +111,7 @@ public class mainmenuLoop : menuManager {
 		if(!ML.isbuttonsActivated()) {
 			// The hardware Menu key opens settings and returns at once, so no on-screen button is
 			// handled in the same frame.
-			if(Input.GetKey(KeyCode.Menu))
+			if(Input.GetKeyDown(KeyCode.Menu))
 			{
 				settings_Screen();
 				ML.buttonClick_Source.Play();

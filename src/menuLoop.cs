@@ -68,6 +68,8 @@ public class menuLoop : MonoBehaviour
 	private bool isTapjoyConnected = false;
     public string _appId = "YOUR_INMOBI_APP_ID";
     private string tapPointsLabel = string.Empty;
+    // Points asked to be spent and not yet answered; they are credited once the spend succeeds.
+    private int tapPointsSpending = 0;
 
     void OnApplicationPause(bool pause)
     {
@@ -601,17 +603,13 @@ public class menuLoop : MonoBehaviour
         // QueryTapPoints is read a second time here, so the label and the credited amount come
         // from separate calls.
         int tmpAptaFunds = TapjoyPlugin.QueryTapPoints();
-        // Credits the full balance reported by Tapjoy, so every point still on the server is added
-        // to the saved funds each time this callback fires.
-        up.incrementAptaFundsToFile((uint)tmpAptaFunds);
-        Dictionary<string, string> aptaFlurry = new Dictionary<string, string>();
-        aptaFlurry.Add("Amount", tmpAptaFunds + "");
-        WSFlurryBinding.Instance.logEvent("AptaFunds_page", aptaFlurry, false);
-
-        // Spending the whole queried balance right after crediting it keeps the same points from
-        // being credited again on the next GetTapPoints call.
+        // A balance that comes again while its spend is unanswered is the same points: left alone.
+        if (tapPointsSpending > 0)
+            return;
+        // The whole balance is spent on the server; TapPointsSpent credits it to the saved funds,
+        // so points are credited only once they have left the server.
+        tapPointsSpending = tmpAptaFunds;
         TapjoyPlugin.SpendTapPoints(tmpAptaFunds);
-        UnityEngine.Debug.Log("Awarded to user " + tmpAptaFunds);
     }
 
     public void TapPointsLoadedError(string message)
@@ -624,12 +622,21 @@ public class menuLoop : MonoBehaviour
     {
         Debug.Log("TapPointsSpent: " + message);
         tapPointsLabel = "Total TapPoints: " + TapjoyPlugin.QueryTapPoints();
+
+        int tmpAptaFunds = tapPointsSpending;
+        tapPointsSpending = 0;
+        up.incrementAptaFundsToFile((uint)tmpAptaFunds);
+        Dictionary<string, string> aptaFlurry = new Dictionary<string, string>();
+        aptaFlurry.Add("Amount", tmpAptaFunds + "");
+        WSFlurryBinding.Instance.logEvent("AptaFunds_page", aptaFlurry, false);
+        UnityEngine.Debug.Log("Awarded to user " + tmpAptaFunds);
     }
 
     public void TapPointsSpendError(string message)
     {
         Debug.Log("TapPointsSpendError: " + message);
         tapPointsLabel = "TapPointsSpendError: " + message;
+        tapPointsSpending = 0;
     }
 
     public void TapPointsAwarded(string message)

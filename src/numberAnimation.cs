@@ -18,7 +18,11 @@ public class numberAnimation : MonoBehaviour {
 			GetComponent<SetArabic3dTextHindu>()._Start();
 		done = false;
 		if(autoStart){
-			if(initNumber< finishInt){
+			if(initNumber == finishInt){
+				setText(finishInt + "");
+				makdeDone();
+			}
+			else if(initNumber< finishInt){
 				StartCoroutine("incrementNumber");
 			}
 			else {
@@ -60,10 +64,10 @@ public class numberAnimation : MonoBehaviour {
 		// less than a frame.
 		yield return new WaitForSeconds(delayTime);
 		
-		// Steps by 5% of finishInt. Counting from 5 to 200 goes up in steps of 10, shows 195 and
-		// then ends on 205.
+		// Steps by 5% of finishInt, and the last step stops on it: counting from 5 to 200 goes up in
+		// steps of 10, shows 195 and then ends on 200.
 		float calculateIncrement = finishInt*0.05f;
-		initNumber+=calculateIncrement;
+		initNumber = Mathf.Min(initNumber + calculateIncrement, finishInt);
 		GetComponent<TextMesh>().text = ((int)initNumber) + "";
 		if( Globals.instance.arabic)
 			GetComponent<SetArabic3dTextHindu>()._Start();

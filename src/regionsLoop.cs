@@ -41,7 +41,7 @@ public class regionsLoop : menuManager {
     {
         // Escape returns before any button is read, so one frame never navigates both back and
         // forward.
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             ML.goBack();
             ML.buttonClick_Source.Play();

@@ -49,7 +49,7 @@ public class settingsLoop : menuManager {
 
     // Update is called once per frame
     void Update() {
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             ML.goBack();
             ML.buttonClick_Source.Play();

@@ -348,7 +348,7 @@ public class upgradeLoop : menuManager {
             InMobiAndroid.destroyBanner();
         }
 
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             ML.goBack();
             ML.buttonClick_Source.Play();

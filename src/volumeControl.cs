@@ -36,11 +36,12 @@ public class volumeControl : MonoBehaviour {
             transform.position.y,
             screenPoint.z);
         var mousePos = Camera.main.ScreenToWorldPoint(screenMousePos) + offset;
-		//dont go out of range
+		//dont go out of range: a drag past either end stops the knob on that end
+		mousePos.x = Mathf.Clamp(mousePos.x + trackingOffset, volumeTrack.renderer.bounds.min.x, volumeTrack.renderer.bounds.max.x) - trackingOffset;
 		//for odd reasons max is min and min is max of things like rotation 
 		//but since track is only 1 cube and has rotation of its own correction must be inverted here
-		if(volumeTrack.renderer.bounds.max.x > mousePos.x+trackingOffset){
-			if(volumeTrack.renderer.bounds.min.x < mousePos.x+trackingOffset){
+		if(volumeTrack.renderer.bounds.max.x >= mousePos.x+trackingOffset){
+			if(volumeTrack.renderer.bounds.min.x <= mousePos.x+trackingOffset){
 				transform.position = mousePos;
 				//ths function converts volume to percentage
 				soundVolume = (transform.position.x - volumeTrack.renderer.bounds.min.x)*1.0f/ volumeTrack.renderer.bounds.size.x;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Slider knob dragged by a single touch; the knob moves only while it stays inside the horizontal
-/// bounds of volumeTrack's renderer.
+/// Slider knob dragged by a single touch; the knob moves within the horizontal bounds of
+/// volumeTrack's renderer and sets the volume by where it stands on the track.
 /// </summary>
 [RequireComponent(typeof(MeshCollider))]
 public class volumeControlIphone : MonoBehaviour
@@ -42,12 +42,16 @@ public class volumeControlIphone : MonoBehaviour
 					Vector3 curPosition = new Vector3(touch.position.x, transform.position.y, screenPoint.z);
 					Vector3 curPos = Camera.main.ScreenToWorldPoint(curPosition) + offset;
 
-					// Both bounds are strict, so the knob stops just short of either end of the
-					// track.
-					if ( curPos.x + trackingOffset < volumeTrack.renderer.bounds.max.x )
+					// A drag past either end of the track stops the knob on that end.
+					curPos.x = Mathf.Clamp(curPos.x + trackingOffset, volumeTrack.renderer.bounds.min.x, volumeTrack.renderer.bounds.max.x) - trackingOffset;
+					if ( curPos.x + trackingOffset <= volumeTrack.renderer.bounds.max.x )
 					{
-						if ( curPos.x + trackingOffset > volumeTrack.renderer.bounds.min.x )
+						if ( curPos.x + trackingOffset >= volumeTrack.renderer.bounds.min.x )
+						{
 							transform.position = curPos;
+							soundVolume = (transform.position.x - volumeTrack.renderer.bounds.min.x) / volumeTrack.renderer.bounds.size.x;
+							updateDisplayText();
+						}
 					}
 				}
 			}

@@ -117,7 +117,11 @@ public class GameTests
 	[Fact]
 	public void PedalsSetTheWheelTorqueAndSwipesTiltTheCar()
 	{
-		using (Play p = Game())
+		// Under the name of the mushroom tutorial's level, which has no mushroom here: its swipe help never comes up.
+		using (Play p = Game(1, 0, new[] { 10, 20, 30 }, None, None, None, () => {
+			File.Copy(Path.Combine(Application.dataPath, "assets", "test.wix"), Path.Combine(Application.dataPath, "assets", "rg01-l06.wix"), true);
+			PlayerPrefs.SetString("level", "rg01-l06.wix");
+		}))
 		{
 			string log = p.Run(Start, "wait 4");
 			Probe torque = Watch(() => Car.frontWheel_L.motorTorque);
@@ -291,6 +295,10 @@ public class GameTests
 			Assert.Contains("[scene] loaded 1 menu", log);
 			Assert.True(Play.Active("levelScreen"));
 			Assert.DoesNotContain("[exception]", log.Substring(0, log.IndexOf("[scene] loaded 1")));
+			p.Host.Start("game");
+			Assert.Contains("[scene] loaded 1 menu", p.Run(Start, "wait 4", "tap Pause_HUD", "tap inGameMenu_acheivment_HUD-"));
+			Assert.True(Play.Active("mainMenuScreen"));
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 
@@ -321,6 +329,13 @@ public class GameTests
 			Assert.False(Play.Active("Levelsthumbs-1/lockKey"));
 			Assert.True(Play.Active("Levelsthumbs-2/lockKey"));
 			Assert.DoesNotContain("[exception]", log.Substring(0, log.IndexOf("[scene] loaded 1")));
+			p.Host.Start("game");
+			GameLoop loop = GameObject.Find("MainLoop").GetComponent<GameLoop>();
+			loop.tutorialLevel = true;	// a tutorial level fades to black in a second, once, and goes on to its storyboard
+			Probe fade = Watch(() => loop.black_img.renderer.material.color.a);
+			string tutorial = p.Run(Start, "wait 4") + Win(p) + p.Run("wait 2");
+			Assert.True((float)fade.Seen.Max() > 0.95f);
+			Assert.Single(tutorial.Split('\n'), l => l.Contains("Storyboard01"));
 		}
 	}
 

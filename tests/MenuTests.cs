@@ -4,6 +4,15 @@ using Xunit;
 
 public class MenuTests
 {
+	/// <summary>The back key held down for a few frames: one step back.</summary>
+	static void HoldEscape(Play p)
+	{
+		Input.held.Add(KeyCode.Escape); Input.down.Add(KeyCode.Escape);
+		p.Host.Frames(3);
+		Input.held.Remove(KeyCode.Escape); Input.up.Add(KeyCode.Escape);
+		p.Host.Frames(2);
+	}
+
 	[Fact]
 	public void FirstRunFlowReachesLevelOneAndBackWalksBack()
 	{
@@ -19,6 +28,11 @@ public class MenuTests
 			p.Run("tap regionScreen/region0/button", "key Escape");
 			Assert.True(Play.Active("regionScreen"));
 			p.Run("tap regionScreen/backButton");
+			Assert.True(Play.Active("mainMenuScreen"));
+			p.Run("tap play", "tap regionScreen/region0/button");
+			HoldEscape(p);
+			Assert.True(Play.Active("regionScreen"));
+			HoldEscape(p);
 			Assert.True(Play.Active("mainMenuScreen"));
 			p.Run("tap play", "tap regionScreen/region0/button", "tap Levelsthumbs-1");
 			Assert.Equal(1, Application.loadedLevel);

@@ -26,7 +26,7 @@ public class ScriptTests
 				Assert.Contains("Facebook login failed: No Facebook account", p.Run("tap signin_Button"));
 				FacebookAndroid.canLogIn = true;
 				string log = p.Run("tap signin_Button");
-				Assert.Contains("Successfully logged in to Facebook", log);
+				Assert.Single(log.Split('\n'), l => l.Contains("Successfully logged in to Facebook"));
 				Assert.Contains("reauthorizationSucceededEvent", log);
 				Assert.Null(GameObject.Find("signin_Button"));
 				p.Run("tap logout_Button");
@@ -96,6 +96,10 @@ public class ScriptTests
 			p.Run("drag 640 240 660 240", "swipe 640 400 660 400");
 			Assert.Contains("text knob/displayText: 75%", p.Host.Show());
 			Assert.Equal(0.25f, GameObject.Find("iphone/knob").transform.position.x, 3);
+			Assert.Contains("text iphone/knob/displayText: 75%", p.Host.Show());
+			p.Run("drag 660 240 760 240", "swipe 660 400 760 400");	// past the track's right end
+			Assert.Contains("text knob/displayText: 100%", p.Host.Show());
+			Assert.Contains("text iphone/knob/displayText: 100%", p.Host.Show());
 		}
 	}
 
@@ -145,6 +149,15 @@ public class ScriptTests
 			Assert.Equal("hi there", One<textAnimationGUI>().guiText.text);
 			Assert.Contains("text typing: HELLO", p.Host.Show());
 			Assert.Equal("١٠٠", GameObject.Find("number").GetComponent<TextMesh>().text);
+			numberAnimation number = One<numberAnimation>();
+			number.setInitialNumber(5); number.setFinishNumber(200); number._Start();	// steps of 10 from 5: the last one stops on 200
+			GameObject same = new GameObject("same"); same.AddComponent<TextMesh>(); same.AddComponent<SetArabic3dTextHindu>();
+			numberAnimation sameNumber = same.AddComponent<numberAnimation>();
+			sameNumber.autoStart = true; sameNumber.initNumber = 7; sameNumber.finishInt = 7;
+			p.Run("wait 1.5");
+			Assert.Equal("٢٠٠", number.GetComponent<TextMesh>().text);
+			Assert.Equal("٧", same.GetComponent<TextMesh>().text);
+			Assert.True(sameNumber.isFinished());
 			Assert.DoesNotContain(GameObject.Find("ObjectPool").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 			Assert.Equal(3, GameObject.Find("ObjectPool").transform.childCount);
 			GameObject tilt = GameObject.Find("tilt");
