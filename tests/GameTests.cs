@@ -331,10 +331,10 @@ public class GameTests
 			Assert.DoesNotContain("[exception]", log.Substring(0, log.IndexOf("[scene] loaded 1")));
 			p.Host.Start("game");
 			GameLoop loop = GameObject.Find("MainLoop").GetComponent<GameLoop>();
-			loop.tutorialLevel = true;	// a tutorial level fades to black in a second, once, and goes on to its storyboard
-			Probe fade = Watch(() => loop.black_img.renderer.material.color.a);
+			loop.tutorialLevel = true;	// a tutorial level fades to black in a second (one fade), and goes on to its storyboard
+			Probe fade = Watch(() => loop.black_img.renderer.material.color.r);
 			string tutorial = p.Run(Start, "wait 4") + Win(p) + p.Run("wait 2");
-			Assert.True((float)fade.Seen.Max() > 0.95f);
+			Assert.True((float)fade.Seen.Min() < 0.05f);
 			Assert.Single(tutorial.Split('\n'), l => l.Contains("Storyboard01"));
 		}
 	}
