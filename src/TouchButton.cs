@@ -155,6 +155,7 @@ public class TouchButton : MonoBehaviour {
 						}
 						if(!Physics.Raycast(ray, out hit) || hit.transform != transform){
 							pressed = false;
+							setFingerId(-1);
 							return true;
 						}
 						setFingerId(-1);

@@ -51,6 +51,7 @@ public class confirmationLoop : menuManager {
 				tarkiyat.gameObject.SetActive(true);		
 				tarkiya.gameObject.SetActive(false);
 			}
+			upgradesTxtMeshAr.gameObject.SetActive(true);
 			upgradesTxtMeshAr.text=number.ToString();
 			upgradesTxtMeshAr.GetComponent<SetArabic3dTextHindu>()._Start();
 		}

@@ -148,6 +148,9 @@ public class customizeLoop : menuManager {
 							makeAllFlagsTouchable();
 						}
 					}
+					// A drag that ends above the strip gives the flags back too.
+					else
+						makeAllFlagsTouchable();
 				}
 				
 			}

@@ -199,8 +199,8 @@ public class mainmenuLoop : menuManager {
 			GoTween play_Tween = new GoTween(play.transform, 0.95f, new GoTweenConfig().localPosition(new Vector3(-4.868282f, -900.0f, -2.0f), false).setEaseType(GoEaseType.ExpoIn));
 			GoTween mainLogo_Tween = new GoTween(main_aptalogo.transform, 1.7f, new 	GoTweenConfig().localPosition(new Vector3(2.4f, -4.0f, -2.0f), false).setEaseType(GoEaseType.ExpoInOut));
 			GoTween leftMeter_Tween = new GoTween(main_leftMeter.transform, 0.8f, new GoTweenConfig().localPosition(new Vector3(-1155.0f, -8.1f, -1.0f), false).setEaseType(GoEaseType.ExpoIn));
-			GoTween FacebookLoginEnTween = new GoTween(FacebookLoginEn.transform, 0.95f, new GoTweenConfig().localPosition(new Vector3(FacebookLoginEn.transform.position.x, -900.0f, -2.0f), false).setEaseType(GoEaseType.ExpoIn));
-			GoTween FacebookLoginArTween = new GoTween(FacebookLoginAr.transform, 0.95f, new GoTweenConfig().localPosition(new Vector3(FacebookLoginAr.transform.position.x, -900.0f, -2.0f), false).setEaseType(GoEaseType.ExpoIn));
+			GoTween FacebookLoginEnTween = new GoTween(FacebookLoginEn.transform, 0.95f, new GoTweenConfig().localPosition(new Vector3(FacebookLoginEn.transform.localPosition.x, -900.0f, -2.0f), false).setEaseType(GoEaseType.ExpoIn));
+			GoTween FacebookLoginArTween = new GoTween(FacebookLoginAr.transform, 0.95f, new GoTweenConfig().localPosition(new Vector3(FacebookLoginAr.transform.localPosition.x, -900.0f, -2.0f), false).setEaseType(GoEaseType.ExpoIn));
 			
 			// Insert times stagger the pieces. The flow ends with the logo tween at 0.5 + 1.7 =
 			// 2.2 s, and only then does the completion handler run.

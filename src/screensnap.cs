@@ -35,19 +35,18 @@ public class screensnap : MonoBehaviour
 	{
 		int height = Screen.height; //get screen height
 		int width = Screen.width; //get screen width
-		int camOrtho = 0;
+		float camOrtho = 0;
 		if(OrthographicCamera != null) //if we have an orthorgraphic camera use that
 		{	
-			camOrtho = (int)OrthographicCamera.orthographicSize;
+			camOrtho = OrthographicCamera.orthographicSize;
 		}
 		else // otherwise use the main camera
 		{
-			camOrtho = (int)Camera.main.orthographicSize;	
+			camOrtho = Camera.main.orthographicSize;	
 		}	
 		// orthographicSize is half the view height in world units, and this scales it by the
-		// aspect ratio to get half the width. Both use integer maths: size 5 on 1920x1080 gives
-		// 1920*5/1080 = 8, not 8.89, and a size of 5.5 is first cut to 5.
-		int camPixelWidth = (width * camOrtho) / height; //caclulate the x width of the resolution specified
+		// aspect ratio to get half the width: size 5 on 1920x1080 gives 1920*5/1080 = 8.89.
+		float camPixelWidth = (width * camOrtho) / height; //caclulate the x width of the resolution specified
 		float zAxis = this.transform.localPosition.z; //get the current z axis position of the object
 		switch(snappingPosition) //switch on the snapping position
 		{

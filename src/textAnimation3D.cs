@@ -87,7 +87,10 @@ public class textAnimation3D : MonoBehaviour {
 		return WritingFinished;
 	}
 
+	// A start or typing step still pending is stopped first, so only one chain types.
 	public void _playWithWaitTime(float sec) {
+		StopCoroutine("waitBeforBegin");
+		StopCoroutine("writeText");
 		forceStop = false;
 		delayBeforeStart = sec;
 		StartCoroutine("waitBeforBegin");
@@ -98,6 +101,8 @@ public class textAnimation3D : MonoBehaviour {
 	}
 
 	public void _play() {
+		StopCoroutine("waitBeforBegin");
+		StopCoroutine("writeText");
 		forceStop = false;
 		_Start();
 	}

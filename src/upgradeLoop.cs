@@ -141,9 +141,12 @@ public class upgradeLoop : menuManager {
     public void refreshUpgrades()
     {
         // A locked car disables all six slots, shows their lock keys and hides the purchase
-        // widgets.
+        // widgets; an unlocked car shows them again.
         if (regionsMedalions[carRegion] <= totalMedalions)
         {
+            restoreUpgrade.gameObject.SetActive(true);
+            fullUpgrade.gameObject.SetActive(true);
+            formatedPrice.gameObject.SetActive(true);
             for (int i = 0; i < levels.Length; i++)
             {
                 levels[i].transform.parent.parent.gameObject.GetComponent<TouchButton>().enabled = true;
@@ -313,7 +316,7 @@ public class upgradeLoop : menuManager {
                     if (num <= aptaFunds)
                     {
                         // Charges the cost of the current level before incrementing. The analytics
-                        // entry below reads the cost after the increment.
+                        // entry below records that same cost.
                         decreaseAptaFunds(levels[i].getAptaFundsRequirments());
                         levels[i].incrementUpgrade(1);
                         up.setCarUpgrade(carRegion, (UserProgress.weaponType)i, levels[i].getUpgrade());
@@ -321,7 +324,7 @@ public class upgradeLoop : menuManager {
 
 
                         Dictionary<string, string> articleParams = new Dictionary<string, string>();
-                        articleParams.Add("Car " + carRegion, upgradesName[i] + " " + levels[i].getAptaFundsRequirments());
+                        articleParams.Add("Car " + carRegion, upgradesName[i] + " " + num);
                         WSFlurryBinding.Instance.logEvent ("Upgrades_page", articleParams);
                         if (isCarFullUpgraded (carRegion)) {
 							fullUpgrade.collider.enabled = false;

@@ -113,6 +113,22 @@ public class MenuTests
 			p.Run("tap no", "tap upgradesScreen/next");
 			Assert.True(Play.Active("upgradesScreen/car1") && Play.Active("upgradesScreen/LockKey"));
 			Assert.False(GameObject.Find("upgradesScreen/slot0").GetComponent<TouchButton>().enabled);
+			Assert.False(Play.Active("upgradesScreen/fullUpgrade") || Play.Active("upgradesScreen/formatedPrice"));
+			p.Run("tap upgradesScreen/previous");
+			Assert.True(Play.Active("upgradesScreen/fullUpgrade") && Play.Active("upgradesScreen/restoreUpgrade") && Play.Active("upgradesScreen/formatedPrice"));
+		}
+		// From a fully upgraded car to an open one that is not: its full upgrade is offered again.
+		using (Play p = new Play("menu", () => {
+			UserProgress up = new UserProgress();
+			for (int w = 0; w < 6; w++) up.setCarUpgrade(0, (UserProgress.weaponType)w, 10);
+			up.saveCarUpgradesToFile();
+			for (int l = 0; l < 7; l++) new UserProgress().setMedalion(0, l, 3);
+		}))
+		{
+			p.Run("tap upgrades");
+			Assert.False(Play.Active("upgradesScreen/fullUpgrade"));
+			p.Run("tap upgradesScreen/next");
+			Assert.True(Play.Active("upgradesScreen/fullUpgrade"));
 		}
 	}
 

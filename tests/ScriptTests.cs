@@ -109,6 +109,10 @@ public class ScriptTests
 		using (Play p = new Play("dragObject"))
 		{
 			Assert.Equal(new Vector3(6, 4, 0), One<screensnap>().transform.localPosition);
+			One<screensnap>().OrthographicCamera.orthographicSize = 5.5f;	// half the screen 8.8 wide and 5.5 high
+			One<screensnap>()._Start();
+			Assert.Equal(6.8f, One<screensnap>().transform.localPosition.x, 3);
+			Assert.Equal(4.5f, One<screensnap>().transform.localPosition.y, 3);
 			p.Run("drag 640 400 720 320");
 			Assert.Equal(new Vector3(1, 1, 10), One<dragObject>().transform.position);
 		}
@@ -139,13 +143,15 @@ public class ScriptTests
 			Material[] mats = offsets.Select(n => GameObject.Find(n).renderer.material).ToArray();
 			Vector2[] before = mats.Select(m => m.mainTextureOffset).ToArray();
 			Vector3 dna = GameObject.Find("dna").transform.position, bonus = GameObject.Find("tiltBonus").transform.position;
-			p.Run("wait 0.5");
+			One<textAnimation3D>()._stop(); One<textAnimation3D>()._play();	// again before its pending step: one typing goes on
+			string log = p.Run("wait 0.5");
 			for (int i = 0; i < offsets.Length; i++) Assert.NotEqual(before[i], mats[i].mainTextureOffset);
 			Assert.InRange(One<textAnimationGUI>().guiText.text.Length, 1, 7);
 			Assert.True(GameObject.Find("dna").transform.position.y > dna.y && GameObject.Find("tiltBonus").transform.position.y > bonus.y);
 			Assert.InRange(GameObject.Find("flashing").renderer.material.color.a, 0.5f, 0.515f);
 			foreach (string n in new[] { "spinning", "simpleRotation", "circles/CircleOne", "circles/CircleTwo" }) Assert.NotEqual(0, GameObject.Find(n).transform.eulerAngles.z);
-			p.Run("wait 2.5");
+			log += p.Run("wait 2.5");
+			Assert.DoesNotContain("[exception]", log);
 			Assert.Equal("hi there", One<textAnimationGUI>().guiText.text);
 			Assert.Contains("text typing: HELLO", p.Host.Show());
 			Assert.Equal("١٠٠", GameObject.Find("number").GetComponent<TextMesh>().text);
