@@ -148,6 +148,9 @@ public class customizeLoop : menuManager {
 							makeAllFlagsTouchable();
 						}
 					}
+					// A drag that ends above the strip gives the flags back too.
+					else
+						makeAllFlagsTouchable();
 				}
 				
 			}
@@ -205,7 +208,7 @@ public class customizeLoop : menuManager {
 			}
 
 
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			ML.goBack();
 			ML.buttonClick_Source.Play ();
 			return;

@@ -27,7 +27,7 @@ public class ScriptTests
 				Assert.Contains("Facebook login failed: No Facebook account", p.Run("tap signin_Button"));
 				FacebookAndroid.canLogIn = true;
 				string log = p.Run("tap signin_Button");
-				Assert.Contains("Successfully logged in to Facebook", log);
+				Assert.Single(log.Split('\n'), l => l.Contains("Successfully logged in to Facebook"));
 				Assert.Contains("reauthorizationSucceededEvent", log);
 				Assert.Null(GameObject.Find("signin_Button"));
 				p.Run("tap logout_Button");
@@ -97,6 +97,10 @@ public class ScriptTests
 			p.Run("drag 640 240 660 240", "swipe 640 400 660 400");
 			Assert.Contains("text knob/displayText: 75%", p.Host.Show());
 			Assert.Equal(0.25f, GameObject.Find("iphone/knob").transform.position.x, 3);
+			Assert.Contains("text iphone/knob/displayText: 75%", p.Host.Show());
+			p.Run("drag 660 240 760 240", "swipe 660 400 760 400");	// past the track's right end
+			Assert.Contains("text knob/displayText: 100%", p.Host.Show());
+			Assert.Contains("text iphone/knob/displayText: 100%", p.Host.Show());
 		}
 	}
 
@@ -106,6 +110,10 @@ public class ScriptTests
 		using (Play p = new Play("dragObject"))
 		{
 			Assert.Equal(new Vector3(6, 4, 0), One<screensnap>().transform.localPosition);
+			One<screensnap>().OrthographicCamera.orthographicSize = 5.5f;	// half the screen 8.8 wide and 5.5 high
+			One<screensnap>()._Start();
+			Assert.Equal(6.8f, One<screensnap>().transform.localPosition.x, 3);
+			Assert.Equal(4.5f, One<screensnap>().transform.localPosition.y, 3);
 			p.Run("drag 640 400 720 320");
 			Assert.Equal(new Vector3(1, 1, 10), One<dragObject>().transform.position);
 		}
@@ -136,16 +144,27 @@ public class ScriptTests
 			Material[] mats = offsets.Select(n => GameObject.Find(n).renderer.material).ToArray();
 			Vector2[] before = mats.Select(m => m.mainTextureOffset).ToArray();
 			Vector3 dna = GameObject.Find("dna").transform.position, bonus = GameObject.Find("tiltBonus").transform.position;
-			p.Run("wait 0.5");
+			One<textAnimation3D>()._stop(); One<textAnimation3D>()._play();	// again before its pending step: one typing goes on
+			string log = p.Run("wait 0.5");
 			for (int i = 0; i < offsets.Length; i++) Assert.NotEqual(before[i], mats[i].mainTextureOffset);
 			Assert.InRange(One<textAnimationGUI>().guiText.text.Length, 1, 7);
 			Assert.True(GameObject.Find("dna").transform.position.y > dna.y && GameObject.Find("tiltBonus").transform.position.y > bonus.y);
 			Assert.InRange(GameObject.Find("flashing").renderer.material.color.a, 0.5f, 0.515f);
 			foreach (string n in new[] { "spinning", "simpleRotation", "circles/CircleOne", "circles/CircleTwo" }) Assert.NotEqual(0, GameObject.Find(n).transform.eulerAngles.z);
-			p.Run("wait 2.5");
+			log += p.Run("wait 2.5");
+			Assert.DoesNotContain("[exception]", log);
 			Assert.Equal("hi there", One<textAnimationGUI>().guiText.text);
 			Assert.Contains("text typing: HELLO", p.Host.Show());
 			Assert.Equal("١٠٠", GameObject.Find("number").GetComponent<TextMesh>().text);
+			numberAnimation number = One<numberAnimation>();
+			number.setInitialNumber(5); number.setFinishNumber(200); number._Start();	// steps of 10 from 5: the last one stops on 200
+			GameObject same = new GameObject("same"); same.AddComponent<TextMesh>(); same.AddComponent<SetArabic3dTextHindu>();
+			numberAnimation sameNumber = same.AddComponent<numberAnimation>();
+			sameNumber.autoStart = true; sameNumber.initNumber = 7; sameNumber.finishInt = 7;
+			p.Run("wait 1.5");
+			Assert.Equal("٢٠٠", number.GetComponent<TextMesh>().text);
+			Assert.Equal("٧", same.GetComponent<TextMesh>().text);
+			Assert.True(sameNumber.isFinished());
 			Assert.DoesNotContain(GameObject.Find("ObjectPool").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 			Assert.Equal(3, GameObject.Find("ObjectPool").transform.childCount);
 			GameObject tilt = GameObject.Find("tilt");
