@@ -14,8 +14,8 @@ public class CarFlip : MonoBehaviour {
 	void OnCollisionEnter(Collision acollider){
 		print ("collision enter");
 		print(acollider.gameObject.name);
-		// Ground is looked up on the hit object's parent, so every object hit must have a parent.
-		if(acollider.gameObject.transform.parent.gameObject.GetComponent<Ground>() != null){
+		// Ground is looked up on the hit object's parent; an object without a parent is no ground.
+		if(acollider.gameObject.transform.parent != null && acollider.gameObject.transform.parent.gameObject.GetComponent<Ground>() != null){
 			print ("collided with the ground. " + acollider.gameObject.name);
 		}
 	}

@@ -12,6 +12,7 @@ public class CarOffsetParallaxScroll : MonoBehaviour {
 	CarBody c;
 
 	float offset;
+	float startScrollSpeed;
 	float movement;
 	public float constantYOffset;
 	public float moveX = 0f, moveY = 0f;
@@ -33,6 +34,7 @@ public class CarOffsetParallaxScroll : MonoBehaviour {
 			movement = 1f/((100f-carScrollPercent)*( 100*movePercentMultiplier) );
 		else
 			movement = 0;
+		startScrollSpeed = scrollSpeed;
 		
 		if(on)
 			TurnOn();
@@ -63,6 +65,7 @@ public class CarOffsetParallaxScroll : MonoBehaviour {
 	
 	public void TurnOn() {
 		on = true;
+		scrollSpeed = startScrollSpeed;
 		offset = 0.1f;
 		_material.mainTextureOffset = new Vector2(0f, 0.5f);
 	}

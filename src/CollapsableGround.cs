@@ -44,6 +44,7 @@ public class CollapsableGround : MonoBehaviour {
 		StopAllCoroutines();
 		
 		interpolated =false;
+		falling = false;
 		
 		
 		transform.rotation = originRot;

@@ -13,11 +13,13 @@ public class OffsetParallaxScroll : MonoBehaviour {
 	public bool on = true;
 
 	float offset;
+	float startScrollSpeed;
 
 	protected Material _material;
 
 	void Awake() {
 		_material = renderer.material;
+		startScrollSpeed = scrollSpeed;
 		if(on)
 			TurnOn();
 		else
@@ -41,6 +43,7 @@ public class OffsetParallaxScroll : MonoBehaviour {
 	
 	public void TurnOn() {
 		on = true;
+		scrollSpeed = startScrollSpeed;
 		offset = 0.1f;
 		_material.mainTextureOffset = new Vector2(0f, 0.5f);
 	}

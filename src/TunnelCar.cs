@@ -53,11 +53,11 @@ public class TunnelCar : MonoBehaviour {
 			// negative.
 			shake_intensity -= shake_decay;
 		} else {
-			// A Lerp factor of 3, 4 or 5 clamps to 1, so each component jumps straight to zero.
+			// A Lerp factor of 3, 4 or 5 clamps to 1, so the body jumps straight back to no rotation.
 			body.transform.rotation = new Quaternion(Mathf.Lerp(body.transform.rotation.x, 0, 3), 
 			                                       Mathf.Lerp(body.transform.rotation.y, 0, 4), 
 			                                       Mathf.Lerp(body.transform.rotation.z, 0, 4), 
-			                                       Mathf.Lerp(body.transform.rotation.w, 0, 5));
+			                                       Mathf.Lerp(body.transform.rotation.w, 1, 5));
 		}
 
 

@@ -44,10 +44,10 @@ public class joystickPlane :MonoBehaviour {
 		//if joystick is pressed
 		if(joyst.isPressed() == true){			
 			for(int i = 0; i < Input.touchCount; i++){
-				// b stays true from a reset until the first touch, so the press position becomes
+				// b stays true from a reset until the pressing finger's touch, so its position becomes
 				// the stick's centre only once per press.
-				if(b){
-					initScreenJoysPos = new Vector3(Input.mousePosition.x,Input.mousePosition.y,0);
+				if(b && joyst.getFingerId() == Input.GetTouch(i).fingerId){
+					initScreenJoysPos = new Vector3(Input.GetTouch(i).position.x,Input.GetTouch(i).position.y,0);
 					b = false;
 					if(BackGround != null){
 						BackGround.transform.position = OrthoCam.ScreenToWorldPoint(new Vector3(initScreenJoysPos.x,initScreenJoysPos.y,2));

@@ -55,11 +55,11 @@ public class touchRotate : MonoBehaviour {
 				{
 					
 					// A vertical swipe turns the target about x, and a horizontal swipe turns it
-					// about y with the sign flipped.
+					// about y with the sign flipped. Past 45 degrees (x reads 270 to 360 below 0) x only turns back.
 					X = rotate.deltaPosition.y * rotationRateX;
-					if(targetItem.transform.rotation.eulerAngles.x > 45f)
+					if(targetItem.transform.rotation.eulerAngles.x > 45f && targetItem.transform.rotation.eulerAngles.x < 180f && X > 0f)
 					{
-						X= 45f;
+						X= 0f;
 					}
 
 					targetItem.transform.Rotate(X, (-rotate.deltaPosition.x*rotationRateY), 0, Space.World);

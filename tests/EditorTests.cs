@@ -195,15 +195,20 @@ public class EditorTests
 			string log = p.Run("click 80 477", "click 1185 290", "click 80 477", Palette, Flat, "drag 255 92 1270 470", EnemiesTab, "drag 55 92 700 380", "click 464 20", "drag 105 92 600 470",
 				Save, SaveName, "type Before.wix", SaveButton, Ok);
 			System.Func<int> tiles = () => GameObject.FindGameObjectWithTag("FallingGround").GetComponentsInChildren<CollapsableGround>().Length;
+			System.Func<int> dropped = () => GameObject.FindGameObjectWithTag("FallingGround").GetComponentsInChildren<CollapsableGround>().Count(t => !t.rigidbody.isKinematic);
 			string before = Path.Combine(p.Dir, "data", "assets", "Before.wix");
 			GameObject[] birds = GameObject.FindGameObjectWithTag("BirdFlocks").GetComponent<BirdFlock>().birds;
 			string places = string.Join(" ", birds.Select(b => b.transform.position));
-			// The car comes near: the dabora turns to it and the birds fly off. The second test takes a new sky.
-			log += p.Run("click 80 200", "wait 1", "move CarBody 40 8", "wait 4");
+			// The car comes near: the dabora turns to it and the birds fly off; on the second tile (x 47.5) it sets all
+			// four falling, in each test. The second test takes a new sky.
+			log += p.Run("click 80 200", "wait 1", "move CarBody 40 8", "wait 4", "move CarBody 47.5 6", "wait 1.5");
 			Assert.Equal(100, Editor.enemyArray[0].GetComponent<Enemy>().health);
 			Assert.NotEqual(places, string.Join(" ", birds.Select(b => b.transform.position)));
 			Assert.Equal(4, tiles());
-			log += p.Run("click 70 210", "wait 0.3", "click 80 200", "wait 1", "click 70 210", "wait 0.3");
+			Assert.Equal(4, dropped());
+			log += p.Run("click 70 210", "wait 0.3", "click 80 200", "wait 1", "move CarBody 47.5 6", "wait 1.5");
+			Assert.Equal(4, dropped());
+			log += p.Run("click 70 210", "wait 0.3");
 			Assert.Equal(places, string.Join(" ", birds.Select(b => b.transform.position)));
 			Assert.Equal(4, tiles());
 			log += p.Run(SaveName, "type After.wix", SaveButton, Ok);

@@ -69,8 +69,24 @@ public class ScriptTests
 			Assert.Equal(new Vector2(1, 0), plane.getPositions());
 			Finger(p, TouchPhase.Ended, at.x + 100, at.y);
 			Assert.Equal(Vector2.zero, plane.getPositions());
+			// With a finger already down elsewhere (the mouse follows it), the stick's own finger sets its centre.
+			at = p.Host.ScreenPointOf(plane.gameObject);
+			Input.Touches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(at.x, at.y), phase = TouchPhase.Began });
+			Input.Touches[0] = new UnityEngine.Touch { position = new Vector2(100, 700), phase = TouchPhase.Stationary };
+			Input.mousePosition = new Vector3(100, 700, 0);
+			p.Host.Frames(1);
+			Input.Touches[1] = new UnityEngine.Touch { fingerId = 1, position = new Vector2(at.x + 100, at.y), phase = TouchPhase.Moved };
+			p.Host.Frames(1);
+			Assert.Equal(new Vector2(1, 0), plane.getPositions());
+			Finger(p, TouchPhase.Ended, at.x + 100, at.y);
 
 			Assert.Contains(" 350 ", p.Run("swipe 640 400 740 400", "show"));
+			// A swipe up turns the target about x up to the 45 degree lock, and a swipe down turns it back.
+			Transform target = One<touchRotate>().targetItem.transform;
+			p.Run("swipe 640 700 640 100");
+			Assert.InRange(target.eulerAngles.x, 45, 51);
+			p.Run("swipe 640 100 640 400");
+			Assert.InRange(target.eulerAngles.x, 15, 21);
 		}
 	}
 
@@ -82,6 +98,8 @@ public class ScriptTests
 			TunnelCar car = One<TunnelCar>();
 			p.Run("key Space", "key DownArrow");
 			Assert.True(car.shake_decay > 0 && car.Hands.animation.GetClipCount() == 2);
+			Quaternion body = car.body.transform.rotation;
+			Assert.Equal(1, Quaternion.Dot(body, body), 3);	// the shake over, the body keeps a true (unit) rotation
 			Assert.True(car.speedMultiplier < 1);
 			Assert.True(car.transform.position.y < 0);
 			Assert.Equal(-8000, GameObject.Find("ramp").transform.position.y);
@@ -147,6 +165,11 @@ public class ScriptTests
 			Assert.Equal("١٠٠", GameObject.Find("number").GetComponent<TextMesh>().text);
 			Assert.DoesNotContain(GameObject.Find("ObjectPool").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 			Assert.Equal(3, GameObject.Find("ObjectPool").transform.childCount);
+			// Turned off and on again, the parallax scrolls at its own speed (10: 0.1 a second) from 0.1.
+			GameObject.Find("parallax").GetComponent<OffsetParallaxScroll>().TurnOff();
+			GameObject.Find("parallax").GetComponent<OffsetParallaxScroll>().TurnOn();
+			p.Run("wait 0.5");
+			Assert.Equal(0.15f, mats[1].mainTextureOffset.x, 3);
 			GameObject tilt = GameObject.Find("tilt");
 			tilt.animation.CrossFade("AAAInCar");	// as CarBody hides the tilt helper
 			p.Run("wait 0.1");
