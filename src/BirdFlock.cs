@@ -31,6 +31,7 @@ public class BirdFlock : enviroment {
 	/// Requires Start to have run first, because positions is filled there.
 	/// </summary>
 	public void reset() {
+		flied = false;
 		for(int i=0;i < birds.Length;i++) {
 			birds[i].transform.position = positions[i];
 			birds[i].animation["SmallBird_Idle"].wrapMode = WrapMode.Loop;

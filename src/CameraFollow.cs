@@ -166,14 +166,13 @@ public class CameraFollow : MonoBehaviour {
                 currentSide = maxX;
             }
 
-            // wantedHeight is clamped but the position uses currentHeight, so the Y bounds do not
-            // limit the camera.
-            if (wantedHeight < minY) {
-                wantedHeight = minY;
+            // The height the camera takes is clamped, so the Y bounds limit the camera.
+            if (currentHeight < minY) {
+                currentHeight = minY;
             }
 
-            if (wantedHeight > maxY) {
-                wantedHeight = maxY;
+            if (currentHeight > maxY) {
+                currentHeight = maxY;
             }
 
             // Written before cameraParallax so layers track the new camera position.
@@ -214,9 +213,9 @@ public class CameraFollow : MonoBehaviour {
 
         //Shake Equation if Shaking
         if (shake_intensity > 0) {
-            // Shake offsets from the position captured at Shake time, not the current follow
-            // position.
-            transform.position = originPosition + UnityEngine.Random.insideUnitSphere * shake_intensity;
+            // Shake offsets the follow position, which is written below.
+            Vector3 shake = UnityEngine.Random.insideUnitSphere * shake_intensity;
+            currentSide += shake.x; currentHeight += shake.y; wantedDepth += shake.z;
             transform.rotation = new Quaternion(
             originRotation.x + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * .15f,
             originRotation.y + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * .15f,
@@ -237,12 +236,12 @@ public class CameraFollow : MonoBehaviour {
                 currentSide = maxX;
             }
 
-            if (wantedHeight < minY) {
-                wantedHeight = minY;
+            if (currentHeight < minY) {
+                currentHeight = minY;
             }
 
-            if (wantedHeight > maxY) {
-                wantedHeight = maxY;
+            if (currentHeight > maxY) {
+                currentHeight = maxY;
             }
         } else {
             wantedDepth -= 0.125f; //Retract Camera during snap

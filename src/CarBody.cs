@@ -1075,7 +1075,7 @@ public class CarBody : Car {
 			airTime = Time.time - wheelTakeOffTime;
 			
 			
-			if(!leftTilt || !rightTilt || !returnFromTilt)
+			if(!leftTilt && !rightTilt && !returnFromTilt)
 			{
 				// Quadratic air drag; 1.29 is the air density factor, 0.5*15.4*1.29 gives about
 				// 9.93 with the default airDrag.
@@ -1131,17 +1131,17 @@ public class CarBody : Car {
 				{
 					boost = false;
 					disableBoostParticles();
-					if(sfx_Boost.isPlaying && sfx_Boost.volume > 0.1f) sfx_Boost.Stop();
+					if(sfx_Boost.isPlaying) sfx_Boost.Stop();
 				}
 			} else 
 			{
-				if(sfx_Boost.isPlaying && sfx_Boost.volume > 0.1f) sfx_Boost.Stop();
+				if(sfx_Boost.isPlaying) sfx_Boost.Stop();
 				boost = false;
 				disableBoostParticles();
 			}
 		} else 
 		{
-			if(sfx_Boost && sfx_Boost.isPlaying && sfx_Boost.volume > 0.1f) sfx_Boost.Stop();
+			if(sfx_Boost && sfx_Boost.isPlaying) sfx_Boost.Stop();
 			disableBoostParticles();
 		}
 		
@@ -1558,7 +1558,7 @@ public class CarBody : Car {
 
 		// The curve value is normalised so a curve output of 5000 yields exactly EngineTorque,
 		// then split across four driven wheels.
-		float TorqueForTheWheels = CalcPower (CurrentGear, EngineRPM) * input / 4f;
+		float TorqueForTheWheels = CalcPower (CurrentGear, EngineRPM) / 4f;
 		
 		// Accelerating while the wheels still spin backwards above 10 km/h puts triple torque on
 		// the front wheels to reverse direction faster.

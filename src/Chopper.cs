@@ -58,6 +58,7 @@ public class Chopper : MonoBehaviour {
 		go = false;
 		exit = false;
 		released = false;
+		goingup = false;
 		accelerate = false;
 		xForce = 3.5f;
 		force = 4.0f;

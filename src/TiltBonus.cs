@@ -6,8 +6,8 @@ public class TiltBonus : MonoBehaviour {
 	
 	void Start () {
 		startY = transform.position.y;
-        // The integer overload excludes the upper bound, so randomSpeed is always 1.
-        randomSpeed = Random.Range(1,2);
+        // The float overload gives a speed from 1 to 2.
+        randomSpeed = Random.Range(1f,2f);
 	}
 	
 	void Update(){
