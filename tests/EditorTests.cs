@@ -200,13 +200,15 @@ public class EditorTests
 			GameObject[] birds = GameObject.FindGameObjectWithTag("BirdFlocks").GetComponent<BirdFlock>().birds;
 			string places = string.Join(" ", birds.Select(b => b.transform.position));
 			// The car comes near: the dabora turns to it and the birds fly off; on the second tile (x 47.5) it sets all
-			// four falling, in each test. The second test takes a new sky.
+			// four falling, and in the second test (which takes a new sky) that tile, released as a wheel on it does, again.
 			log += p.Run("click 80 200", "wait 1", "move CarBody 40 8", "wait 4", "move CarBody 47.5 6", "wait 1.5");
 			Assert.Equal(100, Editor.enemyArray[0].GetComponent<Enemy>().health);
 			Assert.NotEqual(places, string.Join(" ", birds.Select(b => b.transform.position)));
 			Assert.Equal(4, tiles());
 			Assert.Equal(4, dropped());
-			log += p.Run("click 70 210", "wait 0.3", "click 80 200", "wait 1", "move CarBody 47.5 6", "wait 1.5");
+			log += p.Run("click 70 210", "wait 0.3", "click 80 200", "wait 1");
+			GameObject.FindGameObjectWithTag("FallingGround").GetComponentsInChildren<CollapsableGround>()[1].releaseBodyAfter();
+			log += p.Run("wait 1.5");
 			Assert.Equal(4, dropped());
 			log += p.Run("click 70 210", "wait 0.3");
 			Assert.Equal(places, string.Join(" ", birds.Select(b => b.transform.position)));
