@@ -55,7 +55,8 @@ public class touchRotate : MonoBehaviour {
 				{
 					
 					// A vertical swipe turns the target about x, and a horizontal swipe turns it
-					// about y with the sign flipped. Past 45 degrees (x reads 270 to 360 below 0) x only turns back.
+					// about y with the sign flipped. Past 45 degrees x only turns back; below 0 it reads 270
+					// to 360, which is not past 45.
 					X = rotate.deltaPosition.y * rotationRateX;
 					if(targetItem.transform.rotation.eulerAngles.x > 45f && targetItem.transform.rotation.eulerAngles.x < 180f && X > 0f)
 					{
