@@ -513,9 +513,8 @@ public class StoryboardLoop : MonoBehaviour
 	private void replayTheStoryBoard()
 	{
 		GoTweenFlow goTweenFlow = new GoTweenFlow();
-		// Kept after completion, unlike the other flows, because these button tweens are shared
-		// and reused on every replay.
-		goTweenFlow.autoRemoveOnComplete = false;
+		// A new flow each replay, so it is removed once complete, as the other flows are.
+		goTweenFlow.autoRemoveOnComplete = true;
 		goTweenFlow.insert(0f, this.NextTOut).insert(0f, this.PrevTOut).insert(0f, this.SkipOut);
 		goTweenFlow.play();
 		this.moveCam[this.currentSlide].restart(true);
