@@ -579,15 +579,15 @@ public class CarBody : Car {
 		}
 		else if (collision.gameObject.GetComponent <ObstacleEnemy>() != null)
 		{
-			ObstacleEnemy b = collision.gameObject.GetComponent<ObstacleEnemy>();
+			ObstacleEnemy enemy = collision.gameObject.GetComponent<ObstacleEnemy>();
 			// Sphere colliders of an enemy are ignored so only its body shape hurts the car; the
 			// enemy is killed on contact.
-			if(!b.isDead() && !rightTilt && !leftTilt && collision.GetType() != typeof(SphereCollider))
+			if(!enemy.isDead() && !rightTilt && !leftTilt && collision.GetType() != typeof(SphereCollider))
 			{	
 				rigidbody.AddForceAtPosition(new Vector3(0, 151200, 0), collision.gameObject.transform.position);
-				damageCar(b.damage);
+				damageCar(enemy.damage);
 				Globals.instance.cameraScript.Shake();
-				b.health = 0;
+				enemy.health = 0;
 			}
 		}
 		else if (collision.gameObject.GetComponent <Stalactite>() != null)
@@ -700,7 +700,7 @@ public class CarBody : Car {
 				
 				collision.gameObject.GetComponent<SphereCollider>().enabled = false;
 				
-				DNATree tree = (DNATree) collision.gameObject.GetComponent<DNATree>();
+				DNATree tree = collision.gameObject.GetComponent<DNATree>();
 				Vector3 treePosition = collision.gameObject.transform.position;
 				addDNA(tree.toAdd);
 				treePoints += tree.toAdd;
@@ -731,7 +731,7 @@ public class CarBody : Car {
 			}
 		} else if(collision.gameObject.GetComponent<DaboraMouth>() != null)
 		{
-			damageCar((int) 98);
+			damageCar(98);
 			Globals.instance.cameraScript.Shake();
 		}
 	}
@@ -851,8 +851,8 @@ public class CarBody : Car {
 					}
 					else if(other.transform.parent != null)
 					{
-						GameObject other2 = other.transform.parent.gameObject;
-						if(other2.GetComponent<Ground>() != null || other2.GetComponent<Stunts>() != null || other2.GetComponent<CraneMesh>() != null)
+						GameObject grandparent = other.transform.parent.gameObject;
+						if(grandparent.GetComponent<Ground>() != null || grandparent.GetComponent<Stunts>() != null || grandparent.GetComponent<CraneMesh>() != null)
 						{
 							health = 0;
 						}
@@ -1005,9 +1005,9 @@ public class CarBody : Car {
 		// cleared so the same flips are not paid twice.
 		if(twoWheelRowsOnGround && currentRotationCount > 0)
 		{
-			int temp = currentRotationCount;
+			int flips = currentRotationCount;
 			currentRotationCount = 0;
-			return temp;
+			return flips;
 		}
 		
 		return 0;
@@ -1908,9 +1908,7 @@ public class CarBody : Car {
 		}
 	
 		// With the default curves, 0 RPM gives EngineTorque and 8000 RPM gives 0.
-		float power = curve.Evaluate (rpm) * EngineTorque / 5000f;
-	
-		return power;
+		return curve.Evaluate (rpm) * EngineTorque / 5000f;
 	}
 	
 	public System.Collections.ArrayList getCarColliders()

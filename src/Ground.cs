@@ -67,7 +67,6 @@ public class Ground : MainObjects
     {
         float X = Mathf.Abs(transform.FindChild("leftSnap").transform.position.x - transform.FindChild("rightSnap").transform.position.x);
         float Y = Mathf.Abs(transform.FindChild("leftSnap").transform.position.y - transform.FindChild("rightSnap").transform.position.y);
-        Vector2 objBorders = new Vector2(X, Y);
-        return objBorders;
+        return new Vector2(X, Y);
     }
 }

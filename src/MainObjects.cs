@@ -16,7 +16,7 @@ public class MainObjects : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		if(((MeshRenderer)GetComponent<MeshRenderer>()) != null)
+		if(GetComponent<MeshRenderer>() != null)
 		{
 			// Reads the texture width but discards the result; a missing material or texture
 			// throws here.
