@@ -117,21 +117,20 @@ public class CollapsableGround : MonoBehaviour {
 			}
 		}
 		
-		int on = index;
-		int par = transform.parent.transform.childCount;
+		int siblingCount = transform.parent.transform.childCount;
 		// Skips neighbours already falling so the chain does not loop back. Every sibling must
 		// carry this component.
-		if(on-1>=0 && transform.parent.transform.GetChild(on-1).GetComponent<CollapsableGround>().falling == false)
+		if(index-1>=0 && transform.parent.transform.GetChild(index-1).GetComponent<CollapsableGround>().falling == false)
 		{
 			// Neighbours wait 0.5 s, so the collapse spreads outward step by step.
-			transform.parent.transform.GetChild(on-1).GetComponent<CollapsableGround>().seconds = 0.5f;
-			transform.parent.transform.GetChild(on-1).GetComponent<CollapsableGround>().releaseBodyAfter();
+			transform.parent.transform.GetChild(index-1).GetComponent<CollapsableGround>().seconds = 0.5f;
+			transform.parent.transform.GetChild(index-1).GetComponent<CollapsableGround>().releaseBodyAfter();
 		}
 		
-		if(on+1< par && transform.parent.transform.GetChild(on+1).GetComponent<CollapsableGround>().falling == false)
+		if(index+1< siblingCount && transform.parent.transform.GetChild(index+1).GetComponent<CollapsableGround>().falling == false)
 		{
-			transform.parent.transform.GetChild(on+1).GetComponent<CollapsableGround>().seconds = 0.5f;
-			transform.parent.transform.GetChild(on+1).GetComponent<CollapsableGround>().releaseBodyAfter();
+			transform.parent.transform.GetChild(index+1).GetComponent<CollapsableGround>().seconds = 0.5f;
+			transform.parent.transform.GetChild(index+1).GetComponent<CollapsableGround>().releaseBodyAfter();
 		}
 	}
 	

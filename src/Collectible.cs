@@ -12,7 +12,7 @@ public class Collectible : MainObjects {
 	private GoTween anim;
 	private GoTween animq;
 	private GoKitLite.Tween bounce;
-	private Vector3 startLocal;
+	private Vector3 childStartPos;
 	private bool reloaded = false;
 	private bool wasFloating;
 	public int toAdd = 1;		
@@ -47,12 +47,12 @@ public class Collectible : MainObjects {
 		gameObject.SetActiveRecursively(true);
 		if(!reloaded){
 			startY = transform.position.y;
-			startLocal = transform.GetChild(0).position;
+			childStartPos = transform.GetChild(0).position;
 			reloaded = true;
 			wasFloating = floating;
 		}else{
 			transform.position = new Vector3(transform.position.x, startY, transform.position.z);
-			transform.GetChild(0).position = startLocal;
+			transform.GetChild(0).position = childStartPos;
 			
 			if(GetComponent<BoxCollider>()!=null){
 				GetComponent<BoxCollider>().enabled = true;

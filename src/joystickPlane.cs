@@ -29,7 +29,7 @@ public class joystickPlane :MonoBehaviour {
 	private int lastFingerId = -1;						// Finger last used for this joystick
 	
 	//first click
-	private bool b = true;
+	private bool firstClick = true;
 	void Start () {
 		joyst = GetComponent<TouchButton>();
 		OrthoCam = GameObject.FindGameObjectWithTag("HUDCamera").camera;
@@ -44,11 +44,11 @@ public class joystickPlane :MonoBehaviour {
 		//if joystick is pressed
 		if(joyst.isPressed() == true){			
 			for(int i = 0; i < Input.touchCount; i++){
-				// b stays true from a reset until the pressing finger's touch, so its position becomes
+				// firstClick stays true from a reset until the pressing finger's touch, so its position becomes
 				// the stick's centre only once per press.
-				if(b && joyst.getFingerId() == Input.GetTouch(i).fingerId){
+				if(firstClick && joyst.getFingerId() == Input.GetTouch(i).fingerId){
 					initScreenJoysPos = new Vector3(Input.GetTouch(i).position.x,Input.GetTouch(i).position.y,0);
-					b = false;
+					firstClick = false;
 					if(BackGround != null){
 						BackGround.transform.position = OrthoCam.ScreenToWorldPoint(new Vector3(initScreenJoysPos.x,initScreenJoysPos.y,2));
 					}
@@ -87,7 +87,7 @@ public class joystickPlane :MonoBehaviour {
 	void ResetJoystick()
 	{
 		// Lets the next press pick a new centre.
-		b = true;
+		firstClick = true;
 		lastFingerId = -1;
 		position = Vector2.zero;
 		this.transform.localPosition = Vector3.zero;
