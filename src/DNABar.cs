@@ -15,7 +15,7 @@ public class DNABar : MonoBehaviour
 	/// </summary>
 	public void setDNAGUI(int n)//coin amonout
 	{
-		 textureCrop = new Rect(0, 0, (float)n*0.01f, 33);
+		 textureCrop = new Rect(0, 0, n*0.01f, 33);
 		
 	}
 	public void updateDNAGUI()

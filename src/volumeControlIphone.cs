@@ -39,8 +39,8 @@ public class volumeControlIphone : MonoBehaviour
 				// A drag counts only when the ray hits a collider whose transform has a parent.
 				if (Physics.Raycast(ray, out hit) && hit.transform.parent != null)
 				{
-					Vector3 curPosition = new Vector3(touch.position.x, transform.position.y, screenPoint.z);
-					Vector3 curPos = Camera.main.ScreenToWorldPoint(curPosition) + offset;
+					Vector3 curScreenPoint = new Vector3(touch.position.x, transform.position.y, screenPoint.z);
+					Vector3 curPos = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 
 					// A drag past either end of the track stops the knob on that end.
 					curPos.x = Mathf.Clamp(curPos.x + trackingOffset, volumeTrack.renderer.bounds.min.x, volumeTrack.renderer.bounds.max.x) - trackingOffset;
