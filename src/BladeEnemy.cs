@@ -33,7 +33,7 @@ public class BladeEnemy : Enemy {
 		LifeBar = transform.FindChild("LifeBar").gameObject;
 		
 		LifeBar.transform.GetChild(1).renderer.enabled = true;
-		((SphereCollider)GetComponent<SphereCollider>()	).enabled = true;
+		GetComponent<SphereCollider>().enabled = true;
 		
 		
 		animation.wrapMode = WrapMode.ClampForever;
@@ -114,7 +114,7 @@ public class BladeEnemy : Enemy {
 			if(!dieMode){
 				playDieSound();
 				dieMode = true;
-				((SphereCollider)GetComponent<SphereCollider>()	).enabled = false;
+				GetComponent<SphereCollider>().enabled = false;
 				
 				GameObject particle = ObjectPool.instance.GetObjectForType("CactusExplosion", true);    
 	            if (particle != null)  

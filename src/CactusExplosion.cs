@@ -21,7 +21,7 @@ public class CactusExplosion : MonoBehaviour {
 	IEnumerator ExplodeOnce()
 	{
 		ParticleEmitter[] emitters;
-		emitters = ((ParticleEmitter[])transform.GetComponentsInChildren<ParticleEmitter>());
+		emitters = transform.GetComponentsInChildren<ParticleEmitter>();
  
 		for (int i=0; i < emitters.Length; i++)
 		{

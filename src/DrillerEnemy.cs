@@ -84,7 +84,7 @@ public class DrillerEnemy : Enemy {
 	private void playIdleSound(){
 		sfx_Source.clip = Globals.instance.driller_idle;
 		sfx_Source.loop = true;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.playOnAwake = true;
 
 		sfx_Source.spread = 360; 

@@ -57,7 +57,7 @@ public class DrillerExplosion : MonoBehaviour {
 		}
 		sfx_Source.clip = clip;
 		sfx_Source.loop = false;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.Play();
 		sfx_Source.playOnAwake = false;
 		soundSet = true;

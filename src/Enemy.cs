@@ -129,7 +129,7 @@ public class Enemy : MainObjects {
 		}
 		sfx_Source.clip = clip;
 		sfx_Source.loop = true;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.Play();
 		sfx_Source.playOnAwake = false;
 	}

@@ -57,7 +57,7 @@ public class MushroomExplosion : MonoBehaviour {
 		}
 		sfx_Source.clip = clip;
 		sfx_Source.loop = false;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		// Full spread, at full volume within 30 units.
 		sfx_Source.spread = 360; 
 		sfx_Source.minDistance = 30;

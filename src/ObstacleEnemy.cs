@@ -28,7 +28,7 @@ public class ObstacleEnemy : Enemy {
 		}
 			sfx_Source.clip = Globals.instance.mineExplosion;
 			sfx_Source.loop = false;
-			sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+			sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.spread = 360; 
 		sfx_Source.minDistance = 30;
 			sfx_Source.playOnAwake = false;

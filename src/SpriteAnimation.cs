@@ -283,7 +283,7 @@ public class SpriteAnimation : MonoBehaviour {
 				rowCounter = rows-1;
 			}
 		}
-		float xPos = (int)(frameCounter % columns); // first column position
+		float xPos = frameCounter % columns; // first column position
 		_material.mainTextureOffset = new Vector2( xPos * offsetX, rowCounter * offsetY);
 
 	}
@@ -319,7 +319,7 @@ public class SpriteAnimation : MonoBehaviour {
 		}
 
 
-		float xPos = (int)(frameCounter % columns); // first column position
+		float xPos = frameCounter % columns; // first column position
 		_material.mainTextureOffset = new Vector2( xPos * offsetX, rowCounter * offsetY);
 
 	}
@@ -352,7 +352,7 @@ public class SpriteAnimation : MonoBehaviour {
 				rowCounter = rows-1;
 			}
 		}
-		float xPos = (int)(frameCounter % columns); // first column position
+		float xPos = frameCounter % columns; // first column position
 		_material.mainTextureOffset = new Vector2( xPos * offsetX, rowCounter * offsetY);
 
 	}
@@ -370,7 +370,7 @@ public class SpriteAnimation : MonoBehaviour {
 				rowCounter = rows-1 - (frameCounter+ customLoopA) % (columns - 1);
 			}
 		}
-		float  xPos = (int)( (frameCounter+ customLoopA) % columns); // first column position
+		float  xPos = (frameCounter+ customLoopA) % columns; // first column position
 		print( "" + xPos + " / " + rowCounter );
 		_material.mainTextureOffset = new Vector2( xPos * offsetX, rowCounter * offsetY);
 

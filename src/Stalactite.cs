@@ -23,7 +23,7 @@ public class Stalactite : Nature {
 		originRot = transform.rotation;
 		sfx_Source.clip = Globals.instance.mineExplosion;
 		sfx_Source.loop = false;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.playOnAwake = false;
 	}
 
