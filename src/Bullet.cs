@@ -64,11 +64,11 @@ public class Bullet : MonoBehaviour {
 		}
 		
 		if(killscore_bool){
-			GameObject obj = ObjectPool.instance.GetObjectForType("Explosion", true);    
-            if (obj != null)  
+			GameObject explosion = ObjectPool.instance.GetObjectForType("Explosion", true);    
+            if (explosion != null)  
             {  
-            	obj.transform.position = transform.position;
-	            obj.GetComponent<ExplosionAnimation>().Start();
+            	explosion.transform.position = transform.position;
+	            explosion.GetComponent<ExplosionAnimation>().Start();
 			}
 			Globals.instance.carScript.addDNA(killscore);
 		}

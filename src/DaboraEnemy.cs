@@ -15,7 +15,7 @@ public class DaboraEnemy : Enemy {
 	private Animation driller_animation;
 	private AnimationEvent shootEvent;
 	private AnimationEvent colliderOnEvent;
-	private BoxCollider dh;
+	private BoxCollider headCollider;
 
 	/// <summary>
 	/// Same first-spawn rule: health is scaled by 10 once and restored from backup_health later.
@@ -56,8 +56,8 @@ public class DaboraEnemy : Enemy {
 			
 			Globals.instance.DaboraEvent = true;
 		}
-		dh = (BoxCollider) DaboraHead.GetComponent<BoxCollider>();
-		dh.enabled = true;
+		headCollider = DaboraHead.GetComponent<BoxCollider>();
+		headCollider.enabled = true;
 	}
 	
 	public void stop(){
@@ -66,7 +66,7 @@ public class DaboraEnemy : Enemy {
 	}
 	
 	public void colliderOn(){
-		dh.enabled = true;
+		headCollider.enabled = true;
 	}
 	
 	/// <summary>
@@ -91,7 +91,7 @@ public class DaboraEnemy : Enemy {
 		if(isDead()){
 			if(!dieMode){
 				dieMode = true;
-				dh.enabled = false;
+				headCollider.enabled = false;
 				GameObject particle = ObjectPool.instance.GetObjectForType("CactusExplosion", true);    
 	            if (particle != null)  
 	            {  
@@ -110,7 +110,7 @@ public class DaboraEnemy : Enemy {
 				rotation = Quaternion.Euler(rotation.eulerAngles + new Vector3(0,90,0) );
 				transform.rotation = Quaternion.Slerp(
 						transform.rotation, rotation, Time.deltaTime*10f);
-				dh.enabled = false;
+				headCollider.enabled = false;
 			}
 			
 			if(isNearby(Globals.instance.carScript)){

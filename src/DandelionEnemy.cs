@@ -82,7 +82,7 @@ public class DandelionEnemy : Enemy {
 	private void playIdleSound(){
 		sfx_Source.clip = Globals.instance.dandelion_idle;
 		sfx_Source.loop = true;
-		sfx_Source.volume = (float)PlayerPrefs.GetInt("sfx") *.01f;
+		sfx_Source.volume = PlayerPrefs.GetInt("sfx") *.01f;
 		sfx_Source.playOnAwake = true;
 		
 		sfx_Source.spread = 360; 
@@ -116,28 +116,28 @@ public class DandelionEnemy : Enemy {
 
 				bullet.transform.position = new Vector3(t.position.x,t.position.y,t.position.z);
 				bullet.transform.rotation = transform.rotation;
-				Rigidbody temp_Rigidbody = bullet.rigidbody;
+				Rigidbody bulletRigidbody = bullet.rigidbody;
 				
-				Vector3 forceDirection = new Vector3(0f,(float)(i*bulletSpread),0f);
+				Vector3 forceDirection = new Vector3(0f,i*bulletSpread,0f);
 				
-				Vector3 gravityDirection = Globals.instance.car.transform.position + forceDirection - shootingHead.transform.position;
+				Vector3 targetVector = Globals.instance.car.transform.position + forceDirection - shootingHead.transform.position;
 
 				// This is the integer overload and it excludes the upper bound, so it returns 50
 				// to 99 and the factor is 0.50 to 0.99.
 				float throwRandomFactor = Random.Range(50, 100)*.01f;
 
-				Vector3 trajectory = gravityDirection.normalized * bulletSpeed*.2f * temp_Rigidbody.rigidbody.mass*throwRandomFactor;
+				Vector3 trajectory = targetVector.normalized * bulletSpeed*.2f * bulletRigidbody.rigidbody.mass*throwRandomFactor;
 				
 				bullet.name = "Dandelion_bullet";
-				temp_Rigidbody.velocity = trajectory;
+				bulletRigidbody.velocity = trajectory;
 				
-				if(temp_Rigidbody.gameObject.GetComponent<DandelionBullet>() == null){
-					temp_Rigidbody.gameObject.AddComponent<DandelionBullet>();
+				if(bulletRigidbody.gameObject.GetComponent<DandelionBullet>() == null){
+					bulletRigidbody.gameObject.AddComponent<DandelionBullet>();
 					
 				}
 				
-				temp_Rigidbody.gameObject.GetComponent<DandelionBullet>().setEnemyDamage(damage);
-				temp_Rigidbody.gameObject.GetComponent<DandelionBullet>()._Start();
+				bulletRigidbody.gameObject.GetComponent<DandelionBullet>().setEnemyDamage(damage);
+				bulletRigidbody.gameObject.GetComponent<DandelionBullet>()._Start();
 			}
 			
 		}

@@ -90,11 +90,11 @@ public class Missile : Bullet {
 			
 				// Random wiggle is added before normalising; turbulence is cut to 1 once the
 				// missile is behind or close.
-				Vector3 keepHorizontal = Distance() + Wiggle();
-				keepHorizontal.Normalize();
+				Vector3 steerDirection = Distance() + Wiggle();
+				steerDirection.Normalize();
 				
 				transform.rotation = Quaternion.RotateTowards(transform.rotation, 
-					Quaternion.LookRotation(keepHorizontal), rocketTurnSpeed * Time.deltaTime);
+					Quaternion.LookRotation(steerDirection), rocketTurnSpeed * Time.deltaTime);
 				transform.Translate(Vector3.forward * rocketSpeed * Time.deltaTime);
 			} else {
 				// A lost or destroyed target detonates the missile where it is.

@@ -95,7 +95,7 @@ public class TeslaBolt : Weapon {
 					
 					// Displacement grows with i, so particle 0 stays put and the far end jitters
 					// most; with 100 zigs, particle 50 gets half of scale.
-					position += (offset * scale * ((float)i * oneOverZigs));
+					position += (offset * scale * (i * oneOverZigs));
 					
 					particles[i].position = position;
 					particles[i].color = Color.white;
@@ -140,8 +140,8 @@ public class TeslaBolt : Weapon {
                     sfx_Source.Play();
 					car.removeTeslaGunAmo(1);
 					
-					Enemy elc = target.GetComponent<Enemy>();
-					elc.removeHealth(damage);
+					Enemy targetEnemy = target.GetComponent<Enemy>();
+					targetEnemy.removeHealth(damage);
 				}
 			} else {
 				target = null;
@@ -174,7 +174,7 @@ public class TeslaBolt : Weapon {
 						noise.Noise(timez + position.x, timez + position.y, timez + position.z)
 					);
 					
-					position += (offset * scale * ((float)i * oneOverZigs));
+					position += (offset * scale * (i * oneOverZigs));
 					
 					particles[i].position = position;
 					particles[i].color = Color.white;

@@ -56,8 +56,8 @@ public class Turret : Weapon {
         sfx_Source.volume = PlayerPrefs.GetInt("sfx") * 0.01f;
     }	
 	
-	public void _Update(bool b){
-		if(b == false){ // not active
+	public void _Update(bool isActive){
+		if(isActive == false){ // not active
 			disableSparkParticles();
 			return;
 		}

@@ -116,11 +116,11 @@ public class Weapon : MonoBehaviour {
 	
 	public GameObject FindClosestBullet() {
 		// Looks at every object tagged Bullet on each call, not at the enemies list.
-		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Bullet");
+		GameObject[] taggedBullets = GameObject.FindGameObjectsWithTag("Bullet");
 		GameObject closestBullet = null;
 		float closestDist = rangeOfSearch;
 		Vector3 position = transform.position;
-		foreach(GameObject go in enemies) {
+		foreach(GameObject go in taggedBullets) {
 			if(go == null) { continue; }
 			
 			Vector3 distance = go.transform.position - position;
