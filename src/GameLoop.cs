@@ -141,7 +141,7 @@ public class GameLoop : gameManager
 
 		private void setMedalPoints (int Medal1, int Medal2, int Medal3)
 		{
-				medalPoints = new Vector3 ((float)Medal1, (float)Medal2, (float)Medal3);
+				medalPoints = new Vector3 (Medal1, Medal2, Medal3);
 				totalDNA = Medal3;
 		}
 
@@ -493,21 +493,21 @@ public class GameLoop : gameManager
 		
 		public void showWeaponHUDHelp ()
 		{
-				GameObject obj;;
+				GameObject weaponHelp;
 				
 				if (isArabic ()) {
-						obj = GameObject.Find ("CurrentWeaponHelp_Ar");
+						weaponHelp = GameObject.Find ("CurrentWeaponHelp_Ar");
 				} else {
-						obj = GameObject.Find ("WeaponSelected_Help");
+						weaponHelp = GameObject.Find ("WeaponSelected_Help");
 				}
 				
-				if (obj != null) {
-						obj.renderer.enabled = true;
+				if (weaponHelp != null) {
+						weaponHelp.renderer.enabled = true;
 						accT = new GoTweenFlow ();
-						GoTween acc = new GoTween (obj, 0.3f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true), null);
-						GoTween acc2 = new GoTween (obj, 0.3f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, 1f), GoMaterialColorType.Color, true), null);
+						GoTween acc = new GoTween (weaponHelp, 0.3f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true), null);
+						GoTween acc2 = new GoTween (weaponHelp, 0.3f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, 1f), GoMaterialColorType.Color, true), null);
 						accT.setIterations (10);
-						accT.insert (0e0f, acc);
+						accT.insert (0f, acc);
 						accT.insert (0.4f, acc2);
 						accT.setOnCompleteHandler (delegate(AbstractGoTween c) {
 								hideWeaponHUDHelp ();
@@ -518,8 +518,8 @@ public class GameLoop : gameManager
 
 		public void hideWeaponHUDHelp ()
 		{
-				GameObject obj = GameObject.Find (isArabic () ? "CurrentWeaponHelp_Ar" : "WeaponSelected_Help");
-				obj.SetActive (false);
+				GameObject weaponHelp = GameObject.Find (isArabic () ? "CurrentWeaponHelp_Ar" : "WeaponSelected_Help");
+				weaponHelp.SetActive (false);
 		}		
 		
 		public void setMaterialToCar (int cc)
@@ -545,15 +545,15 @@ public class GameLoop : gameManager
 				Globals.instance.carScript.setMissileGunAmo (defaultMissileAmmo);
 				Globals.instance.carScript.setTeslaGunAmo (defaultTeslaAmmo);
 
-				UserProgress obj = new UserProgress ();
+				UserProgress progress = new UserProgress ();
 
 				Globals.instance.carScript.setCurrentBoost (100.0f);
-				Globals.instance.carScript.SetBoostLevel (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.boost) + 1);
-				Globals.instance.carScript.SetMachineGunLevel (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.machineGun));				
-				Globals.instance.carScript.SetMissileLevel (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.rLauncher));
-				Globals.instance.carScript.SetTeslaGunLevel (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.tesal));
-				Globals.instance.carScript.setRepairRate (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.repair));
-				Globals.instance.carScript.SetShieldLevel (obj.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.shield));
+				Globals.instance.carScript.SetBoostLevel (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.boost) + 1);
+				Globals.instance.carScript.SetMachineGunLevel (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.machineGun));				
+				Globals.instance.carScript.SetMissileLevel (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.rLauncher));
+				Globals.instance.carScript.SetTeslaGunLevel (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.tesal));
+				Globals.instance.carScript.setRepairRate (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.repair));
+				Globals.instance.carScript.SetShieldLevel (progress.getCarUpgrdeValue (PlayerPrefs.GetInt ("rgn"), UserProgress.weaponType.shield));
 
 				setChopper ();
 		}
@@ -566,8 +566,8 @@ public class GameLoop : gameManager
 						}
 						
 						Vector3 chppPos = new Vector3 (4.27f, 66.61f, 0);
-						Quaternion temp = Quaternion.Euler (new Vector3 (13.41f, 90, 0));
-						GameObject chpObj = (GameObject)Instantiate (Resources.Load ("Prefabs/Chopper"), chppPos, temp);
+						Quaternion chppRot = Quaternion.Euler (new Vector3 (13.41f, 90, 0));
+						GameObject chpObj = (GameObject)Instantiate (Resources.Load ("Prefabs/Chopper"), chppPos, chppRot);
 						chopper = chpObj.GetComponent<Chopper> ();
 						chpObj.name = "Chopper";
 				}
@@ -646,9 +646,9 @@ public class GameLoop : gameManager
 						int mslevel = carScript.getMissileGunLevel ();
 						int tslevel = carScript.getTeslaGunLevel ();
 						
-						TG.updateWeapon (1.0f - ((float)mglevel * 0.05f), 1 + Mathf.RoundToInt (mglevel * 0.1f), 1500 + (50 * mglevel));
-						MB.updateWeapon (3 - ((float)mslevel * .1f), 3 + mslevel, 2500 + (50 * mslevel));
-						FTB.updateWeapon (5 - ((float)tslevel * .12f), 6 + (tslevel * 2), 2000 + (50 * tslevel));
+						TG.updateWeapon (1.0f - (mglevel * 0.05f), 1 + Mathf.RoundToInt (mglevel * 0.1f), 1500 + (50 * mglevel));
+						MB.updateWeapon (3 - (mslevel * .1f), 3 + mslevel, 2500 + (50 * mslevel));
+						FTB.updateWeapon (5 - (tslevel * .12f), 6 + (tslevel * 2), 2000 + (50 * tslevel));
 						
 						Globals.instance.carScript.setCurrentWeapon (-1);
 				}
@@ -738,9 +738,9 @@ public class GameLoop : gameManager
 						if (gameType == gameTypes.race) {
 				
 								if (isArabic ()) {
-										timeText = GameObject.Find ("time_txt_ar").gameObject.gameObject;	
+										timeText = GameObject.Find ("time_txt_ar").gameObject;	
 								} else {
-										timeText = GameObject.Find ("time_txt").gameObject.gameObject;	
+										timeText = GameObject.Find ("time_txt").gameObject;	
 								}
 
 								timeTextMesh = timeText.GetComponent<TextMesh> ();
@@ -826,8 +826,8 @@ public class GameLoop : gameManager
 							startScreen.transform.FindChild ("En").FindChild ("medals1_txt").GetComponent<TextMesh> ().text = time1min.ToString ();
 							startScreen.transform.FindChild ("En").FindChild ("levelname_txt").GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("lvlname").ToUpper ();
 
-							UserProgress obj = new UserProgress (); 
-							float previousBestTime = obj.getBestTime (PlayerPrefs.GetInt ("rgn"), PlayerPrefs.GetInt ("lvl"));
+							UserProgress progress = new UserProgress (); 
+							float previousBestTime = progress.getBestTime (PlayerPrefs.GetInt ("rgn"), PlayerPrefs.GetInt ("lvl"));
 
 							string pT_min = "00";
 							string pT_sec = "00";
@@ -891,23 +891,23 @@ public class GameLoop : gameManager
 		
 		private GameObject enableStartScreen ()
 		{
-				GameObject obj = GameObject.Find ("StartScreen").gameObject;
+				GameObject startScreen = GameObject.Find ("StartScreen").gameObject;
 				
-				if (obj != null) {
-						MeshRenderer[] childs = obj.GetComponentsInChildren<MeshRenderer> ();
+				if (startScreen != null) {
+						MeshRenderer[] childs = startScreen.GetComponentsInChildren<MeshRenderer> ();
 						foreach (MeshRenderer child in childs) {
 								child.enabled = true;			
 						}
 				}		
 
 				isStartScreenEnabled = true;
-				return obj;
+				return startScreen;
 		}
 		
 		private void disableStartScreen ()
 		{
-				GameObject obj = GameObject.Find ("StartScreen").gameObject;
-				MeshRenderer[] childs = obj.GetComponentsInChildren<MeshRenderer> ();
+				GameObject startScreen = GameObject.Find ("StartScreen").gameObject;
+				MeshRenderer[] childs = startScreen.GetComponentsInChildren<MeshRenderer> ();
 				foreach (MeshRenderer child in childs) {
 						child.enabled = false;			
 				}	
@@ -1104,17 +1104,17 @@ public class GameLoop : gameManager
 		{
 				
 				if (isArabic ()) {
-						ArabicInt tempArr = BonusText.GetComponent<ArabicInt> ();
+						ArabicInt arabicInt = BonusText.GetComponent<ArabicInt> ();
 						TextMesh tM = BonusText.GetComponent<TextMesh> ();
 						int j = 0;
 						bool isLast = false;
 						print ("complete countdown");
 						
-						for (int i=0; i<tempArr.Int.Length; i ++) {
-								if (tempArr.Int [i] == BonusText.GetComponent<SetArabic3dText> ().text.ToString ()) {
+						for (int i=0; i<arabicInt.Int.Length; i ++) {
+								if (arabicInt.Int [i] == BonusText.GetComponent<SetArabic3dText> ().text.ToString ()) {
 										
-										if (i + 1 < tempArr.Int.Length) {
-												BonusText.GetComponent<SetArabic3dText> ().text = tempArr.Int [i + 1];
+										if (i + 1 < arabicInt.Int.Length) {
+												BonusText.GetComponent<SetArabic3dText> ().text = arabicInt.Int [i + 1];
 												BonusText.GetComponent<SetArabic3dText> ().updateText ();										
 												break;
 										} else {
@@ -1333,18 +1333,18 @@ public class GameLoop : gameManager
 		
 		public int getMedalBonus ()
 		{
-				int medal = 0;
+				int bonus = 0;
 				if (carScript.getDNA () >= medalPoints.x) {
-						medal = 20000;
+						bonus = 20000;
 				}
 				if (carScript.getDNA () >= medalPoints.y) {
-						medal = 50000;
+						bonus = 50000;
 				}
 				if (carScript.getDNA () >= medalPoints.z) {
-						medal = 70000;
+						bonus = 70000;
 				}
 				
-				return medal;
+				return bonus;
 		}
 		
 		void updateCarAmo ()
@@ -1507,17 +1507,17 @@ public class GameLoop : gameManager
 				if (reseting) {
 						return;
 				}
-				GameObject obj;
+				GameObject gameOverScreen;
 				
 				if (isArabic ()) {
-						obj = (GameObject)Instantiate (Resources.Load ("Prefabs/GameOver_screen_ar"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
+						gameOverScreen = (GameObject)Instantiate (Resources.Load ("Prefabs/GameOver_screen_ar"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
 				} else {
-						obj = (GameObject)Instantiate (Resources.Load ("Prefabs/GameOver_screen"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
+						gameOverScreen = (GameObject)Instantiate (Resources.Load ("Prefabs/GameOver_screen"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
 				}		
-				obj.name = "InGameGameOver_HUD";
-				obj.transform.parent = GameObject.Find ("GUICamera").transform;
-				obj.transform.localPosition = new Vector3 (0f, 0f, 4f);
-				obj.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
+				gameOverScreen.name = "InGameGameOver_HUD";
+				gameOverScreen.transform.parent = GameObject.Find ("GUICamera").transform;
+				gameOverScreen.transform.localPosition = new Vector3 (0f, 0f, 4f);
+				gameOverScreen.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
 				
 				Dictionary<string, string> articleParams = new Dictionary<string, string> ();
 						articleParams.Add ("Lost", "bang");
@@ -1526,34 +1526,34 @@ public class GameLoop : gameManager
 		
 		public void DisableInGameGameOver ()
 		{
-				GameObject obj = GameObject.Find ("InGameGameOver_HUD").gameObject;
-				if (obj != null) {
-						Destroy (obj);
+				GameObject gameOverScreen = GameObject.Find ("InGameGameOver_HUD").gameObject;
+				if (gameOverScreen != null) {
+						Destroy (gameOverScreen);
 				}
 		}
 
 		public void EnableInGameMenuHUD ()
 		{
 				
-				GameObject obj;
+				GameObject inGameMenu;
 				if (isArabic ()) {
-						obj = (GameObject)Instantiate (Resources.Load ("Prefabs/inGameMenu-ar"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
+						inGameMenu = (GameObject)Instantiate (Resources.Load ("Prefabs/inGameMenu-ar"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
 				} else {
-						obj = (GameObject)Instantiate (Resources.Load ("Prefabs/inGameMenu"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
+						inGameMenu = (GameObject)Instantiate (Resources.Load ("Prefabs/inGameMenu"), new Vector3 (0f, 0f, 0f), Quaternion.identity);
 				}	
-				obj.name = "InGameMenu_HUD";
-				obj.transform.parent = GameObject.Find ("GUICamera").transform;
-				obj.transform.localPosition = new Vector3 (0f, 0f, 4f);
-				obj.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
+				inGameMenu.name = "InGameMenu_HUD";
+				inGameMenu.transform.parent = GameObject.Find ("GUICamera").transform;
+				inGameMenu.transform.localPosition = new Vector3 (0f, 0f, 4f);
+				inGameMenu.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 0f));
 				GameObject.Find ("inGameMenu_musicSlider").GetComponent<slider> ().setPercentage (PlayerPrefs.GetInt ("music"));
 				GameObject.Find ("inGameMenu_sfxSlider").GetComponent<slider> ().setPercentage (PlayerPrefs.GetInt ("sfx"));
 		}
 		
 		public void DisableInGameMenuHUD ()
 		{
-				GameObject obj = GameObject.Find ("InGameMenu_HUD").gameObject;
-				if (obj != null) {
-						Destroy (obj);
+				GameObject inGameMenu = GameObject.Find ("InGameMenu_HUD").gameObject;
+				if (inGameMenu != null) {
+						Destroy (inGameMenu);
 						togglePause ();
 				}
 		}
@@ -1643,38 +1643,38 @@ public class GameLoop : gameManager
 		private void updateDNA ()
 		{
 				if (gameType == gameTypes.race) {
-						float myParam = 0;
+						float barPercent = 0;
 						float subT = 0;
 						if (levelTime != null) {
 								if (levelTime.getTotalInSeconds () <= medalPoints.x) {
-										myParam = 66 + ((medalPoints.x - levelTime.getTotalInSeconds ()) * 33 / medalPoints.x);				
+										barPercent = 66 + ((medalPoints.x - levelTime.getTotalInSeconds ()) * 33 / medalPoints.x);				
 								} else if (levelTime.getTotalInSeconds () <= medalPoints.y) {
-										myParam = 33 + ((medalPoints.y - levelTime.getTotalInSeconds ()) * 33 / (medalPoints.y - medalPoints.x));
+										barPercent = 33 + ((medalPoints.y - levelTime.getTotalInSeconds ()) * 33 / (medalPoints.y - medalPoints.x));
 								} else if (levelTime.getTotalInSeconds () <= medalPoints.z) {
-										myParam = ((medalPoints.z - levelTime.getTotalInSeconds ()) * 33 / (medalPoints.z - medalPoints.y));
+										barPercent = ((medalPoints.z - levelTime.getTotalInSeconds ()) * 33 / (medalPoints.z - medalPoints.y));
 								}
 						}
 						
 						if (tiltHelpScreen) {
-								myParam = 100;
+								barPercent = 100;
 								updateMedalHUD (3);
 						}
 						
-						if (myParam < 0) {
-								myParam = 0;
+						if (barPercent < 0) {
+								barPercent = 0;
 						}
 						
-						HUD_dna.GetComponent<SpriteOffset> ().setSlice (myParam * 0.01f);
+						HUD_dna.GetComponent<SpriteOffset> ().setSlice (barPercent * 0.01f);
 				} else {
-						float myParam = (carScript.getDNA () * 100) / totalDNA;			
+						float barPercent = (carScript.getDNA () * 100) / totalDNA;			
 						if (tiltHelpScreen) {
-								myParam = 0;
+								barPercent = 0;
 								updateMedalHUD (0);
 						}
 
-						if (previousDNA != myParam) {
-								previousDNA = myParam;
-								HUD_dna.GetComponent<SpriteOffset> ().setSlice (myParam * 0.01f);
+						if (previousDNA != barPercent) {
+								previousDNA = barPercent;
+								HUD_dna.GetComponent<SpriteOffset> ().setSlice (barPercent * 0.01f);
 						}
 				}
 		}
@@ -1855,8 +1855,8 @@ public class GameLoop : gameManager
 				GameObject TopMiddle = GameObject.Find ("TopMiddle");
 				GameObject TopRight = GameObject.Find ("TopRight");
 
-				float height = (float)Screen.height;
-				float width = (float)Screen.width;
+				float height = Screen.height;
+				float width = Screen.width;
 				float aspectRatio = width / height;
 
 				Transform bgObj = GameObject.Find ("bg").transform;
@@ -1989,7 +1989,7 @@ public class GameLoop : gameManager
 												GoTween acc2 = new GoTween (accelerate_button, 2f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, 1f), GoMaterialColorType.Color, true), null);
 												accT.autoRemoveOnComplete = true;
 												accT.setIterations (9999);
-												accT.insert (0e0f, acc);
+												accT.insert (0f, acc);
 												accT.insert (2f, acc2);
 												accT.play ();
 												Time.timeScale = 1;
@@ -2168,8 +2168,7 @@ public class GameLoop : gameManager
 																
 																if (isArabic ()) {
 																		for (int i=0; i<HUD_swipe.Length; i++) {
-																				int a = HUD_swipe [i].GetComponent<SpecialID> ().id;
-																				switch (a) {
+																				switch (HUD_swipe [i].GetComponent<SpecialID> ().id) {
 																				case 0:
 																						break;
 																				case 1:							
@@ -2184,8 +2183,7 @@ public class GameLoop : gameManager
 																		}
 																} else {
 																		for (int i=0; i<HUD_swipe.Length; i++) {
-																				int a = HUD_swipe [i].GetComponent<SpecialID> ().id;
-																				switch (a) {
+																				switch (HUD_swipe [i].GetComponent<SpecialID> ().id) {
 																				case 0:
 																						break;
 																				case 1:							
@@ -2264,20 +2262,20 @@ public class GameLoop : gameManager
 								}
 								
 								if (checkMedalLevel () > previousMedalLevel) {
-										GameObject tempMedalObj = null;
+										GameObject reachedMedal = null;
 										
 										if (checkMedalLevel () == 1) {
-												tempMedalObj = medal1;
+												reachedMedal = medal1;
 										} else if (checkMedalLevel () == 2) {
-												tempMedalObj = medal2;
+												reachedMedal = medal2;
 										} else if (checkMedalLevel () == 3) {
-												tempMedalObj = medal3;
+												reachedMedal = medal3;
 										}
 										
-										GoTween p = new GoTween (tempMedalObj.transform, 0.2f, new GoTweenConfig ().scale (new Vector3 (2f, 2f, 1f)));
+										GoTween p = new GoTween (reachedMedal.transform, 0.2f, new GoTweenConfig ().scale (new Vector3 (2f, 2f, 1f)));
 										p.easeType = GoEaseType.ElasticOut;
 							
-										GoTween p2 = new GoTween (tempMedalObj.transform, 0.1f, new GoTweenConfig ().scale (new Vector3 (1f, 1f, 1f)));
+										GoTween p2 = new GoTween (reachedMedal.transform, 0.1f, new GoTweenConfig ().scale (new Vector3 (1f, 1f, 1f)));
 										p2.easeType = GoEaseType.SineIn;
 							
 										GoTweenFlow medalGoTween = new GoTweenFlow ();
@@ -2290,9 +2288,7 @@ public class GameLoop : gameManager
 								
 								TargetLock_Animation._Update ();
 								
-								int WT = carScript.getCurrentWeapon ();
-								
-								switch (WT) {
+								switch (carScript.getCurrentWeapon ()) {
 								case -1:
 										TG._Update (false);
 										FTB._Update (false);
@@ -2363,8 +2359,7 @@ public class GameLoop : gameManager
 																		
 																		if (isArabic ()) {
 																				for (int j=0; j<HUD_swipe.Length; j++) {
-																						int a2 = HUD_swipe [j].GetComponent<SpecialID> ().id;
-																						switch (a2) {
+																						switch (HUD_swipe [j].GetComponent<SpecialID> ().id) {
 																						case 0:
 																								HUD_swipe [j].renderer.enabled = true;
 																								break;
@@ -2379,8 +2374,7 @@ public class GameLoop : gameManager
 																				}
 																		} else {
 																				for (int j=0; j<HUD_swipe.Length; j++) {
-																						int a2 = HUD_swipe [j].GetComponent<SpecialID> ().id;
-																						switch (a2) {
+																						switch (HUD_swipe [j].GetComponent<SpecialID> ().id) {
 																						case 0:
 																								HUD_swipe [j].renderer.enabled = true;
 																								break;
@@ -2410,17 +2404,17 @@ public class GameLoop : gameManager
 		private void animateMushroomArrowHelp ()
 		{
 				Mushroom_Flow = new GoTweenFlow ();				
-				Transform tempObj = HUD_swipe [0].transform;
+				Transform swipeArrow = HUD_swipe [0].transform;
 
 				for (int i=0; i<HUD_swipe.Length; i++) {
 						if (HUD_swipe [i].GetComponent<SpecialID> ().id == 0) {
-								tempObj = HUD_swipe [i].transform;	
+								swipeArrow = HUD_swipe [i].transform;	
 						}
 				}
 
-				GoTween p = new GoTween (tempObj, 0.2f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 780f, 2f)));
-				GoTween p2 = new GoTween (tempObj, 0.4f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 2200f, 2)));
-				GoTween fade = new GoTween (tempObj, 0.6f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true));
+				GoTween p = new GoTween (swipeArrow, 0.2f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 780f, 2f)));
+				GoTween p2 = new GoTween (swipeArrow, 0.4f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 2200f, 2)));
+				GoTween fade = new GoTween (swipeArrow, 0.6f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true));
 				p.easeType = GoEaseType.ElasticOut;						
 				Mushroom_Flow.setIterations (900);
 				Mushroom_Flow.insert (0.0f, p);
@@ -2434,20 +2428,20 @@ public class GameLoop : gameManager
 		{						
 				Mushroom_Flow.destroy ();
 				Mushroom_Flow = new GoTweenFlow ();				
-				Transform tempObj = HUD_swipe [0].transform;
+				Transform swipeArrow = HUD_swipe [0].transform;
 
 				for (int i=0; i<HUD_swipe.Length; i++) {
 						if (HUD_swipe [i].GetComponent<SpecialID> ().id == 0) {
-								tempObj = HUD_swipe [i].transform;	
+								swipeArrow = HUD_swipe [i].transform;	
 						}
 				}
 
-				tempObj.renderer.material.color = new Color (1f, 1f, 1f, 1f);					
-				tempObj.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 270f));
+				swipeArrow.renderer.material.color = new Color (1f, 1f, 1f, 1f);					
+				swipeArrow.transform.localRotation = Quaternion.Euler (new Vector3 (0f, 0f, 270f));
 
-				GoTween p = new GoTween (tempObj, 0.2f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 1200f, 2f)));
-				GoTween p2 = new GoTween (tempObj, 0.4f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 0f, 2)));				
-				GoTween fade = new GoTween (tempObj, 0.6f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true));
+				GoTween p = new GoTween (swipeArrow, 0.2f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 1200f, 2f)));
+				GoTween p2 = new GoTween (swipeArrow, 0.4f, new GoTweenConfig ().localPosition (new Vector3 (2.2f, 0f, 2)));				
+				GoTween fade = new GoTween (swipeArrow, 0.6f, new GoTweenConfig ().materialColor (new Color (0, 0, 0, -1f), GoMaterialColorType.Color, true));
 				p.easeType = GoEaseType.ElasticOut;
 				p2.easeType = GoEaseType.SineIn;
 				Mushroom_Flow.setIterations (900);
