@@ -17,19 +17,19 @@ public class introLoopSmall:menuManager {
 	private int skipCounter;
 	public GoTweenFlow tutorialFlow;
 
-	private bool check;
+	private bool storyLoadStarted;
 
 	public void _Start()
 	{
-		GoTween introTween = new GoTween(middle.transform,1.0f, new GoTweenConfig().localPosition(new Vector3(0f, -841f, 0f), true).setEaseType(GoEaseType.SineOut), null);
-		GoTween middleTween = new GoTween(logo.transform, 0.85f, new GoTweenConfig().localPosition(new Vector3(0f, -142.3f, 0f), true).setEaseType(GoEaseType.SineOut), null);
+		GoTween middleTween = new GoTween(middle.transform,1.0f, new GoTweenConfig().localPosition(new Vector3(0f, -841f, 0f), true).setEaseType(GoEaseType.SineOut), null);
+		GoTween logoTween = new GoTween(logo.transform, 0.85f, new GoTweenConfig().localPosition(new Vector3(0f, -142.3f, 0f), true).setEaseType(GoEaseType.SineOut), null);
 
 		tutorialFlow = new GoTweenFlow();
 
 		// The logo tween starts at 1.7s, after the 1.0s slide of the middle has finished, so the
 		// two move one after the other.
-		tutorialFlow.insert(0f,introTween);
-		tutorialFlow.insert(1.7f,middleTween);
+		tutorialFlow.insert(0f,middleTween);
+		tutorialFlow.insert(1.7f,logoTween);
 		tutorialFlow.play();
 
 		tutorialFlow.setOnCompleteHandler( c =>
@@ -57,14 +57,14 @@ public class introLoopSmall:menuManager {
 
 	void Update()
 	{
-		// The check flag makes the story load start only once, even though isWritingFinished stays
+		// The storyLoadStarted flag makes the story load start only once, even though isWritingFinished stays
 		// true on later frames.
-		if(!check)
+		if(!storyLoadStarted)
 		{
 			if(text.isWritingFinished())
 			{
 				Debug.Log("finished!");
-				check = true;
+				storyLoadStarted = true;
 				StartCoroutine("LoadStoryBoard");
 			}
 		}

@@ -121,11 +121,9 @@ public class StoryboardLoop : MonoBehaviour
 					this.BubblesEnglish[i].SetActive(false);
 				}
 			}
-			GameObject[] bubblesArabic = this.BubblesArabic;
-			for (int j = 0; j < bubblesArabic.Length; j++)
+			for (int j = 0; j < this.BubblesArabic.Length; j++)
 			{
-				GameObject gameObject = bubblesArabic[j];
-				gameObject.SetActive(false);
+				this.BubblesArabic[j].SetActive(false);
 			}
 			this.nextButtonAr.SetActive(false);
 			this.skipButtonAr.SetActive(false);
@@ -136,11 +134,9 @@ public class StoryboardLoop : MonoBehaviour
 			// A negative X scale flips the panel artwork so it reads right to left with the Arabic
 			// bubbles.
 			this.imagePlane.transform.localScale = new Vector3(-1f, 1f, 1f);
-			GameObject[] bubblesEnglish = this.BubblesEnglish;
-			for (int k = 0; k < bubblesEnglish.Length; k++)
+			for (int k = 0; k < this.BubblesEnglish.Length; k++)
 			{
-				GameObject gameObject2 = bubblesEnglish[k];
-				gameObject2.SetActive(false);
+				this.BubblesEnglish[k].SetActive(false);
 			}
 			for (int l = 0; l < this.BubblesArabic.Length; l++)
 			{
@@ -512,11 +508,11 @@ public class StoryboardLoop : MonoBehaviour
 	/// </summary>
 	private void replayTheStoryBoard()
 	{
-		GoTweenFlow goTweenFlow = new GoTweenFlow();
+		GoTweenFlow buttonFadeFlow = new GoTweenFlow();
 		// A new flow each replay, so it is removed once complete, as the other flows are.
-		goTweenFlow.autoRemoveOnComplete = true;
-		goTweenFlow.insert(0f, this.NextTOut).insert(0f, this.PrevTOut).insert(0f, this.SkipOut);
-		goTweenFlow.play();
+		buttonFadeFlow.autoRemoveOnComplete = true;
+		buttonFadeFlow.insert(0f, this.NextTOut).insert(0f, this.PrevTOut).insert(0f, this.SkipOut);
+		buttonFadeFlow.play();
 		this.moveCam[this.currentSlide].restart(true);
 	}
 
@@ -530,11 +526,11 @@ public class StoryboardLoop : MonoBehaviour
 		GoTweenFlow fadeOutFlow = new GoTweenFlow();
 		fadeOutFlow.autoRemoveOnComplete = true;
 		fadeOutFlow.insert(0f, this.BlackFadeOut);
-		GoTweenFlow goTweenFlow = new GoTweenFlow();
-		goTweenFlow.autoRemoveOnComplete = true;
-		goTweenFlow.insert(0f, this.BlackFadeIn);
-		goTweenFlow.play();
-		goTweenFlow.setOnCompleteHandler(delegate(AbstractGoTween c)
+		GoTweenFlow fadeInFlow = new GoTweenFlow();
+		fadeInFlow.autoRemoveOnComplete = true;
+		fadeInFlow.insert(0f, this.BlackFadeIn);
+		fadeInFlow.play();
+		fadeInFlow.setOnCompleteHandler(delegate(AbstractGoTween c)
 		{
 			if (PlayerPrefs.GetInt("language") == 0)
 			{

@@ -12,17 +12,17 @@ public class introLoop : menuManager {
 	public TouchButton finishText;
 	int skipCounter=0;
 	public GoTweenFlow tutorialFlow,loadTutorialFlow;
-	bool check=false;
+	bool skipShown=false;
 	// Use this for initialization
 	public void _Start () {
 		skip.gameObject.SetActive(false);
-		var flowItem = new GoTween( toparea.transform, 1, new GoTweenConfig().
+		var topAreaTween = new GoTween( toparea.transform, 1, new GoTweenConfig().
 		                           		localPosition( new Vector3( 0,0,toparea.transform.position.z )).
 		                           		setEaseType( GoEaseType.ExpoInOut ));
-		GoTween gss = new GoTween( middle.transform, 0.18f, new GoTweenConfig().
+		GoTween squashTween = new GoTween( middle.transform, 0.18f, new GoTweenConfig().
 		                               scale(new Vector3(1,0.05f,1)).
 		                               setEaseType(GoEaseType.SineIn) );
-		GoTween s1 = new GoTween( middle.transform, 0.15f, new GoTweenConfig().
+		GoTween springBackTween = new GoTween( middle.transform, 0.15f, new GoTweenConfig().
 		                             scale(new Vector3(1,1,1)).
 		                             setEaseType(GoEaseType.SineOut) );
 		tutorialFlow = new GoTweenFlow();
@@ -30,9 +30,9 @@ public class introLoop : menuManager {
 		// The top area slides in over 1s, then the middle squashes to 0.05 height over 0.18s and
 		// springs back over 0.15s.
 		tutorialFlow 
-			.insert( 0, flowItem )
-				.insert( 1, gss )
-				.insert(1.18f,s1);
+			.insert( 0, topAreaTween )
+				.insert( 1, squashTween )
+				.insert(1.18f,springBackTween);
 
 		tutorialFlow.play();
 
@@ -92,10 +92,10 @@ public class introLoop : menuManager {
 		if (finishText.isReleased () && !text.isWritingFinished ()) {
 			text.forwardAnimation ();
 		}
-		if (!check) {
+		if (!skipShown) {
 			if(text.isWritingFinished()){
 				Debug.Log("finished!");
-				check=true;
+				skipShown=true;
 				makeSkipVisible();
 			}
 		}

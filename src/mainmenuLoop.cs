@@ -303,11 +303,11 @@ public class mainmenuLoop : menuManager {
 	/// loading starts. Both device branches load the same scene.
 	/// </summary>
 	void playRegion1Animation() {
-		GoTweenFlow gotweenFlow = new GoTweenFlow(); // Create the tween
-		gotweenFlow.autoRemoveOnComplete = true;
-		gotweenFlow.insert(0.1f, ML.BlackFadeIn);
-		gotweenFlow.play();
-		gotweenFlow.setOnCompleteHandler((c) => {
+		GoTweenFlow blackFadeIn = new GoTweenFlow(); // Create the tween
+		blackFadeIn.autoRemoveOnComplete = true;
+		blackFadeIn.insert(0.1f, ML.BlackFadeIn);
+		blackFadeIn.play();
+		blackFadeIn.setOnCompleteHandler((c) => {
 			if(!isSmalldevice) {
 				Application.LoadLevelAsync("SB_00");
 			}
