@@ -32,7 +32,7 @@ public class levelsLoop : menuManager
 	private int temporaryRegionNumber;
 	private int previousRegionNumber =-1;
 	private int page;
-	private int columns;
+	private int pageCount;
 	public Transform levelContainer;
 	public GameObject pageIndicatorContainer;
 	public GameObject curPageIcon;
@@ -110,8 +110,8 @@ public class levelsLoop : menuManager
 		
 		int numberOfLevels = regions [regionNum].getSubMenuNumber ();
 		// Counts pages, not grid columns: 10 levels on a 2x4 grid gives ceil(10/8) = 2 pages.
-		columns = Mathf.CeilToInt((float)numberOfLevels/(float)(numberOfColumns*numberOfRows));
-		Debug.Log("we have " + numberOfLevels + " levels. we need " + columns + " columns");
+		pageCount = Mathf.CeilToInt((float)numberOfLevels/(float)(numberOfColumns*numberOfRows));
+		Debug.Log("we have " + numberOfLevels + " levels. we need " + pageCount + " columns");
 		
 		
 	
@@ -126,7 +126,7 @@ public class levelsLoop : menuManager
 		
 		
 		
-		for(int c=0;c<columns;c++)
+		for(int c=0;c<pageCount;c++)
 		{
 			initialX = initialXPosition + onePageTotalWidth * c;
 			initialY = initialYPosition;
@@ -138,18 +138,18 @@ public class levelsLoop : menuManager
 					// Later rows are skipped the same way because i no longer grows.
 					if(i < regions [regionNum].getSubMenuNumber ())
 					{
-						GameObject item4 = (GameObject)UnityEngine.Object.Instantiate (lvlButtons, new Vector3 (0f, 0f, -0.5f), Quaternion.identity);
-						item4.transform.parent = levelContainer;
-						item4.transform.localPosition = new Vector3(initialX,initialY,-2.0f);
+						GameObject thumb = (GameObject)UnityEngine.Object.Instantiate (lvlButtons, new Vector3 (0f, 0f, -0.5f), Quaternion.identity);
+						thumb.transform.parent = levelContainer;
+						thumb.transform.localPosition = new Vector3(initialX,initialY,-2.0f);
 						initialX += widthXPadding;
-						item4.name = "Levelsthumbs-" + i;
-						item4.tag = "levelsThumbs";
+						thumb.name = "Levelsthumbs-" + i;
+						thumb.tag = "levelsThumbs";
 						
 						
-						item4.GetComponent<selectLevelTmp> ().setRegion(regionNum);
-						item4.GetComponent<selectLevelTmp> ().setLevel(i);
-						item4.GetComponent<selectLevelTmp> ().levelFileName (sr[i].getLevelFileName());
-						item4.GetComponent<selectLevelTmp> ()._Start ();
+						thumb.GetComponent<selectLevelTmp> ().setRegion(regionNum);
+						thumb.GetComponent<selectLevelTmp> ().setLevel(i);
+						thumb.GetComponent<selectLevelTmp> ().levelFileName (sr[i].getLevelFileName());
+						thumb.GetComponent<selectLevelTmp> ()._Start ();
 						
 						int medals = up.getMedalion (regionNum, i);
 						
@@ -159,17 +159,17 @@ public class levelsLoop : menuManager
 						{
 							if (lvls [lvls.Count - 1].gameObject.GetComponent<selectLevelTmp> ().getMedalions () < 1)
 							{
-								item4.GetComponent<selectLevelTmp> ().makeLocked ();
+								thumb.GetComponent<selectLevelTmp> ().makeLocked ();
 								
 							}
 							else
 							{
-								item4.GetComponent<selectLevelTmp> ().unlock ();
+								thumb.GetComponent<selectLevelTmp> ().unlock ();
 							}
 						}
 						else
 						{
-							item4.GetComponent<selectLevelTmp> ().unlock ();
+							thumb.GetComponent<selectLevelTmp> ().unlock ();
 						}
 						
 						
@@ -177,16 +177,16 @@ public class levelsLoop : menuManager
 						{
 							// Arabic names come from the re array set in the Inspector. It must
 							// have an entry for every level of every region shown.
-							item4.GetComponent<selectLevelTmp> ().setName (re[regionNum].lvlname[i]);
-							item4.GetComponent<selectLevelTmp> ().textName.GetComponent<SetArabic3dTextHindu> ()._Start ();
+							thumb.GetComponent<selectLevelTmp> ().setName (re[regionNum].lvlname[i]);
+							thumb.GetComponent<selectLevelTmp> ().textName.GetComponent<SetArabic3dTextHindu> ()._Start ();
 						}
 						else
 						{
-							item4.GetComponent<selectLevelTmp> ().setName (sr[i].getName());
+							thumb.GetComponent<selectLevelTmp> ().setName (sr[i].getName());
 						}
-						item4.GetComponent<selectLevelTmp> ().setMedalions (medals);
+						thumb.GetComponent<selectLevelTmp> ().setMedalions (medals);
 						
-						lvls.Add (item4);
+						lvls.Add (thumb);
 					}
 					else
 					{
@@ -204,22 +204,22 @@ public class levelsLoop : menuManager
 		// and make a fresh set.
 		if(previousRegionNumber == -1 && previousRegionNumber != regionNum)
 		{
-			for(int c=0;c<columns;c++)
+			for(int c=0;c<pageCount;c++)
 			{
-				GameObject temp1 = (GameObject)UnityEngine.Object.Instantiate(curPageIcon,Vector3.zero,Quaternion.identity);
-				temp1.transform.parent = pageIndicatorContainer.transform;
+				GameObject onIcon = (GameObject)UnityEngine.Object.Instantiate(curPageIcon,Vector3.zero,Quaternion.identity);
+				onIcon.transform.parent = pageIndicatorContainer.transform;
 				// Icons are spaced 38 units apart, and the container is shifted left by half their
 				// total width to center them.
-				temp1.transform.localPosition = new Vector3(38*c,0,0);
-				pageIconOn.Add(temp1);
-				temp1.active = false;
+				onIcon.transform.localPosition = new Vector3(38*c,0,0);
+				pageIconOn.Add(onIcon);
+				onIcon.active = false;
 				
-				GameObject temp2 = (GameObject)UnityEngine.Object.Instantiate(pageIcon,Vector3.zero,Quaternion.identity);
-				temp2.transform.parent = pageIndicatorContainer.transform;
-				temp2.transform.localPosition = new Vector3(38*c,0,0);
-				pageIconOff.Add(temp2);
+				GameObject offIcon = (GameObject)UnityEngine.Object.Instantiate(pageIcon,Vector3.zero,Quaternion.identity);
+				offIcon.transform.parent = pageIndicatorContainer.transform;
+				offIcon.transform.localPosition = new Vector3(38*c,0,0);
+				pageIconOff.Add(offIcon);
 				
-				temp2.active = true;
+				offIcon.active = true;
 			}
 			
 			
@@ -239,26 +239,26 @@ public class levelsLoop : menuManager
 			pageIconOff.Clear();
 			pageIconOn.Clear();
 			
-			for(int c=0;c<columns;c++)
+			for(int c=0;c<pageCount;c++)
 			{
-				GameObject temp1 = (GameObject)UnityEngine.Object.Instantiate(curPageIcon,Vector3.zero,Quaternion.identity);
-				temp1.transform.parent = pageIndicatorContainer.transform;
-				temp1.transform.localPosition = new Vector3(38*c,0,0);
-				pageIconOn.Add(temp1);
-				temp1.active = false;
+				GameObject onIcon = (GameObject)UnityEngine.Object.Instantiate(curPageIcon,Vector3.zero,Quaternion.identity);
+				onIcon.transform.parent = pageIndicatorContainer.transform;
+				onIcon.transform.localPosition = new Vector3(38*c,0,0);
+				pageIconOn.Add(onIcon);
+				onIcon.active = false;
 				
-				GameObject temp2 = (GameObject)UnityEngine.Object.Instantiate(pageIcon,Vector3.zero,Quaternion.identity);
-				temp2.transform.parent = pageIndicatorContainer.transform;
-				temp2.transform.localPosition = new Vector3(38*c,0,0);
-				pageIconOff.Add(temp2);
+				GameObject offIcon = (GameObject)UnityEngine.Object.Instantiate(pageIcon,Vector3.zero,Quaternion.identity);
+				offIcon.transform.parent = pageIndicatorContainer.transform;
+				offIcon.transform.localPosition = new Vector3(38*c,0,0);
+				pageIconOff.Add(offIcon);
 				
-				temp2.active = true;
+				offIcon.active = true;
 			}
 			
 			previousRegionNumber = regionNum;	
 		}
 		
-		pageIndicatorContainer.transform.localPosition = new Vector3(-(columns*38)/2,pageIndicatorContainer.transform.localPosition.y,pageIndicatorContainer.transform.localPosition.z);
+		pageIndicatorContainer.transform.localPosition = new Vector3(-(pageCount*38)/2,pageIndicatorContainer.transform.localPosition.y,pageIndicatorContainer.transform.localPosition.z);
 		refreshPageIndicator();
 	}
 	
@@ -296,7 +296,7 @@ public class levelsLoop : menuManager
 	{
 		// Swiping is only handled with one finger and more than one page. Otherwise the container
 		// eases back to the current page.
-		if (Input.touchCount == 1 && columns >1) 
+		if (Input.touchCount == 1 && pageCount >1) 
 		{
 			touch = Input.touches [0];
 			if (touch.phase == TouchPhase.Began) 
@@ -331,7 +331,7 @@ public class levelsLoop : menuManager
 					// The first and last pages snap back instead of scrolling past.
 					if(xCoor > 0)
 					{
-						if(page < columns-1)
+						if(page < pageCount-1)
 						{
 							swipeLeft();
 						}
@@ -430,15 +430,15 @@ public class levelsLoop : menuManager
 	{
 		// This stops at the first thumb already flagged as dragging. The flags are set in list
 		// order, so after the first thumb the rest are already set.
-		foreach (GameObject Object in lvls) 
+		foreach (GameObject thumb in lvls) 
 		{
-			if(Object.GetComponent<selectLevelTmp>().isDragging)
+			if(thumb.GetComponent<selectLevelTmp>().isDragging)
 			{
 				return;
 			}
 			else
 			{
-				Object.GetComponent<selectLevelTmp>().isDragging = true;
+				thumb.GetComponent<selectLevelTmp>().isDragging = true;
 			}
 		}
 		Debug.Log(">>>>>>>>>>>>>>>>>>>>>>>the button is untouchable");
@@ -446,13 +446,13 @@ public class levelsLoop : menuManager
 	
 	void makeAllLeveltouchable()
 	{
-		foreach(GameObject Object in lvls)
+		foreach(GameObject thumb in lvls)
 		{
 			// This stops at the first thumb that is not dragging, so it relies on all flags being
 			// set or cleared together.
-			if(Object.GetComponent<selectLevelTmp>().isDragging)
+			if(thumb.GetComponent<selectLevelTmp>().isDragging)
 			{
-				Object.GetComponent<selectLevelTmp>().isDragging = false;
+				thumb.GetComponent<selectLevelTmp>().isDragging = false;
 			}
 			else
 			{

@@ -69,11 +69,11 @@ public class settingsLoop : menuManager {
             toggleLanguage();
             ML.circleBG.updateBackgroundLogo();
         	
-            GameObject temp = ML.undoPool.getTopElement();
+            GameObject oldScreen = ML.undoPool.getTopElement();
             ML.undoPool.pop();
             ML.mainMenuScreen.GetComponent<mainmenuLoop>().settings_Screen();
             ML.buttonClick_Source.Play();
-            temp.SetActive(false);
+            oldScreen.SetActive(false);
 
             Dictionary<string, string> articleParams = new Dictionary<string, string>();
             articleParams.Add("Language", "changed");
