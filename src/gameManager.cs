@@ -138,11 +138,11 @@ public class gameManager : MonoBehaviour {
 			// without one, and reading .position on it then throws.
 			float xaxis2 =  (obj.transform.FindChild("rightSnap")).position.x;
 			
-			float action = (xaxis > xaxis2)? xaxis : xaxis2;
+			float pieceMaxX = (xaxis > xaxis2)? xaxis : xaxis2;
 			
-			if(xmax <action)
+			if(xmax <pieceMaxX)
 			{
-				xmax = action;
+				xmax = pieceMaxX;
 			}
 		}
 		
@@ -152,11 +152,11 @@ public class gameManager : MonoBehaviour {
 			float xaxis=  obj.transform.position.x;
 			float xaxis2 =  (obj.transform.FindChild("rightSnap")).position.x;
 			
-			float action = (xaxis > xaxis2)? xaxis : xaxis2;
+			float pieceMaxX = (xaxis > xaxis2)? xaxis : xaxis2;
 			
-			if(xmax <action)
+			if(xmax <pieceMaxX)
 			{
-				xmax = action;
+				xmax = pieceMaxX;
 			}
 		}
 		
@@ -174,26 +174,26 @@ public class gameManager : MonoBehaviour {
 			float yaxis=  obj.transform.position.y;
 			float yaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;		
 			
-			float action = (yaxis < yaxis2)? yaxis : yaxis2;
+			float pieceMinY = (yaxis < yaxis2)? yaxis : yaxis2;
 			
 			
-			if(minValue > action)
+			if(minValue > pieceMinY)
 			{
-				minValue = action;
+				minValue = pieceMinY;
 			}
 		}
 		
 		
 		foreach(GameObject obj in airArray)
 		{
-			float xaxis=  obj.transform.position.y;
-			float xaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;
+			float yaxis=  obj.transform.position.y;
+			float yaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;
 			
-			float action = (xaxis < xaxis2)? xaxis : xaxis2;
+			float pieceMinY = (yaxis < yaxis2)? yaxis : yaxis2;
 			
-			if(minValue > action)
+			if(minValue > pieceMinY)
 			{
-				minValue = action;
+				minValue = pieceMinY;
 			}
 		}
 		
@@ -208,24 +208,24 @@ public class gameManager : MonoBehaviour {
 		{
 			float yaxis=  obj.transform.position.y;
 			float yaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;
-			float action = (yaxis > yaxis2)? yaxis : yaxis2;
+			float pieceMaxY = (yaxis > yaxis2)? yaxis : yaxis2;
 			
-			if(yMax <action)
+			if(yMax <pieceMaxY)
 			{
-				yMax = action;
+				yMax = pieceMaxY;
 			}
 		}
 		
 		foreach(GameObject obj in airArray)
 		{
-			float xaxis=  obj.transform.position.y;
-			float xaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;
+			float yaxis=  obj.transform.position.y;
+			float yaxis2 =  (obj.transform.FindChild("rightSnap")).position.y;
 			
-			float action = (xaxis > xaxis2)? xaxis : xaxis2;
+			float pieceMaxY = (yaxis > yaxis2)? yaxis : yaxis2;
 			
-			if(yMax <action)
+			if(yMax <pieceMaxY)
 			{
-				yMax = action;
+				yMax = pieceMaxY;
 			}
 		}
 		
@@ -402,30 +402,30 @@ public class gameManager : MonoBehaviour {
 		
 		for(int j=0; j< listSize ; j++)
 		{
-			levelGround LG_TempVariable = new levelGround();
+			levelGround savedGround = new levelGround();
 			
 			//Reading the full name of the object
-			LG_TempVariable.fullName = myStream.readString();
+			savedGround.fullName = myStream.readString();
 			
 			
-			LG_TempVariable.posX = myStream.readFloat();	
-			LG_TempVariable.posY = myStream.readFloat();	
-			LG_TempVariable.posZ = myStream.readFloat();	
-			LG_TempVariable.flipped = myStream.readBool();
+			savedGround.posX = myStream.readFloat();	
+			savedGround.posY = myStream.readFloat();	
+			savedGround.posZ = myStream.readFloat();	
+			savedGround.flipped = myStream.readBool();
 			
 			// The extra fields read inside this loop are present in the file only for matching
 			// prefabs. A saved name with no match in groundObj therefore reads nothing further,
 			// and the stream only stays aligned if the catalog holds every saved name.
 			for(int i=0; i<groundObj.Count; i++)
 			{	
-				if ((groundObj[i].gameObject).name == LG_TempVariable.fullName)
+				if ((groundObj[i].gameObject).name == savedGround.fullName)
 				{
 					objectToCopy = (GameObject)Instantiate(groundObj[i].gameObject, 
-					                                       new Vector3(LG_TempVariable.posX, LG_TempVariable.posY, LG_TempVariable.posZ), objectQuaternion);
+					                                       new Vector3(savedGround.posX, savedGround.posY, savedGround.posZ), objectQuaternion);
 
 					// An empty ground piece stores its rightSnap position in the file, because its
 					// length is set by hand in the editor and not by the prefab.
-					if(LG_TempVariable.fullName == "ground-Empty")
+					if(savedGround.fullName == "ground-Empty")
 					{
 						objectToCopy.transform.FindChild("rightSnap").position = new Vector3(myStream.readFloat(), myStream.readFloat(), myStream.readFloat());
 					}
@@ -434,12 +434,12 @@ public class gameManager : MonoBehaviour {
 					// A bridge has its length stored the same way, plus one int that follows it.
 					// That int has to be read even though its value is not used, so the stream
 					// stays in step.
-					if(LG_TempVariable.fullName == "ground-Bridge") // if this is the bridge we need to get the position of its Snap and generate a bridge accordingly
+					if(savedGround.fullName == "ground-Bridge") // if this is the bridge we need to get the position of its Snap and generate a bridge accordingly
 					{
 						GameObject tempSnap = objectToCopy.transform.FindChild("rightSnap").gameObject;
 						
 						tempSnap.transform.position = new Vector3(myStream.readFloat(), myStream.readFloat(), myStream.readFloat());
-						int someVar = myStream.readInt(); // this value is read but not used
+						int bridgeElementCount = myStream.readInt(); // this value is read but not used
 						tempSnap.GetComponent<dragBridge>().generateBridge();
 					}
 					
@@ -460,7 +460,7 @@ public class gameManager : MonoBehaviour {
 					// two snaps are swapped so that leftSnap is again the entry point used by
 					// refreshGroundsPosition. The Ground.flipped flag is toggled, not set, so
 					// loading the same piece twice would undo the flip.
-					if(LG_TempVariable.flipped == true)
+					if(savedGround.flipped == true)
 					{
 						Vector3 v3_rightSnap = objectToCopy.transform.FindChild("rightSnap").position;
 						Vector3 v3_leftSnap = objectToCopy.transform.FindChild("leftSnap").position;
@@ -489,13 +489,13 @@ public class gameManager : MonoBehaviour {
 						
 						objectToCopy.GetComponent<Ground>().flipped = !(objectToCopy.GetComponent<Ground>().flipped);
 					}
-					((GameObject)objectToCopy.gameObject).name = LG_TempVariable.fullName + "_" + createdElement;
+					objectToCopy.gameObject.name = savedGround.fullName + "_" + createdElement;
 					createdElement++; //increases by one every time an element is created
 
 				}
 			}
 			
-			LG_TempVariable = null;
+			savedGround = null;
 		}
 		
 		//Reading air ground
@@ -550,7 +550,7 @@ public class gameManager : MonoBehaviour {
 						
 						objectToCopy.GetComponent<Ground>().flipped = !(objectToCopy.GetComponent<Ground>().flipped);
 					}
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					createdElement++;
 				}
 			}
@@ -578,10 +578,10 @@ public class gameManager : MonoBehaviour {
 					
 					objectToCopy = (GameObject)Instantiate(enemiesObj[j].gameObject, objectPosition, objectRot);
 					enemyArray.Add(objectToCopy);
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					
 					int health = myStream.readInt();
-				 	float box = myStream.readFloat();
+				 	float searchRadius = myStream.readFloat();
 					int damage = myStream.readInt();
 					// n selects the enemy script, and with it how many extra fields follow. Types
 					// 1, 7 and 9 read one float; types 2, 3 and 8 read two floats and two ints;
@@ -591,7 +591,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 1)
 					{
 						objectToCopy.GetComponent<BladeEnemy>().health = health;
-						objectToCopy.GetComponent<BladeEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<BladeEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<BladeEnemy>().damage = damage; 
 						
 						objectToCopy.GetComponent<BladeEnemy>().restTime = myStream.readFloat();
@@ -599,7 +599,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 2)
 					{
 						objectToCopy.GetComponent<CactusEnemy>().health = health;
-						objectToCopy.GetComponent<CactusEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<CactusEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<CactusEnemy>().damage = damage; 
 						
 						objectToCopy.GetComponent<CactusEnemy>().bulletSpeed = myStream.readFloat();
@@ -612,7 +612,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 3)
 					{
 						objectToCopy.GetComponent<DandelionEnemy>().health = health;
-						objectToCopy.GetComponent<DandelionEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<DandelionEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<DandelionEnemy>().damage = damage; 
 						
 						objectToCopy.GetComponent<DandelionEnemy>().bulletSpeed = myStream.readFloat();
@@ -627,14 +627,14 @@ public class gameManager : MonoBehaviour {
 					if(n == 4)
 					{
 						objectToCopy.GetComponent<GrassEnemy>().health = health;
-						objectToCopy.GetComponent<GrassEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<GrassEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<GrassEnemy>().damage = damage; 
 					}
 					
 					if(n == 5)
 					{
 						objectToCopy.GetComponent<ObstacleEnemy>().health = health;
-						objectToCopy.GetComponent<ObstacleEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<ObstacleEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<ObstacleEnemy>().damage = damage; 
 						
 					}
@@ -642,7 +642,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 6)
 					{
 						objectToCopy.GetComponent<ZombieBirdEnemy>().health = health;
-						objectToCopy.GetComponent<ZombieBirdEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<ZombieBirdEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<ZombieBirdEnemy>().damage = damage;
 						objectToCopy.GetComponent<ZombieBirdEnemy>().bulletSpeed = myStream.readFloat();
 					}
@@ -651,7 +651,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 7)
 					{
 						objectToCopy.GetComponent<DrillerEnemy>().health = health;
-						objectToCopy.GetComponent<DrillerEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<DrillerEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<DrillerEnemy>().damage = damage;
 						objectToCopy.GetComponent<DrillerEnemy>().restTime = myStream.readFloat();
 					}
@@ -659,7 +659,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 8)
 					{
 						objectToCopy.GetComponent<Cactus02Enemy>().health = health;
-						objectToCopy.GetComponent<Cactus02Enemy>().searchRadius = box; 
+						objectToCopy.GetComponent<Cactus02Enemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<Cactus02Enemy>().damage = damage; 
 						
 						objectToCopy.GetComponent<Cactus02Enemy>().bulletSpeed = myStream.readFloat();
@@ -672,7 +672,7 @@ public class gameManager : MonoBehaviour {
 					if(n == 9)
 					{
 						objectToCopy.GetComponent<DaboraEnemy>().health = health;
-						objectToCopy.GetComponent<DaboraEnemy>().searchRadius = box; 
+						objectToCopy.GetComponent<DaboraEnemy>().searchRadius = searchRadius; 
 						objectToCopy.GetComponent<DaboraEnemy>().damage = damage; 
 						objectToCopy.GetComponent<DaboraEnemy>().restTime = myStream.readFloat(); 
 					}		
@@ -700,7 +700,7 @@ public class gameManager : MonoBehaviour {
 					Quaternion objectRot = new Quaternion(myStream.readFloat(),myStream.readFloat(),myStream.readFloat(),myStream.readFloat());
 					objectToCopy = (GameObject)Instantiate(decorationObj[j].gameObject, objectPosition, objectRot);
 					decorationArray.Add(objectToCopy);
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					createdElement++; //increases by one every time an element is created
 					
 					objectToCopy.transform.localScale = new Vector3(myStream.readFloat(),myStream.readFloat(),myStream.readFloat());
@@ -725,7 +725,7 @@ public class gameManager : MonoBehaviour {
 				{
 					objectToCopy = (GameObject)Instantiate(collectablesObj[j].gameObject, objectPosition, Quaternion.identity);
 					collectablesArray.Add(objectToCopy);
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					createdElement++;
 					
 					// The value is read and _Start is called after placement, so the collectible
@@ -759,7 +759,7 @@ public class gameManager : MonoBehaviour {
 						objectToCopy.rigidbody.isKinematic = true;
 					}
 					obstaclesArray.Add(objectToCopy);
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					createdElement++;
 				}
 			}
@@ -785,7 +785,7 @@ public class gameManager : MonoBehaviour {
 					objectToCopy = (GameObject)Instantiate(stuntsObj[j].gameObject, objectPosition, objectRot);
 					stuntsArray.Add(objectToCopy);
 					
-					((GameObject)objectToCopy.gameObject).name = virginName + "_" + createdElement;
+					objectToCopy.gameObject.name = virginName + "_" + createdElement;
 					createdElement++; //increases by one every time an element is created
 				}
 			}
@@ -805,19 +805,19 @@ public class gameManager : MonoBehaviour {
 			{
 				objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/WindForceField"));
 				objectToCopy.GetComponent<WindForce>().force = myStream.readInt();
-				((GameObject)objectToCopy.gameObject).name = "WindForceField_" + createdElement;
+				objectToCopy.gameObject.name = "WindForceField_" + createdElement;
 			}
 			if(typeObject == 2)
 			{
 				objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/SandStorm"));
-				((GameObject)objectToCopy.gameObject).name = "SandStorm_" + createdElement;
+				objectToCopy.gameObject.name = "SandStorm_" + createdElement;
 				
 			}
 			
 			if(typeObject==3)
 			{
 				objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/IceStorm"));
-				((GameObject)objectToCopy.gameObject).name = "IceStorm_" + createdElement;
+				objectToCopy.gameObject.name = "IceStorm_" + createdElement;
 				
 			}
 			if(typeObject == 4) 
@@ -828,12 +828,12 @@ public class gameManager : MonoBehaviour {
 				objectToCopy.GetComponent<Snowball>().damage = myStream.readInt();
 				objectToCopy.GetComponent<Snowball>().pushForce = new Vector2(myStream.readInt(), myStream.readInt());
 				objectToCopy.GetComponent<Snowball>().distanceToShake = myStream.readInt();
-				((GameObject)objectToCopy.gameObject).name = "SnowBall_" + createdElement;
+				objectToCopy.gameObject.name = "SnowBall_" + createdElement;
 			}
 			if(typeObject == 5) 
 			{
 				objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/StalactiteBig"));
-				((GameObject)objectToCopy.gameObject).name = "Stalactite_" + createdElement;
+				objectToCopy.gameObject.name = "Stalactite_" + createdElement;
 				objectToCopy.transform.localScale = new Vector3(myStream.readFloat(), myStream.readFloat(), myStream.readFloat());
 				objectToCopy.GetComponent<Stalactite>().damage = myStream.readInt();
 				
@@ -846,12 +846,12 @@ public class gameManager : MonoBehaviour {
 				if(regionNumber == 3) // for this region the player gets a rubble slow ground
 				{
 					objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/SlowRubble"));
-					((GameObject)objectToCopy.gameObject).name = "SlowRubble_" + createdElement;
+					objectToCopy.gameObject.name = "SlowRubble_" + createdElement;
 				}
 				else // else we need to give him a cold ice slow ground
 				{
 					objectToCopy = (GameObject)Instantiate(Resources.Load("Prefabs/SlowIce"));
-										((GameObject)objectToCopy.gameObject).name = "SlowIce_" + createdElement;
+										objectToCopy.gameObject.name = "SlowIce_" + createdElement;
 				}
 			}
 			
@@ -1012,8 +1012,8 @@ public class gameManager : MonoBehaviour {
 				theBound = new Bounds( go.transform.position, Vector3.zero);
 				boundNomber++;
 			}
-			var totalBound = go.GetComponentsInChildren(typeof(Renderer));
-			foreach(Renderer r in totalBound)
+			var renderers = go.GetComponentsInChildren(typeof(Renderer));
+			foreach(Renderer r in renderers)
 			{
 				theBound.Encapsulate(r.bounds);
 			}
@@ -1024,9 +1024,9 @@ public class gameManager : MonoBehaviour {
 	private Bounds CalculateBounds(GameObject go)
 	{
 		Bounds theBound = new Bounds(go.transform.position, Vector3.zero);
-		var totalBound = go.GetComponentsInChildren(typeof(Renderer));
+		var renderers = go.GetComponentsInChildren(typeof(Renderer));
 	
-		foreach(Renderer r in totalBound)
+		foreach(Renderer r in renderers)
 		{
 			theBound.Encapsulate(r.bounds);
 		}
@@ -1038,11 +1038,9 @@ public class gameManager : MonoBehaviour {
 		
 		
 		Bounds b = CalculateBounds(go);
-		Vector3 max = b.size;
-		
 		// Half the diagonal of the box, so a sphere of this radius encloses the whole box. For a
 		// 6×8×0 box that is 10 / 2 = 5.
-		float radius = max.magnitude/2f;
+		float radius = b.size.magnitude/2f;
 		
 		// Turns the vertical FOV into a horizontal one. The narrower of the two is used, so the
 		// sphere fits both ways. For example, 60° vertical at an aspect of 0.5 gives about 32°
@@ -1073,9 +1071,7 @@ public class gameManager : MonoBehaviour {
 		
 		
 		Bounds b = CalculateBounds(Arr);
-		Vector3 max = b.size;
-		
-		float radius = max.magnitude/2f;
+		float radius = b.size.magnitude/2f;
 		
 	float horizontalFOV = 2.0f * Mathf.Atan (Mathf.Tan (c.fieldOfView * Mathf.Deg2Rad / 2f) 
 		                                         * c.aspect) * Mathf.Rad2Deg;
@@ -1297,10 +1293,10 @@ public class gameManager : MonoBehaviour {
 		
 		foreach(GameObject obj in groundArray)
 		{
-			string[] step1 = (obj.gameObject).name.Split('_');
+			string[] nameParts = (obj.gameObject).name.Split('_');
 			// Compares only the part before the first '_', which is the prefab name set at load.
 			// The snap markers are hidden only on empty ground pieces.
-			if(step1[0] == "ground-Empty")
+			if(nameParts[0] == "ground-Empty")
 			{
 				obj.transform.FindChild("leftSnap").GetComponent<MeshRenderer>().enabled = false;
 				obj.transform.FindChild("rightSnap").GetComponent<MeshRenderer>().enabled = false;
