@@ -33,7 +33,7 @@ public class CalculateBounds  {
     /// <summary>
     /// Must be called during rendering, since it emits GL lines immediately.
     /// </summary>
-    public void Init(GameObject objct , Collider mesh)
+    public void Init(GameObject objct , Collider col)
     {
        obj = objct;
         if (!display)
@@ -41,7 +41,7 @@ public class CalculateBounds  {
 
         if (colliderBased)
         {
-            bound = mesh.bounds;
+            bound = col.bounds;
         }
         else
         {

@@ -72,16 +72,16 @@ public partial class EditorLoop : gameManager {
 				} // end multiple obj selected
 
 				// cactus properties
-				int cactusEnemiesCount = 0;
+				int typeCount = 0;
 				// The counter is compared with the selection size below. All selected objects
 				// having the type, with more than one selected, gives the group editor. Exactly
 				// one selected object having the type gives the single editor.
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<CactusEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 
 				// single/multiple cactus selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -125,7 +125,7 @@ public partial class EditorLoop : gameManager {
 
 					}
 
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single cactus selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single cactus selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<CactusEnemy>().bulletSpeed+"";
@@ -159,13 +159,13 @@ public partial class EditorLoop : gameManager {
 				} // end single cactus selected
 
 				// blade properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<BladeEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple blade selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -191,7 +191,7 @@ public partial class EditorLoop : gameManager {
 						
 					}
 					
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single blade selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single blade selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<BladeEnemy>().restTime+"";
@@ -208,13 +208,13 @@ public partial class EditorLoop : gameManager {
 				} // end single blade selected
 
 				// zombie bird properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<ZombieBirdEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple zombie bird selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -240,7 +240,7 @@ public partial class EditorLoop : gameManager {
 						
 					}
 					
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single zombie bird selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single zombie bird selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<ZombieBirdEnemy>().bulletSpeed+"";
@@ -253,13 +253,13 @@ public partial class EditorLoop : gameManager {
 				} // end single zombie bird selected
 
 				// dandelion properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<DandelionEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple dandelion selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -301,7 +301,7 @@ public partial class EditorLoop : gameManager {
 						
 					}
 					
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single dandelion selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single dandelion selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<DandelionEnemy>().bulletSpeed+"";
@@ -335,13 +335,13 @@ public partial class EditorLoop : gameManager {
 
 				
 				// Obstacle Enemy
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<ObstacleEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple obstacle selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Enemy Position");
 					
 					if(GUI.Button(new Rect (10,345,130, 40),"Apply")){
@@ -359,7 +359,7 @@ public partial class EditorLoop : gameManager {
 						
 					}
 					
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single obstacle selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single obstacle selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Enemy Position");
 					curSelObjs[0].GetComponent<ObstacleEnemy>().setFront(GUI.Toggle(new Rect(10, 180,100, 25), curSelObjs[0].GetComponent<ObstacleEnemy>().isFront(), "Depth +1/Front"));
@@ -376,13 +376,13 @@ public partial class EditorLoop : gameManager {
 
 				
 				// cactus02 properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<Cactus02Enemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple cactus selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -424,7 +424,7 @@ public partial class EditorLoop : gameManager {
 						
 					}
 					
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single cactus selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single cactus selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = curSelObjs[0].gameObject.GetComponent<Cactus02Enemy>().bulletSpeed+"";
@@ -456,13 +456,13 @@ public partial class EditorLoop : gameManager {
 		
 
 				// driller properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<DrillerEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple driller selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), "Bullet Speed");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -487,7 +487,7 @@ public partial class EditorLoop : gameManager {
 						}
 						
 					}
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single driller selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single driller selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<DrillerEnemy>().restTime+"";
@@ -500,13 +500,13 @@ public partial class EditorLoop : gameManager {
 				} // end single driller selected
 
 				// dobra properties
-				cactusEnemiesCount = 0;
+				typeCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<DaboraEnemy>()!=null)
-						cactusEnemiesCount++;
+						typeCount++;
 				
 				// single/multiple dobra selected
-				if(curSelObjs.Count == cactusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == typeCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 160, 100, 25), " Rest Time");
 					str = GUI.TextField(new Rect(10, 180, 120, 20),str5, 8);
 					str5=str;
@@ -531,7 +531,7 @@ public partial class EditorLoop : gameManager {
 						}
 						
 					}
-				}else if(curSelObjs.Count==1 && cactusEnemiesCount==1) // single dobra selected
+				}else if(curSelObjs.Count==1 && typeCount==1) // single dobra selected
 				{
 					GUI.Label (new Rect(10, 160, 100, 25), "Rest Time");
 					str = curSelObjs[0].gameObject.GetComponent<DaboraEnemy>().restTime+"";
@@ -603,7 +603,7 @@ public partial class EditorLoop : gameManager {
 				GUI.Label (new Rect(10, 60, 100, 25), "Scale");
 				// Only the x scale is read, and all three axes are set from it. A decoration with
 				// non-uniform scale becomes uniform as soon as this panel is drawn.
-				float valScale = (float)curSelObjs[0].transform.localScale.x;
+				float valScale = curSelObjs[0].transform.localScale.x;
 				// The slider range keeps decoration scale between 0 and 0.2.
 				valScale = GUI.HorizontalSlider(new Rect(10,85,100,30),valScale,0f,0.2f);
 					curSelObjs[0].transform.localScale = new Vector3(valScale,valScale,valScale);
@@ -618,13 +618,13 @@ public partial class EditorLoop : gameManager {
 				
 				// coins
 				
-				int cActusEnemiesCount = 0;
+				int coinsCount = 0;
 				foreach(GameObject obj in curSelObjs)
 					if(obj.GetComponent<Coins>()!=null)
-						cActusEnemiesCount++;
+						coinsCount++;
 				
 				// single/multiple coins selected
-				if(curSelObjs.Count == cActusEnemiesCount && curSelObjs.Count>1){
+				if(curSelObjs.Count == coinsCount && curSelObjs.Count>1){
 					GUI.Label (new Rect(10, 20, 100, 25), "Add Value");
 					str = GUI.TextField(new Rect(10, 40, 100, 20),str2, 4);
 					str2=str;

@@ -56,17 +56,17 @@ public partial class EditorLoop : gameManager
                     // object on the z = 0 plane under the cursor.
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
                     var position = Camera.main.ScreenToWorldPoint (mousePos);
-                    Quaternion rotation = Quaternion.Euler(new Vector3(90,180,0)); ;
+                    Quaternion rotation = Quaternion.Euler(new Vector3(90,180,0));
 
                     creationtmp = (GameObject)Instantiate(obstaclesObj[i].gameObject , position, rotation );
 
-                    var xx = creationtmp.gameObject.name.ToString();
+                    var newName = creationtmp.gameObject.name.ToString();
                     // Unity names a clone after its prefab with "(Clone)" added, which is seven
                     // characters. Removing the last seven characters leaves the prefab name, and
                     // the counter suffix makes each placed name unique.
-                    xx = xx.Remove(creationtmp.gameObject.name.Length - 7,7 );
-                    xx = xx + "_" + createdElement;
-                    creationtmp.gameObject.name = xx;
+                    newName = newName.Remove(creationtmp.gameObject.name.Length - 7,7 );
+                    newName = newName + "_" + createdElement;
+                    creationtmp.gameObject.name = newName;
                     creationtmp.GetComponent<Rigidbody>().isKinematic = true;
                     // createdElement only ever increases, so suffixes are never reused, even after
                     // items are deleted.
@@ -126,14 +126,14 @@ public partial class EditorLoop : gameManager
                     var mousePos = Input.mousePosition;
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
                     var position = Camera.main.ScreenToWorldPoint (mousePos);
-                    Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
+                    Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0));
 
                     creationtmp = (GameObject)Instantiate(stuntsObj[i].gameObject , position, rotation );
 
-                    var xx = creationtmp.gameObject.name.ToString();
-                    xx = xx.Remove(creationtmp.gameObject.name.Length - 7,7 );
-                    xx = xx + "_" + createdElement;
-                    creationtmp.gameObject.name = xx;
+                    var newName = creationtmp.gameObject.name.ToString();
+                    newName = newName.Remove(creationtmp.gameObject.name.Length - 7,7 );
+                    newName = newName + "_" + createdElement;
+                    creationtmp.gameObject.name = newName;
                     createdElement ++;
 
                     setDragginType("stunts");
@@ -176,14 +176,14 @@ public partial class EditorLoop : gameManager
                     var mousePos = Input.mousePosition;
                     mousePos.z = Mathf.Abs( Camera.main.transform.position.z );
                     var position = Camera.main.ScreenToWorldPoint (mousePos);
-                    Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
+                    Quaternion rotation = Quaternion.Euler(new Vector3(0,0,0));
 
                     creationtmp = (GameObject)Instantiate(natureObj[i].gameObject , position, rotation );
 
-                    var xx = creationtmp.gameObject.name.ToString();
-                    xx = xx.Remove(creationtmp.gameObject.name.Length - 7,7 );
-                    xx = xx + "_" + createdElement;
-                    creationtmp.gameObject.name = xx;
+                    var newName = creationtmp.gameObject.name.ToString();
+                    newName = newName.Remove(creationtmp.gameObject.name.Length - 7,7 );
+                    newName = newName + "_" + createdElement;
+                    creationtmp.gameObject.name = newName;
                     createdElement ++;
 
                     setDragginType("nature");
@@ -501,10 +501,10 @@ public partial class EditorLoop : gameManager
             GameObject ground;
             ground = (GameObject)Instantiate(groundObj[randGround].gameObject , new Vector3(0,0,0) , Quaternion.identity );
 
-            var xx = ground.gameObject.name.ToString();
-            xx = xx.Remove(ground.gameObject.name.Length - 7,7 );
-            xx = xx + "_" + createdElement;
-            ground.gameObject.name = xx;
+            var newName = ground.gameObject.name.ToString();
+            newName = newName.Remove(ground.gameObject.name.Length - 7,7 );
+            newName = newName + "_" + createdElement;
+            ground.gameObject.name = newName;
 
             if(Random.Range(0,2) == 1)
             {

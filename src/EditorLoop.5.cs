@@ -64,10 +64,10 @@ public partial class EditorLoop : gameManager {
 									// between it and its old parent. The old parent is saved first
 									// because the next line overwrites it.
 									else if (airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent () != null && airArray [i].GetComponent<Ground> ().getLinkedAirGroundChild () != null) {
-										GameObject temp = airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent ();
+										GameObject oldParent = airArray [i].GetComponent<Ground> ().getLinkedAirGroundParent ();
 										airArray [i].GetComponent<Ground> ().setLinkedAirGroundParent (airArray [airArray.Count - 1].gameObject);
-										temp.GetComponent<Ground> ().setLinkedAirGroundChild (airArray [airArray.Count - 1].gameObject);
-										airArray [airArray.Count - 1].GetComponent<Ground> ().setLinkedAirGroundParent (temp.gameObject);
+										oldParent.GetComponent<Ground> ().setLinkedAirGroundChild (airArray [airArray.Count - 1].gameObject);
+										airArray [airArray.Count - 1].GetComponent<Ground> ().setLinkedAirGroundParent (oldParent.gameObject);
 										airArray [airArray.Count - 1].GetComponent<Ground> ().setLinkedAirGroundChild (airArray [i].gameObject);
 										refreshAirGroundsPosition (airArray [airArray.Count - 1].gameObject);
 										
@@ -375,8 +375,8 @@ public partial class EditorLoop : gameManager {
 	void duplicateObject(){
 		foreach (GameObject obj in curSelObjs){
 			if(isCollectablesActive()){
-				GameObject a = (GameObject)Instantiate(obj, new Vector3(obj.transform.position.x,obj.transform.position.y+5,obj.transform.position.z), Quaternion.identity);
-				collectablesArray.Add(a);
+				GameObject copy = (GameObject)Instantiate(obj, new Vector3(obj.transform.position.x,obj.transform.position.y+5,obj.transform.position.z), Quaternion.identity);
+				collectablesArray.Add(copy);
 			}
 		}
 		curSelObjs.Clear ();

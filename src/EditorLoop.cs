@@ -352,8 +352,7 @@ public partial class EditorLoop : gameManager
         // 10 machine gun rounds (1 each), 5 missiles (3 each) and 2 tesla charges (6 each) give 40
         // - (10 + 15 + 12) = 3. A positive result means the level cannot be cleared by ammo alone;
         // zero or negative means there is enough.
-        int uselessAmmo = getTotalNumberOfEnemiesHealth() - (MGD * coMG + MsD * coMs + TeD * coTe);
-        return uselessAmmo;
+        return getTotalNumberOfEnemiesHealth() - (MGD * coMG + MsD * coMs + TeD * coTe);
 
     }
 

@@ -240,13 +240,10 @@ public class dragBridge : MonoBehaviour
 
 	public float getDecimal (float number)
 	{
-		float result = number;
 		// The cast truncates toward zero, so the fraction keeps its sign: -1.6 gives -0.6.
-		int integerPart = (int)result;
+		int integerPart = (int)number;
 
-		float decimalPart = result - integerPart;
-
-		return decimalPart;
+		return number - integerPart;
 	}
 
 	void disableKinematics ()

@@ -198,14 +198,11 @@ public class sliderDragScript : MonoBehaviour {
     /// </summary>
     public float getDecimal(float number)
     {
-        float x = number;
-
         // Separating the decimal part using type cast
-        int intPart = (int)x;
+        int intPart = (int)number;
 
         // Separating the decimal part by subtracting
         // integer part from the original number
-        float d = x - intPart;
-        return d;
+        return number - intPart;
     }
 }
