@@ -791,13 +791,10 @@ public class GameLoop : gameManager
 
 				MB._Start ();
 				MB.setEnemies (EnemyArr);
-				;
 				TG._Start ();
 				TG.setEnemies (EnemyArr);
-				;
 				FTB._Start ();
 				FTB.setEnemies (EnemyArr);
-				;
 				
 				isGamePaused = false;
 				enableGameHUD ();
@@ -1929,7 +1926,6 @@ public class GameLoop : gameManager
 						TG._Start ();
 						MB._Start ();
 						FTB._Start ();
-						;
 				}
 				
 				GUI_Pause ();
